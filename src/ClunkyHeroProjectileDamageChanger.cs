@@ -1,0 +1,28 @@
+using MoreMountains.CorgiEngine;
+using MoreMountains.Feedbacks;
+using MoreMountains.Tools;
+using UnityEngine;
+
+public class ClunkyHeroProjectileDamageChanger : MonoBehaviour
+{
+	public int _damage = 15;
+	public float _damageMultiplier = 1f;
+	/// <summary>
+	/// Runs every frame and stamps the current damage values onto one pooled projectile.
+	/// </summary>
+	public void Update()
+	{
+		var adf = GetComponent<MMSimpleObjectPooler>();
+		if (adf != null)
+		{
+			// A null result from the pooler would throw on the next line.
+			var obj = adf.GetPooledGameObject();
+			var dot = obj.GetComponent<ClunkyDamageOnTouch>();
+			if (dot != null)
+			{
+				dot.DamageCaused = _damage;
+				dot.DamageMultiplier = _damageMultiplier;
+			}
+		}
+	}
+}

@@ -1,0 +1,61 @@
+using UnityEngine;
+using MoreMountains.Tools;
+using MoreMountains.Feedbacks;
+using MoreMountains.CorgiEngine;
+using PixelCrushers.DialogueSystem;
+
+
+public class ConversationUnlockingSkill : MonoBehaviour
+
+    
+	{
+
+        void OnEnable()
+		{
+			// Registered by name only while enabled, so dialogue Lua can call ShowSkillUI only
+			// while this component is active.
+			Lua.RegisterFunction( "ShowSkillUI", this, GetType().GetMethod( "ShowSkillUI" ) );
+		}
+
+		void OnDisable()
+		{
+			Lua.UnregisterFunction( "ShowSkillUI" );
+		}
+
+
+
+        public void ShowSkillUI(string Skill)
+	{
+		// GameObject.Find only sees active objects, so if any of these four is missing or
+		// inactive, the call throws before anything is unlocked.
+		MenuFade SkillUI = GameObject.Find("SkillsCanvas").GetComponent<MenuFade>();
+		CanvasGroup Skill02 = GameObject.Find("Skill02").GetComponent<CanvasGroup>();
+		CanvasGroup Skill05 = GameObject.Find("Skill05").GetComponent<CanvasGroup>();
+		MMFeedbacks Feedback = GameObject.Find("SkillsCanvasFeedback").GetComponent<MMFeedbacks>();
+        if (Skill == "ArmpitShot")
+            {
+				DialogueLua.SetVariable("SkillArmpitShot", true);
+				Skill02.transform.Find("Locked").gameObject.SetActive(false);
+				Skill02.transform.Find("SkillArmpitShot").gameObject.SetActive(true);
+				SkillUI.MenuOn();
+				SkillUI.transform.Find("BlurBackground").gameObject.SetActive(true);
+				SkillUI.transform.Find("ArmpitShot").gameObject.SetActive(true);
+				LevelManager.Instance.Players[0].Freeze();
+				LevelManager.Instance.Players[0].CharacterAnimator.speed = 0f;
+            }
+        if (Skill == "BlastAttack")
+            {
+				DialogueLua.SetVariable("SkillBlastAttack", true);
+				Skill02.transform.Find("Locked").gameObject.SetActive(false);
+				Skill02.transform.Find("SkillBlastAttack").gameObject.SetActive(true);
+				SkillUI.MenuOn();
+				SkillUI.transform.Find("BlurBackground").gameObject.SetActive(true);
+				SkillUI.transform.Find("BlastAttack").gameObject.SetActive(true);
+				LevelManager.Instance.Players[0].Freeze();
+				LevelManager.Instance.Players[0].CharacterAnimator.speed = 0f;
+            }
+		// Plays for any skill name, even one that matched neither branch.
+		Feedback.PlayFeedbacks();
+	}
+
+}

@@ -1,0 +1,37 @@
+using System;
+using UnityEngine;
+using PixelCrushers.DialogueSystem;
+
+namespace PixelCrushers.DialogueSystem.SequencerCommands
+{
+    public class SequencerCommandCheckQuestsAchievement : SequencerCommand
+    {
+        public void Start()
+        {
+            // Unlocks only when the Lua variable is exactly 14. Any other value, higher or lower,
+            // does nothing.
+            if (DialogueLua.GetVariable("achievement.sidequests").asInt == 14)
+            {
+                SetAchievement();
+            }
+        }
+
+        void SetAchievement()
+        {
+            string s = "Achievement46";
+            if (s != string.Empty || s != "")
+            {
+                // A failing Galaxy call is logged as a warning rather than thrown, so the
+                // conversation keeps running.
+                try
+                {
+                    GogGalaxyManager.Instance.StatsAndAchievements.SetAchievement(s);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogWarning("Achievement " + s + " could not be unlocked for reason: " + e);
+                }
+            }
+        }
+    }
+}

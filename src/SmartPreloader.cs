@@ -1,0 +1,41 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class SmartPreloader : MonoBehaviour
+{
+	public string SceneToPreload;
+	private AsyncOperation _asyncOperation;
+	void OnTriggerEnter2D(Collider2D other)
+    {
+        // Only an object tagged "Player" starts loading.
+        if (other.tag != "Player") {
+            return;
+        }
+		StartCoroutine(PreloadDelay());
+	}
+	void OnTriggerExit2D(Collider2D other)
+    {
+        if (other.tag != "Player") {
+            return;
+        }
+		// Unloads on every exit by the player.
+		SceneManager.UnloadSceneAsync(SceneToPreload);
+	}
+	IEnumerator PreloadDelay()
+	{
+		yield return new WaitForSeconds(0.1f);
+		StartCoroutine(LoadSceneAsync(SceneToPreload));
+	}
+	IEnumerator LoadSceneAsync(string sceneName)
+	{
+		_asyncOperation = SceneManager.LoadSceneAsync(sceneName);
+		// The scene loads but is held back from activating.
+		_asyncOperation.allowSceneActivation = false;
+		while (!_asyncOperation.isDone)
+		{
+			yield return null;
+		}
+	}
+}
