@@ -1,0 +1,218 @@
+// Stand-in for the Corgi Engine (MoreMountains.CorgiEngine), not that library.
+using System.Collections.Generic;
+using MoreMountains.InventoryEngine;
+using MoreMountains.Tools;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.SceneManagement;
+
+namespace MoreMountains.CorgiEngine
+{
+    // A trigger zone a player activates by pressing Interact inside it (CharacterButtonActivation),
+    // or just by entering it with AutoActivation. Activating invokes OnActivation.
+    public class ButtonActivated : MonoBehaviour
+    {
+        public bool Activable = true;
+        public bool AutoActivation = false;
+        public bool RequiresPlayerType = true;
+        public bool UnlimitedActivations = true;
+        public int MaxNumberOfActivations = 0;
+        public GameObject ButtonPrompt;
+        public UnityEvent OnActivation;
+        public UnityEvent OnExit;
+
+        protected bool _staying;
+        protected int _numberOfActivationsLeft;
+
+        protected virtual void OnEnable()
+        {
+            _numberOfActivationsLeft = MaxNumberOfActivations;
+            HidePrompt();
+        }
+
+        public virtual void TriggerButtonAction()
+        {
+            if (!CheckNumberOfUses())
+            {
+                PromptError();
+                return;
+            }
+            _staying = true;
+            ActivateZone();
+        }
+
+        protected virtual void ActivateZone()
+        {
+            if (OnActivation != null) OnActivation.Invoke();
+            if (!UnlimitedActivations)
+            {
+                _numberOfActivationsLeft--;
+                if (_numberOfActivationsLeft <= 0) HidePrompt();
+            }
+        }
+
+        public virtual bool CheckNumberOfUses()
+        {
+            return Activable && (UnlimitedActivations || _numberOfActivationsLeft > 0);
+        }
+
+        // Plays the prompt's "Error" animation (the zone refused to activate).
+        public virtual void PromptError()
+        {
+            Animator animator = ButtonPrompt != null ? ButtonPrompt.GetComponentInChildren<Animator>() : null;
+            if (animator != null) animator.SetTrigger("Error");
+        }
+
+        protected virtual void ShowPrompt() { if (ButtonPrompt != null && CheckNumberOfUses()) ButtonPrompt.SetActive(true); }
+
+        protected virtual void HidePrompt() { if (ButtonPrompt != null) ButtonPrompt.SetActive(false); }
+
+        protected virtual bool CheckConditions(Collider2D collider)
+        {
+            if (collider == null) return false;
+            if (!RequiresPlayerType) return true;
+            Character character = collider.GetComponent<Character>();
+            return (character != null && character.CharacterType == Character.CharacterTypes.Player) || collider.CompareTag("Player");
+        }
+
+        protected virtual void OnTriggerEnter2D(Collider2D collider)
+        {
+            if (!CheckConditions(collider)) return;
+            CharacterButtonActivation activation = collider.GetComponent<CharacterButtonActivation>();
+            if (activation != null)
+            {
+                activation.InButtonActivatedZone = true;
+                activation.ButtonActivatedZone = this;
+            }
+            if (AutoActivation) TriggerButtonAction();
+            else ShowPrompt();
+        }
+
+        protected virtual void OnTriggerExit2D(Collider2D collider)
+        {
+            if (!CheckConditions(collider)) return;
+            _staying = false;
+            CharacterButtonActivation activation = collider.GetComponent<CharacterButtonActivation>();
+            if (activation != null && activation.ButtonActivatedZone == this)
+            {
+                activation.InButtonActivatedZone = false;
+                activation.ButtonActivatedZone = null;
+            }
+            HidePrompt();
+            if (OnExit != null) OnExit.Invoke();
+        }
+    }
+
+    // An exit: activating it records the entry point the player arrives at in LevelName, then goes there.
+    public class GoToLevelEntryPoint : ButtonActivated
+    {
+        public string LevelName;
+        public int PointOfEntryIndex;
+        public Character.FacingDirections FacingDirection = Character.FacingDirections.Right;
+
+        public override void TriggerButtonAction()
+        {
+            if (!CheckNumberOfUses())
+            {
+                PromptError();
+                return;
+            }
+            _staying = true;
+            GoToNextLevel();
+        }
+
+        public virtual void GoToNextLevel()
+        {
+            MMPersistentSingleton<GameManager>.Instance.StorePointsOfEntry(LevelName, PointOfEntryIndex, FacingDirection);
+            ActivateZone();
+            LevelManager levelManager = FindObjectOfType<LevelManager>();
+            if (levelManager != null) levelManager.GotoLevel(LevelName);
+            else SceneManager.LoadScene(LevelName);
+        }
+    }
+
+    // A zone that needs the item KeyID from the "MainInventory" (one is used up); it then runs KeyAction.
+    public class KeyOperatedZone : ButtonActivated
+    {
+        public bool RequiresKey = true;
+        public string KeyID;
+        public UnityEvent KeyAction;
+
+        public override void TriggerButtonAction()
+        {
+            if (!CheckNumberOfUses())
+            {
+                PromptError();
+                return;
+            }
+            if (RequiresKey)
+            {
+                Inventory inventory = Inventory.FindInventory("MainInventory");
+                List<int> slots = inventory != null ? inventory.InventoryContains(KeyID) : null;
+                if (slots == null || slots.Count == 0)
+                {
+                    PromptError();
+                    return;
+                }
+                inventory.RemoveItem(slots[0], 1);
+            }
+            _staying = true;
+            ActivateZone();
+            if (KeyAction != null) KeyAction.Invoke();
+        }
+    }
+
+    // Loops through PathElements (offsets from its start position); a ScriptActivated one waits for AuthorizeMovement.
+    public class MovingPlatform : MonoBehaviour
+    {
+        public List<Vector3> PathElements = new List<Vector3>();
+        public float MovementSpeed = 3f;
+        public bool ScriptActivated = false;
+
+        protected bool _canMove;
+        protected Vector3 _origin;
+        protected int _target;
+
+        protected virtual void Start()
+        {
+            _origin = transform.position;
+            _canMove |= !ScriptActivated;
+        }
+
+        public virtual void AuthorizeMovement() { _canMove = true; }
+
+        protected virtual void Update()
+        {
+            if (!_canMove || PathElements.Count == 0) return;
+            Vector3 goal = _origin + PathElements[_target];
+            transform.position = Vector3.MoveTowards(transform.position, goal, MovementSpeed * Time.deltaTime);
+            if ((transform.position - goal).sqrMagnitude < 1e-6f) _target = (_target + 1) % PathElements.Count;
+        }
+    }
+
+    // Follows the first player's camera target (x, y) while FollowsPlayer.
+    public class CinemachineCameraController : MonoBehaviour
+    {
+        public bool FollowsPlayer = true;
+        public Character TargetCharacter;
+
+        protected virtual void LateUpdate()
+        {
+            if (!FollowsPlayer) return;
+            if (TargetCharacter == null)
+            {
+                LevelManager levelManager = FindObjectOfType<LevelManager>();
+                if (levelManager != null && levelManager.Players.Count > 0) TargetCharacter = levelManager.Players[0];
+                if (TargetCharacter == null) return;
+            }
+            Transform target = TargetCharacter.CameraTarget != null ? TargetCharacter.CameraTarget.transform : TargetCharacter.transform;
+            transform.position = new Vector3(target.position.x, target.position.y, transform.position.z);
+        }
+    }
+
+    // Put on the main camera: parallax elements move while MoveParallax is on.
+    public class ParallaxCamera : MonoBehaviour
+    {
+        public bool MoveParallax = true;
+    }
+}

@@ -1,0 +1,51 @@
+// Stand-in for MoreMountains.Tools (MMTouchButton), not that library.
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace MoreMountains.Tools
+{
+    // Off -> ButtonDown (ButtonPressedFirstTime) -> ButtonPressed (ButtonPressed every frame) -> ButtonUp (ButtonReleased) -> Off.
+    public class MMTouchButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
+    {
+        public enum ButtonStates { Off, ButtonDown, ButtonPressed, ButtonUp, Disabled }
+
+        public bool Interactable = true;
+        public UnityEvent ButtonPressedFirstTime = new UnityEvent();
+        public UnityEvent ButtonReleased = new UnityEvent();
+        public UnityEvent ButtonPressed = new UnityEvent();
+
+        public ButtonStates CurrentState { get; protected set; }
+
+        protected virtual void Update()
+        {
+            if (CurrentState == ButtonStates.ButtonPressed) ButtonPressed.Invoke();
+        }
+
+        protected virtual void LateUpdate()
+        {
+            if (CurrentState == ButtonStates.ButtonDown) CurrentState = ButtonStates.ButtonPressed;
+            else if (CurrentState == ButtonStates.ButtonUp) CurrentState = ButtonStates.Off;
+        }
+
+        public virtual void OnPointerDown(PointerEventData data)
+        {
+            if (!Interactable || CurrentState != ButtonStates.Off) return;
+            CurrentState = ButtonStates.ButtonDown;
+            ButtonPressedFirstTime.Invoke();
+        }
+
+        public virtual void OnPointerUp(PointerEventData data)
+        {
+            if (CurrentState != ButtonStates.ButtonDown && CurrentState != ButtonStates.ButtonPressed) return;
+            CurrentState = ButtonStates.ButtonUp;
+            ButtonReleased.Invoke();
+        }
+
+        // A disabled button drops any press in progress without firing its events.
+        protected virtual void OnDisable()
+        {
+            CurrentState = ButtonStates.Off;
+        }
+    }
+}

@@ -1,0 +1,105 @@
+// Stand-in for UnityEngine's audio (AudioSource, AudioClip) and UnityEngine.Audio (AudioMixer,
+// AudioMixerGroup); plays nothing, keeps the state and the timing. Not the Unity engine.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Audio;
+
+namespace UnityEngine
+{
+    public sealed class AudioClip : Object
+    {
+        public float length { get; private set; }
+        public int samples { get; private set; }
+        public int channels { get; private set; }
+        public int frequency { get; private set; }
+
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
+        {
+            if (frequency <= 0) throw new ArgumentException("Frequency must be positive.");
+            return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, length = (float)lengthSamples / frequency };
+        }
+    }
+
+    public class AudioBehaviour : Behaviour { }
+
+    // Audio runs on unscaled time; EngineHooks applies playOnAwake. isPlaying holds from Play (or PlayDelayed, delay
+    // included) until the clip's length has elapsed at the current pitch, unless looping; one-shots keep it true for
+    // their own length.
+    public class AudioSource : AudioBehaviour
+    {
+        public AudioClip clip;
+        public AudioMixerGroup outputAudioMixerGroup;
+        public bool loop, mute;
+        public bool playOnAwake = true;
+        float _volume = 1f, _pitch = 1f;
+        bool _playing, _paused;
+        float _start, _pausedAt, _oneShotEnd = float.NegativeInfinity;
+
+        public float volume { get => _volume; set => _volume = Mathf.Clamp01(value); }
+        public float pitch { get => _pitch; set { float t = time; _pitch = value; if (_playing && !_paused) _start = Now - t / Speed; } }
+
+        static float Now => Time.unscaledTime;
+        float Speed => Math.Abs(_pitch) < 1e-6f ? 1e-6f : Math.Abs(_pitch);
+        float Elapsed => ((_paused ? _pausedAt : Now) - _start) * Speed;
+
+        public bool isPlaying
+        {
+            get
+            {
+                if (_paused) return false;
+                if (Now < _oneShotEnd) return true;
+                if (!_playing) return false;
+                if (loop || clip == null) return clip != null;
+                if (Elapsed < clip.length) return true;
+                _playing = false;
+                return false;
+            }
+        }
+
+        public float time
+        {
+            get
+            {
+                if (!_playing || clip == null || clip.length <= 0f) return 0f;
+                float e = Math.Max(0f, Elapsed);
+                return loop ? e % clip.length : Math.Min(e, clip.length);
+            }
+            set { if (_playing) { float now = _paused ? _pausedAt : Now; _start = now - value / Speed; } }
+        }
+
+        public void Play() { PlayDelayed(0f); }
+        public void Play(ulong delaySamples) { PlayDelayed(clip != null ? (float)delaySamples / clip.frequency : 0f); }
+        public void PlayDelayed(float delay)
+        {
+            if (clip == null) return;
+            _playing = true; _paused = false;
+            _start = Now + Math.Max(0f, delay);
+        }
+        public void PlayOneShot(AudioClip oneShot) { PlayOneShot(oneShot, 1f); }
+        public void PlayOneShot(AudioClip oneShot, float volumeScale)
+        {
+            if (oneShot == null) return;
+            _oneShotEnd = Math.Max(_oneShotEnd, Now + oneShot.length / Speed);
+        }
+        public void Stop() { _playing = false; _paused = false; _oneShotEnd = float.NegativeInfinity; }
+        public void Pause() { if (_playing && !_paused) { _paused = true; _pausedAt = Now; } }
+        public void UnPause() { if (_paused) { _paused = false; _start += Now - _pausedAt; } }
+    }
+}
+
+namespace UnityEngine.Audio
+{
+    // Exposed parameters live in a dictionary: SetFloat creates or sets one, GetFloat reads it (false if never set).
+    public class AudioMixer : Object
+    {
+        readonly Dictionary<string, float> _params = new Dictionary<string, float>();
+
+        public bool SetFloat(string name, float value) { _params[name] = value; return true; }
+        public bool GetFloat(string name, out float value) => _params.TryGetValue(name, out value);
+    }
+
+    public class AudioMixerGroup : Object
+    {
+        public AudioMixer audioMixer;
+    }
+}

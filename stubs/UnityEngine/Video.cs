@@ -1,0 +1,50 @@
+// Stand-in for UnityEngine.Video (VideoPlayer, VideoClip); shows nothing, keeps the timing: a non-looping video
+// ends after its length and then raises loopPointReached; playOnAwake starts it at the next frame. Not the Unity engine.
+namespace UnityEngine.Video
+{
+    public sealed class VideoClip : Object
+    {
+        public double length { get; set; }
+    }
+
+    public sealed class VideoPlayer : Behaviour
+    {
+        public delegate void EventHandler(VideoPlayer source);
+        public event EventHandler loopPointReached;
+        public VideoClip clip;
+        public bool isLooping;
+        public bool playOnAwake = true;
+        public float playbackSpeed = 1f;
+        bool _playing, _paused;
+        double _start, _pausedAt;
+
+        static double Now => Time.unscaledTime;
+        public double length => clip != null ? clip.length : 0.0;
+        public bool isPlaying { get { Tick(); return _playing && !_paused; } }
+        public bool isPaused => _paused;
+        public double time
+        {
+            get { if (!_playing) return 0.0; double e = ((_paused ? _pausedAt : Now) - _start) * playbackSpeed; return length > 0 ? e % length : e; }
+            set { if (_playing) _start = (_paused ? _pausedAt : Now) - value / playbackSpeed; }
+        }
+
+        public void Play()
+        {
+            if (clip == null) return;
+            if (_paused) { _start += Now - _pausedAt; _paused = false; }
+            else if (!_playing) { _start = Now; _playing = true; }
+        }
+        public void Pause() { if (_playing && !_paused) { _paused = true; _pausedAt = Now; } }
+        public void Stop() { _playing = false; _paused = false; }
+
+        // Called every frame by EngineHooks and on reads of isPlaying.
+        internal void Tick()
+        {
+            if (!_playing || _paused || length <= 0.0) return;
+            double span = length / (playbackSpeed <= 0f ? 1e-6 : playbackSpeed);
+            if (Now - _start < span) return;
+            if (isLooping) _start += span; else _playing = false;
+            loopPointReached?.Invoke(this);
+        }
+    }
+}

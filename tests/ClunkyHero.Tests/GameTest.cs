@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using ClunkyHero.Example;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ClunkyHero.Tests
+{
+    /// Each test starts a fresh host with its own data folder and the example's scenes registered.
+    public abstract class GameTest : IDisposable
+    {
+        protected readonly string DataPath;
+
+        protected GameTest()
+        {
+            Host.Reset();
+            DataPath = Path.Combine(Path.GetTempPath(), "clunky-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(DataPath);
+            Host.SetDataPath(DataPath);
+            Scenes.RegisterAll();
+        }
+
+        protected static void Load(string scene, float seconds = 0.5f)
+        {
+            SceneManager.LoadScene(scene);
+            Host.Run(seconds);
+        }
+
+        public void Dispose()
+        {
+            Host.Reset();
+            try { Directory.Delete(DataPath, true); } catch (IOException) { }
+        }
+    }
+}
