@@ -20,6 +20,14 @@ namespace PixelCrushers.DialogueSystem.InventoryEngineSupport
             if (_registered != this) return;
             _registered = null;
             Lua.UnregisterFunction("mmGetQuantity");
+            foreach (var other in FindObjectsOfType<InventoryEngineLua>())
+            {
+                if (other != this && other.isActiveAndEnabled)
+                {
+                    other.OnEnable();
+                    return;
+                }
+            }
         }
 
         public double mmGetQuantity(string inventoryName, string itemName)
