@@ -91,6 +91,7 @@ namespace ClunkyHero.Example
                 "BardSpanner", "EngagementRing", "OrcEscrements", "WifyPotion" })
                 Item<InventoryItem>(id, ClunkyItemClasses.QuestItem);
             Item<InventoryItem>("PykteeshStone", ClunkyItemClasses.QuestItem, 3);
+            QuestItems();
         }
 
         static void CreateWeaponPrefabs()
@@ -130,6 +131,7 @@ namespace ClunkyHero.Example
             {
                 weapon = g.AddComponent<ClunkyMeleeWeapon>();
                 weapon.WeaponName = name;
+                weapon.TargetLayerMask = LayerMask.GetMask("Enemies");
             });
             return weapon;
         }
@@ -140,7 +142,7 @@ namespace ClunkyHero.Example
             {
                 g.AddComponent<BoxCollider2D>().isTrigger = true;
                 g.AddComponent<Projectile>();
-                g.AddComponent<ClunkyDamageOnTouch>();
+                g.AddComponent<ClunkyDamageOnTouch>().TargetLayerMask = LayerMask.GetMask("Enemies");
             });
             T weapon = null;
             Host.Prefab(name, g =>

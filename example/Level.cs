@@ -43,6 +43,11 @@ namespace ClunkyHero.Example
             levelManager.SceneCharacters.Add(hero);
             levelManager.gameObject.AddComponent<ContinueTemporaryEffects>();
             levelManager.gameObject.AddComponent<ClunkyHeroDebugger>();
+            // the Lua functions the conversations call (registered while enabled; per scene, since the dialogue
+            // manager is kept across scenes and its later copies are removed)
+            GameObject conversations = Obj("ConversationFunctions");
+            conversations.AddComponent<ConversationShowReward>();
+            conversations.AddComponent<ConversationUnlockingSkill>();
             Obj("CM vcam1").AddComponent<CinemachineVirtualCamera>().m_Follow = hero.transform;
 
             GameObject inventory = Obj("MainInventory", null, "MainInventory");
@@ -52,6 +57,13 @@ namespace ClunkyHero.Example
 
             Pools();
             Gui(name, save, stats);
+            AnimLevel();
+            Progress(name);
+            ItemsInLevel();
+            MapsAndEnemies(levelManager);
+            FlowLevel(hero, levelManager.gameObject);
+            QuestsLevel(name);
+            ShopLevel(name, hero, main);
         }
 
         /// The hero, "Rufus" (tag Player), with his model (RufusMainGeo, HandsParticles, BlueFeatherTrail, the weapon
@@ -179,7 +191,7 @@ namespace ClunkyHero.Example
             guiManager.PauseBlur = UI("PauseBlur", gui, false);
             Btn("ResumeButton", pause.transform, () => CorgiEngineEvent.Trigger(CorgiEngineEventTypes.UnPause));
             Btn("SaveButton", pause.transform, save.SaveGame, stats.SaveStats);
-            Btn("PauseMainMenuButton", pause.transform, () => SceneManager.LoadScene("MainMenu"));
+            Btn("PauseMainMenuButton", pause.transform, () => CorgiEngineEvent.Trigger(CorgiEngineEventTypes.UnPause), () => SceneManager.LoadScene("MainMenu"));
             pause.SetActive(false);
             CanvasGroup optionsGroup = OptionsPanel(gui, false).AddComponent<CanvasGroup>();
             optionsGroup.alpha = 0f;
@@ -199,7 +211,7 @@ namespace ClunkyHero.Example
             Message("HPandMPrestored", gui);
             Message("QuestItemCollected", gui);
             MenuFade skills = Fade("SkillsCanvas", gui, false);
-            foreach (string child in new[] { "BlurBackground", "ArmpitShot", "BlastAttack" }) UI(child, skills.transform, false);
+            foreach (string child in new[] { "BlurBackground", "ArmpitShot", "BlastAttack", "DoubleJump", "Dive", "Dash", "Cling" }) UI(child, skills.transform, false);
             Btn("SkillsCanvasCloseButton", skills.ObjectToActivate.transform, skills.MenuOff, skills.UnfreezePlayer);
             UI("SkillsCanvasFeedback", gui).AddComponent<MMFeedbacks>();
             MenuFade rewards = Fade("QuestsRewardsCanvas", gui, false);
@@ -275,6 +287,7 @@ namespace ClunkyHero.Example
             // panel 2: the world map (MapEntireWorld) over the area maps
             GameObject mapPanel = MapCanvas("MapPanel", container.transform).gameObject;
             Fill(UI("WorldMap", mapPanel.transform).AddComponent<MapEntireWorld>());
+            mapPanel.SetActive(false); // PanelsSlider shows it; MapEntireWorld redraws the world map on each showing
 
             // panel 3: the quest journal
             GameObject questsPanel = UI("QuestsPanel", container.transform);

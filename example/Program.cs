@@ -3,6 +3,7 @@
 //   click NAME      invokes the Button of the object NAME
 //   press INPUT     presses the named input (e.g. Player1_Jump) for one frame
 //   key KEY         presses a key (e.g. I, Escape) for one frame
+//   touch NAME      the hero enters the trigger zone NAME (e.g. Shop, then press Player1_Interact)
 //   wait SECONDS    runs frames for that long
 //   quit            (or end of input)
 // The stand-in prints the log and each scene change ("[scene] NAME"); once a scene has settled, the program lists
@@ -46,12 +47,17 @@ namespace ClunkyHero.Example
                         if (Enum.TryParse(arg, true, out KeyCode key)) { Host.PressKey(key); Host.Step(); }
                         else Console.WriteLine("error: no key named '" + arg + "'");
                         break;
+                    case "touch":
+                        GameObject zone = Scenes.FindAny(arg), hero = GameObject.FindWithTag("Player");
+                        if (zone != null && hero != null) { Host.Trigger(hero, zone); Host.Step(); }
+                        else Console.WriteLine("error: no hero or no object named '" + arg + "'");
+                        break;
                     case "wait":
                         if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) Host.Run(seconds);
                         else Console.WriteLine("error: 'wait' needs a number of seconds");
                         break;
                     case "quit": return 0;
-                    default: Console.WriteLine("error: unknown command '" + command + "' (click, press, key, wait, quit)"); break;
+                    default: Console.WriteLine("error: unknown command '" + command + "' (click, press, key, touch, wait, quit)"); break;
                 }
                 scene = ShowScene(scene);
             }
@@ -90,8 +96,9 @@ namespace ClunkyHero.Example
                 return;
             }
             if (!target.activeInHierarchy) Console.WriteLine("note: '" + name + "' is hidden");
-            // a click selects the button first, as the pointer does (some handlers read the selection)
-            if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(target);
+            // a click selects the button first, as the pointer does unless its navigation is none (some handlers read
+            // the selection)
+            if (EventSystem.current != null && button.navigation.mode != Navigation.Mode.None) EventSystem.current.SetSelectedGameObject(target);
             button.onClick.Invoke();
         }
     }

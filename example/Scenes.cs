@@ -164,6 +164,9 @@ namespace ClunkyHero.Example
             Transform warningPanel = warning.ObjectToActivate.transform;
             Btn("StartWarningYesButton", warningPanel, launch.StartNoMatterWhat);
             Btn("StartWarningNoButton", warningPanel, warning.MenuOff, blur.MenuOff, mainButtons.MenuOn);
+            AnimMainMenu(newGame, blur, warningPanel);
+            FlowMainMenu(canvas);
+            FontChanger(canvas.gameObject);
         }
 
         /// The intro video; when it ends (or on Escape / Player1_Pause) the preloaded first level shows.
@@ -178,7 +181,7 @@ namespace ClunkyHero.Example
             after.SceneName = FirstLevel;
             ClunkySubtitles subtitles = video.gameObject.AddComponent<ClunkySubtitles>();
             subtitles.SubtitlesBox = Txt("Subtitles", canvas);
-            subtitles.subtitles = new ClunkySubtitles.ClunkySub[0];
+            IntroSubtitles(subtitles);
         }
 
         /// The credits: back to the main menu after they have rolled.
@@ -189,13 +192,14 @@ namespace ClunkyHero.Example
         }
 
         /// Objects every scene has: event system, camera, the persistent managers (kept from the first scene that
-        /// makes them; later copies remove themselves), the save manager, the mixer fader and the temporary effects HUD.
+        /// makes them; later copies remove themselves), the save manager and the mixer fader.
         /// Returns the save manager's object (none in the credits: it would look for the hero there).
         static GameObject Common(bool saveManager = true)
         {
             GameObject events = Obj("EventSystem");
             events.AddComponent<EventSystem>();
             events.AddComponent<StandaloneInputModule>();
+            events.AddComponent<HideCursorWhenLocked>();
             GameObject camera = Obj("Main Camera", null, "MainCamera");
             camera.AddComponent<Camera>();
             camera.AddComponent<CinemachineBrain>();
@@ -216,15 +220,16 @@ namespace ClunkyHero.Example
             mixer.FadeTimeOut = 0.5f;
             mixer.TargetVolumeIn = 1f;
             mixer.TargetVolumeOut = 0f;
-
-            TemporaryEffects(Canvas("EffectsCanvas").transform);
             return save;
         }
 
-        /// "ClunkyHero_GameManagers": the game manager (money, pause) and the timed item effects on the same object.
+        /// "ClunkyHero_GameManagers": the game manager (money, pause) and the timed item effects on the same object,
+        /// with the effects' HUD ("TemporaryEffects") below it, so that the effects and their timers go on across
+        /// scenes (ClunkyTemporaryItemsEffects looks the HUD up once, in Start).
         public static GameObject GameManagers()
         {
             GameObject g = Obj("ClunkyHero_GameManagers");
+            TemporaryEffects(Canvas("EffectsCanvas", g.transform).transform);
             // one life: the hero's death ends in the game over menu (load the last save, or back to the menu)
             g.AddComponent<GameManagerClunky>().MaximumLives = 1;
             AudioSource farts = g.AddComponent<AudioSource>();
@@ -244,7 +249,10 @@ namespace ClunkyHero.Example
             DialogueSystemController controller = g.AddComponent<DialogueSystemController>();
             controller.initialDatabase = ScriptableObject.CreateInstance<DialogueDatabase>();
             controller.initialDatabase.name = "ClunkyHeroDatabase";
+            MoleConversations(controller.initialDatabase);
+            FlowConversations(controller.initialDatabase);
             g.AddComponent<InventoryEngineLua>();
+            QuestsDialogue(g, controller.initialDatabase);
             return g;
         }
 
@@ -274,7 +282,8 @@ namespace ClunkyHero.Example
             return switcher;
         }
 
-        /// The options panel (ClunkyOptions) with its controls wired to the setters.
+        /// The options panel (ClunkyOptions) with its controls wired to the setters; a hidden one stays active (its
+        /// Start applies the saved options) behind a transparent CanvasGroup.
         static GameObject OptionsPanel(Transform parent, bool hidden)
         {
             GameObject panel = UI("OptionsPanel", parent);
@@ -285,6 +294,8 @@ namespace ClunkyHero.Example
             {
                 new Dropdown.OptionData("Low"), new Dropdown.OptionData("Medium"), new Dropdown.OptionData("High"),
             };
+            options.fullscreenToggle.isOn = true;
+            options.vSyncToggle.isOn = true;
             options.qualityDropdown.onValueChanged.AddListener(options.SetQuality);
             options.resolutionDropdown.onValueChanged.AddListener(options.SetResolution);
             options.fullscreenToggle.onValueChanged.AddListener(on => options.SetFullscreen());
@@ -297,7 +308,7 @@ namespace ClunkyHero.Example
             options.sliderMusic.onValueChanged.AddListener(options.SetVolumeMusic);
             options.sliderSFX.onValueChanged.AddListener(options.SetVolumeSFX);
             options.sliderDialogue.onValueChanged.AddListener(options.SetVolumeDialogue);
-            if (hidden) panel.SetActive(false);
+            if (hidden) panel.AddComponent<CanvasGroup>().alpha = 0f;
             return panel;
         }
 

@@ -8,7 +8,7 @@ using MoreMountains.Tools;
 
 /// <summary>
 /// Loads display and audio options from the shared stats file at start. SaveOptions writes them
-/// back together with play time.
+/// back together with the stored play time.
 /// </summary>
 public class ClunkyOptions : MonoBehaviour
 {
@@ -236,6 +236,9 @@ public class ClunkyOptions : MonoBehaviour
 		cl._sfxVolume = resultSfx ? vsfx:0f;
 		bool resultDial = audioMixer.GetFloat("volumeDialogue", out vdial);
 		cl._dialogueVolume = resultDial ? vdial:0f;
+		ClunkyStats stored = (ClunkyStats) MMSaveLoadManager.Load (typeof(ClunkyStats), _saveFileNameStats, _saveFolderStats);
+		// The play time and dialogue data that ClunkyHeroSaveStats stored in this file are kept.
+		if (stored != null) { cl.tS = stored.tS; cl.DialogueSystemData = stored.DialogueSystemData; }
 
 		MMSaveLoadManager.Save(cl, _saveFileNameStats, _saveFolderStats);
 	}

@@ -175,9 +175,8 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
         _temporaryEffects = GameObject.Find("TemporaryEffects");
         _temporaryEffectsSwitcher = _temporaryEffects.GetComponent<TemporaryEffectsSwitcher>();
         _temporaryEffectsSwitcher.FartingCiderOn();
-        // A second pickup starts another stop coroutine without cancelling the first, so the
-        // earlier one can end the effect before the new duration is up.
-        StartCoroutine(StoppingFarts());
+        StopCoroutine("StoppingFarts");
+        StartCoroutine("StoppingFarts");
     }
 
     IEnumerator StoppingFarts()
@@ -236,7 +235,8 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
         _temporaryEffects = GameObject.Find("TemporaryEffects");
         _temporaryEffectsSwitcher = _temporaryEffects.GetComponent<TemporaryEffectsSwitcher>();
         _temporaryEffectsSwitcher.SaltyPretzelOn();
-        StartCoroutine(StopPretzelEffect());
+        StopCoroutine("StopPretzelEffect");
+        StartCoroutine("StopPretzelEffect");
     }
 
     IEnumerator StopPretzelEffect()
@@ -287,7 +287,8 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
         _temporaryEffects = GameObject.Find("TemporaryEffects");
         _temporaryEffectsSwitcher = _temporaryEffects.GetComponent<TemporaryEffectsSwitcher>();
         _temporaryEffectsSwitcher.MagicBaguetteOn();
-        StartCoroutine(StopBaguetteEffect());
+        StopCoroutine("StopBaguetteEffect");
+        StartCoroutine("StopBaguetteEffect");
     }
 
     IEnumerator StopBaguetteEffect()
@@ -318,7 +319,8 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
         _temporaryEffects = GameObject.Find("TemporaryEffects");
         _temporaryEffectsSwitcher = _temporaryEffects.GetComponent<TemporaryEffectsSwitcher>();
         _temporaryEffectsSwitcher.PsyloShroomOn();
-        StartCoroutine(StopShroomEffect());
+        StopCoroutine("StopShroomEffect");
+        StartCoroutine("StopShroomEffect");
     }
 
     IEnumerator StopShroomEffect()
@@ -381,7 +383,8 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
         _temporaryEffects = GameObject.Find("TemporaryEffects");
         _temporaryEffectsSwitcher = _temporaryEffects.GetComponent<TemporaryEffectsSwitcher>();
         _temporaryEffectsSwitcher.UnauthorizedPotionOn();
-        StartCoroutine(StopPotionEffect());
+        StopCoroutine("StopPotionEffect");
+        StartCoroutine("StopPotionEffect");
     }
 
     IEnumerator StopPotionEffect()
@@ -429,7 +432,8 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
         _temporaryEffects = GameObject.Find("TemporaryEffects");
         _temporaryEffectsSwitcher = _temporaryEffects.GetComponent<TemporaryEffectsSwitcher>();
         _temporaryEffectsSwitcher.BlueFeatherOn();
-        StartCoroutine(StopFeatherEffect());
+        StopCoroutine("StopFeatherEffect");
+        StartCoroutine("StopFeatherEffect");
     }
 
     IEnumerator StopFeatherEffect()
@@ -448,9 +452,7 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
     public void StartLanternEffect()
     {
         lanternTimer = 0f;
-        // lanternStarted is false while the effect runs and set true when it ends, the reverse of
-        // the other items' flags.
-        lanternStarted = false;
+        lanternStarted = true;
         var playerHealth = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<Health>();
         // The lantern costs 25 health up front, before invulnerability is switched on.
         playerHealth.Damage(25, null, 0.2f, 0.1f);
@@ -468,14 +470,15 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
         _temporaryEffects = GameObject.Find("TemporaryEffects");
         _temporaryEffectsSwitcher = _temporaryEffects.GetComponent<TemporaryEffectsSwitcher>();
         _temporaryEffectsSwitcher.WickedLanternOn();
-        StartCoroutine(StopLanternEffect());
+        StopCoroutine("StopLanternEffect");
+        StartCoroutine("StopLanternEffect");
     }
 
     IEnumerator StopLanternEffect()
     {
         yield return new WaitForSeconds(lanternDuration);
         {
-            lanternStarted = true;
+            lanternStarted = false;
             MMSingleton<LevelManager>.Instance.Players[0].GetComponent<Health>().Invulnerable = false;
             GameObject.FindGameObjectWithTag("RufusMainGeo").GetComponent<Renderer>().material.mainTexture = standardRufusTexture;
             var playerHands = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleWeapon>().CurrentWeapon.GetComponentsInChildren<ClunkyDamageOnTouch>();
@@ -496,7 +499,8 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
         _temporaryEffects = GameObject.Find("TemporaryEffects");
         _temporaryEffectsSwitcher = _temporaryEffects.GetComponent<TemporaryEffectsSwitcher>();
         _temporaryEffectsSwitcher.BronzeSpoonOn();
-        StartCoroutine(StopSpoonEffect());
+        StopCoroutine("StopSpoonEffect");
+        StartCoroutine("StopSpoonEffect");
     }
 
     IEnumerator StopSpoonEffect()
@@ -517,7 +521,8 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
         _temporaryEffects = GameObject.Find("TemporaryEffects");
         _temporaryEffectsSwitcher = _temporaryEffects.GetComponent<TemporaryEffectsSwitcher>();
         _temporaryEffectsSwitcher.SpellBookOn();
-        StartCoroutine(StopSpellEffect());
+        StopCoroutine("StopSpellEffect");
+        StartCoroutine("StopSpellEffect");
     }
 
     IEnumerator StopSpellEffect()
@@ -540,7 +545,8 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
         _temporaryEffects = GameObject.Find("TemporaryEffects");
         _temporaryEffectsSwitcher = _temporaryEffects.GetComponent<TemporaryEffectsSwitcher>();
         _temporaryEffectsSwitcher.BloodyKnifeOn();
-        StartCoroutine(StopKnifeEffect());
+        StopCoroutine("StopKnifeEffect");
+        StartCoroutine("StopKnifeEffect");
     }
 
     IEnumerator StopKnifeEffect()

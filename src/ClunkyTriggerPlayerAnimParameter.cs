@@ -5,7 +5,7 @@ using UnityEngine;
 public class ClunkyTriggerPlayerAnimParameter : MonoBehaviour
 {
     /// <summary>
-    /// Both methods only fire the trigger and never clear it; acts on the first player.
+    /// Fires or clears the trigger on the first player's animator.
     /// </summary>
     public void SetAnimatorParameterTrue(string AnimatorParameter)
     {
@@ -14,6 +14,6 @@ public class ClunkyTriggerPlayerAnimParameter : MonoBehaviour
 
     public void SetAnimatorParameterFalse(string AnimatorParameter)
     {
-        MMSingleton<LevelManager>.Instance.Players[0].GetComponentInChildren<Animator>().SetTrigger(AnimatorParameter);
+        MMSingleton<LevelManager>.Instance.Players[0].GetComponentInChildren<Animator>().ResetTrigger(AnimatorParameter);
     }
 }

@@ -46,8 +46,8 @@ public class ConversationUnlockingSkill : MonoBehaviour
         if (Skill == "BlastAttack")
             {
 				DialogueLua.SetVariable("SkillBlastAttack", true);
-				Skill02.transform.Find("Locked").gameObject.SetActive(false);
-				Skill02.transform.Find("SkillBlastAttack").gameObject.SetActive(true);
+				Skill05.transform.Find("Locked").gameObject.SetActive(false);
+				Skill05.transform.Find("SkillBlastAttack").gameObject.SetActive(true);
 				SkillUI.MenuOn();
 				SkillUI.transform.Find("BlurBackground").gameObject.SetActive(true);
 				SkillUI.transform.Find("BlastAttack").gameObject.SetActive(true);

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Whenever the source is idle, a random clip from the array is assigned to it.
+/// Whenever the source is idle, a random clip from the array is assigned to it and played.
 /// </summary>
 public class LoopAmbienceSFX : MonoBehaviour
 {
@@ -24,6 +24,7 @@ public class LoopAmbienceSFX : MonoBehaviour
         {
                 // An empty array makes Random.Range(0, 0) return 0, and that index throws.
                 myAudio.clip = audioClipArray[Random.Range(0, audioClipArray.Length)];
+                myAudio.Play();
         }
         
     }

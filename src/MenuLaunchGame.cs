@@ -47,6 +47,7 @@ public class MenuLaunchGame : MonoBehaviour
             MMSaveLoadManager.DeleteSaveFolder("ClunkyAdventureProgressData");
 
             FindObjectOfType<GameManagerClunky>().Money = 0;
+            FindObjectOfType<GameManagerClunky>().PreventPause = false;
 
             DialogueManager = GameObject.Find("ClunkyHero_DialogueManager");
             if (DialogueManager != null)
@@ -64,6 +65,7 @@ public class MenuLaunchGame : MonoBehaviour
         MMSaveLoadManager.DeleteSaveFolder("ClunkyAdventureProgressData");
 
         FindObjectOfType<GameManagerClunky>().Money = 0;
+        FindObjectOfType<GameManagerClunky>().PreventPause = false;
 
         DialogueManager = GameObject.Find("ClunkyHero_DialogueManager");
         if (DialogueManager != null)

@@ -50,7 +50,7 @@ namespace MoreMountains.CorgiEngine
 
 		public override void OnExitState()
 		{
-			base.OnEnterState ();
+			base.OnExitState ();
 
 			_characterAnimator.SetBool(AnimatorParameter, false);
 		}

@@ -83,7 +83,7 @@ namespace MoreMountains.CorgiEngine
 
 		public override void OnExitState()
 		{
-			base.OnEnterState ();
+			base.OnExitState ();
 			_characterHorizontalMovement.SetHorizontalMove(0);
 			_characterAnimator.SetBool (AnimatorParameter, false);
 

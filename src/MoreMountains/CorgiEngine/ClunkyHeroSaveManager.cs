@@ -379,8 +379,8 @@ namespace MoreMountains.CorgiEngine
 		}
 
 		/// <summary>
-		/// The ID must be within the scene's Coins array. An event for a scene missing from Scenes
-		/// changes nothing. The counter rises on every event, even when that flag was already true.
+		/// An ID past the end of the scene's Coins array grows it. An event for a scene missing from
+		/// Scenes changes nothing. The counter rises on every event, even when that flag was already true.
 		/// </summary>
 		public virtual void OnMMEvent(CorgiEngineCoinEvent corgiCoinEvent)
 		{
@@ -390,6 +390,7 @@ namespace MoreMountains.CorgiEngine
 				{
 					// The flag persists through Scenes into both save files. The counter does not
 					// persist; it is rebuilt by InitializeCoins.
+					if (cs.Coins.Length <= corgiCoinEvent.CoinID) System.Array.Resize(ref cs.Coins, corgiCoinEvent.CoinID + 1);
 					cs.Coins[corgiCoinEvent.CoinID] = true;
 					CurrentCoins++;
 				}				
@@ -417,7 +418,7 @@ namespace MoreMountains.CorgiEngine
 
 
 		/// <summary>
-		/// Same rules as coins: the ID must be within Keys, and each event adds one.
+		/// Same rules as coins, applied to Keys: each event adds one.
 		/// </summary>
 		public virtual void OnMMEvent(CorgiEngineKeyEvent corgiKeyEvent)
 		{
@@ -425,6 +426,7 @@ namespace MoreMountains.CorgiEngine
 			{
 				if (cs.SceneName == corgiKeyEvent.SceneName)
 				{
+					if (cs.Keys.Length <= corgiKeyEvent.KeyID) System.Array.Resize(ref cs.Keys, corgiKeyEvent.KeyID + 1);
 					cs.Keys[corgiKeyEvent.KeyID] = true;
 					CurrentKeys++;
 				}				
@@ -459,6 +461,7 @@ namespace MoreMountains.CorgiEngine
 			{
 				if (cs.SceneName == corgiGenericItemEvent.SceneName)
 				{
+					if (cs.GenericItems.Length <= corgiGenericItemEvent.GenericItemID) System.Array.Resize(ref cs.GenericItems, corgiGenericItemEvent.GenericItemID + 1);
 					cs.GenericItems[corgiGenericItemEvent.GenericItemID] = true;
 					CurrentGenericItems++;
 				}				
@@ -493,6 +496,7 @@ namespace MoreMountains.CorgiEngine
 			{
 				if (cs.SceneName == corgiQuestItemEvent.SceneName)
 				{
+					if (cs.QuestItems.Length <= corgiQuestItemEvent.QuestItemID) System.Array.Resize(ref cs.QuestItems, corgiQuestItemEvent.QuestItemID + 1);
 					cs.QuestItems[corgiQuestItemEvent.QuestItemID] = true;
 					CurrentQuestItems++;
 				}				
@@ -527,6 +531,7 @@ namespace MoreMountains.CorgiEngine
 			{
 				if (cs.SceneName == corgiNonSpawningEnemyEvent.SceneName)
 				{
+					if (cs.NonRespawningEnemies.Length <= corgiNonSpawningEnemyEvent.NonSpawningEnemyID) System.Array.Resize(ref cs.NonRespawningEnemies, corgiNonSpawningEnemyEvent.NonSpawningEnemyID + 1);
 					cs.NonRespawningEnemies[corgiNonSpawningEnemyEvent.NonSpawningEnemyID] = true;
 					CurrentNonRespawningEnemies++;
 				}				
@@ -561,6 +566,7 @@ namespace MoreMountains.CorgiEngine
 			{
 				if (cs.SceneName == corgiChestEvent.SceneName)
 				{
+					if (cs.Chests.Length <= corgiChestEvent.ChestID) System.Array.Resize(ref cs.Chests, corgiChestEvent.ChestID + 1);
 					cs.Chests[corgiChestEvent.ChestID] = true;
 					CurrentChests++;
 				}				
@@ -595,6 +601,7 @@ namespace MoreMountains.CorgiEngine
 			{
 				if (cs.SceneName == corgiDoorEvent.SceneName)
 				{
+					if (cs.Doors.Length <= corgiDoorEvent.DoorID) System.Array.Resize(ref cs.Doors, corgiDoorEvent.DoorID + 1);
 					cs.Doors[corgiDoorEvent.DoorID] = true;
 					CurrentDoors++;
 				}				
@@ -608,7 +615,9 @@ namespace MoreMountains.CorgiEngine
 			
 			switch (gameEvent.EventType)
 			{
-				// Completing a level writes the progress file, not the save-game file.
+				// Completing a level, or leaving it through the map, writes the progress file, not the
+				// save-game file.
+				case CorgiEngineEventTypes.Save:
 				case CorgiEngineEventTypes.LevelComplete:
 					SaveProgress();
 					break;

@@ -43,20 +43,8 @@ namespace MoreMountains.CorgiEngine
 		/// </summary>
 		protected override void WeaponUse()
 		{
-			// Base use runs first so the weapon's own use logic happens before projectiles are
-			// spawned and mana is charged.
+			// Base use spawns the projectiles (through SpawnProjectile below) before mana is charged.
 			base.WeaponUse();
-				        			
-			// we determine the spawn position
-			DetermineSpawnPosition();
-			
-			// we spawn as many projectiles as we want
-			for (int i=0; i<ProjectilesPerShot;i++)
-			{
-				// Each projectile gets its index and the total, so the even spread can place it
-				// inside the spread range.
-				SpawnProjectile(SpawnPosition, i, ProjectilesPerShot, true);
-			}
 			
 			// Mana is charged once per shot, not per projectile, so ProjectilesPerShot does not
 			// raise the cost.

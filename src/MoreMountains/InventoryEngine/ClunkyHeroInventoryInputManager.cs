@@ -264,7 +264,7 @@ namespace MoreMountains.InventoryEngine
                     // Buy/Sell/Split
                     confirmButton.onClick.Invoke();
                 }
-                else if (_inVendor || CurrentlySelectedInventorySlot == null)
+                else if (_inVendor && CurrentlySelectedInventorySlot != null)
                 {
                     Vendor Vendor = null; 
                     foreach (Vendor VendorItem in FindObjectsOfType<Vendor>())
@@ -306,7 +306,8 @@ namespace MoreMountains.InventoryEngine
                         else if (_currentInventoryDisplay.TargetInventory.name == Vendor.mainInventory.name)
                         {
                             InventoryItem item = CurrentlySelectedInventorySlot.ParentInventoryDisplay.TargetInventory.Content[CurrentlySelectedInventorySlot.Index];
-                            // Selling needs a nonzero list price and CanSell on the item.
+                            // Selling needs a nonzero list price and CanSell on the item; an empty slot does nothing.
+                            if (item != null)
                             if (FindObjectOfType<ClunkyPriceList>().GetItemPrice(CurrentlySelectedInventorySlot.ParentInventoryDisplay.TargetInventory.Content[CurrentlySelectedInventorySlot.Index]) != 0 && item.CanSell == true)
                             {
                                 OpenInfoPanel("sell");
@@ -603,7 +604,8 @@ namespace MoreMountains.InventoryEngine
             int index = clickedSlot.Index;
             InventoryItem item = inv.Content[index];
 
-            MMInventoryEvent.Trigger(MMInventoryEventType.ContentChanged, null, Vendor.vendorInventory.name, null, 0, 0);
+            if (Vendor != null)
+                MMInventoryEvent.Trigger(MMInventoryEventType.ContentChanged, null, Vendor.vendorInventory.name, null, 0, 0);
 
             if (actionName == "buy")
             {

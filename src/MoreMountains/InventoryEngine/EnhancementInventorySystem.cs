@@ -182,6 +182,7 @@ namespace MoreMountains.InventoryEngine
 				    SetSpriteSlot2();
 			    }
 			    HUD_Item3.sprite = Lock;
+				Panel_Item3.sprite = Lock;
 				return;
 		    }
 		    if(numberOfSlotsEnabled == 3)

@@ -24,6 +24,9 @@ namespace MoreMountains.CorgiEngine
         public MMFeedbacks DamageFeedbacks;
         public MMFeedbacks DeathFeedbacks;
 
+        public delegate void OnDeathDelegate();
+        public OnDeathDelegate OnDeath;
+
         public float LastDamage { get; protected set; }
         public GameObject LastInstigator { get; protected set; }
 
@@ -90,6 +93,7 @@ namespace MoreMountains.CorgiEngine
             CurrentHealth = 0f;
             DamageDisabled();
             DeathFeedbacks?.PlayFeedbacks(transform.position, 1f);
+            OnDeath?.Invoke();
             if (_animator != null)
             {
                 _animator.SetTrigger("Death");

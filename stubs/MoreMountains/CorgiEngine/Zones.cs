@@ -190,23 +190,35 @@ namespace MoreMountains.CorgiEngine
         }
     }
 
-    // Follows the first player's camera target (x, y) while FollowsPlayer.
+    // Follows the first player's camera target (x, y) while FollowsPlayer; on a virtual camera, it sets that
+    // camera's Follow to the target at Start instead (Cinemachine then does the following).
     public class CinemachineCameraController : MonoBehaviour
     {
         public bool FollowsPlayer = true;
         public Character TargetCharacter;
 
+        protected virtual void Start()
+        {
+            var vcam = GetComponent<Cinemachine.CinemachineVirtualCamera>();
+            if (vcam != null && FollowsPlayer && Target() != null) vcam.m_Follow = Target();
+        }
+
         protected virtual void LateUpdate()
         {
-            if (!FollowsPlayer) return;
+            if (!FollowsPlayer || GetComponent<Cinemachine.CinemachineVirtualCamera>() != null) return;
+            Transform target = Target();
+            if (target != null) transform.position = new Vector3(target.position.x, target.position.y, transform.position.z);
+        }
+
+        protected Transform Target()
+        {
             if (TargetCharacter == null)
             {
                 LevelManager levelManager = FindObjectOfType<LevelManager>();
                 if (levelManager != null && levelManager.Players.Count > 0) TargetCharacter = levelManager.Players[0];
-                if (TargetCharacter == null) return;
+                if (TargetCharacter == null) return null;
             }
-            Transform target = TargetCharacter.CameraTarget != null ? TargetCharacter.CameraTarget.transform : TargetCharacter.transform;
-            transform.position = new Vector3(target.position.x, target.position.y, transform.position.z);
+            return TargetCharacter.CameraTarget != null ? TargetCharacter.CameraTarget.transform : TargetCharacter.transform;
         }
     }
 

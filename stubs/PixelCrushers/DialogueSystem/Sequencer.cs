@@ -71,4 +71,17 @@ namespace PixelCrushers.DialogueSystem
             Destroy(this);
         }
     }
+
+    // SendMessage(method, arg, subject): the built-in command; sends method (with arg, if any) to the object named subject.
+    public class SequencerCommandSendMessage : SequencerCommand
+    {
+        protected virtual void Start()
+        {
+            var subject = GameObject.Find(GetParameter(2, ""));
+            if (subject == null) Debug.LogWarning("Dialogue System: SendMessage can't find subject '" + GetParameter(2) + "'.");
+            else if (string.IsNullOrEmpty(GetParameter(1))) subject.SendMessage(GetParameter(0));
+            else subject.SendMessage(GetParameter(0), GetParameter(1));
+            Stop();
+        }
+    }
 }

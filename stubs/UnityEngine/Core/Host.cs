@@ -46,10 +46,11 @@ namespace UnityEngine
             _objects.Clear(); _behaviours.Clear(); _scriptables.Clear(); _scenes.Clear();
             _builders.Clear(); _pending.Clear(); _routines.Clear(); _invokes.Clear();
             _toDestroy.Clear(); _loads.Clear(); _touching.Clear(); Resources._assets.Clear(); Log.Clear();
-            Input._held.Clear(); Input._prev.Clear(); Input._release.Clear(); Input._axes.Clear(); Input._joysticks = new string[0];
+            Input._held.Clear(); Input._prev.Clear(); Input._release.Clear(); Input._axes.Clear(); Input._joysticks = new string[0]; Input._mouse = Vector3.zero;
             SceneManager.ClearEvents();
             Time.Reset();
             EngineHooks.Reset();
+            Random.InitState(0);
             _fixedAcc = 0f; _defer = 0; _inFrame = false; _loading = false; _makingAsset = false; _building = null; QuitRequested = false;
             _active = new SceneData { name = "", isLoaded = true };
             _scenes.Add(_active);
@@ -81,6 +82,7 @@ namespace UnityEngine
         public static void SetKey(KeyCode key, bool down) => SetHeld(Input.K(key), down);
         public static void PressKey(KeyCode key) { SetHeld(Input.K(key), true); Input._release.Add(Input.K(key)); }
         public static void SetAxis(string name, float value) => Input._axes[name] = value;
+        public static void SetMousePosition(Vector3 screen) => Input._mouse = screen;
         static void SetHeld(string id, bool down) { Input._release.Remove(id); if (down) Input._held.Add(id); else Input._held.Remove(id); }
 
         public static void Run(float seconds, float dt = 1f / 60f)

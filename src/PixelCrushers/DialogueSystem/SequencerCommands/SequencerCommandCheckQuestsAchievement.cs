@@ -14,6 +14,7 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
             {
                 SetAchievement();
             }
+            Stop();
         }
 
         void SetAchievement()

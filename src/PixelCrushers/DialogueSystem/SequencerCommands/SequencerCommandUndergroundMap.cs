@@ -31,7 +31,7 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
             MMSingleton<LevelManager>.Instance.Players[0].Freeze();
             MMSingleton<LevelManager>.Instance.Players[0].CharacterAnimator.speed = 0;
 
-            var S1 = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeapon>();
+            var S1 = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeaponClunky>();
             S1.AbilityPermitted = false;
             // Ends the command once the freeze is in place; nothing in this class unfreezes the
             // player.

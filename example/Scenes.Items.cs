@@ -1,0 +1,85 @@
+// The level's objects of the item jobs: the loot pools (items that jump out when spawned), the chest's loot, the bird
+// that restores health and mana, and an enemy (layer "Enemies") with a weak spot and a gun that shoots from random
+// points around it. The hero is on the "Player" layer, which the enemies' damage aims at.
+using System.Collections.Generic;
+using MoreMountains.CorgiEngine;
+using MoreMountains.Tools;
+using UnityEngine;
+using UnityEngine.Events;
+
+namespace ClunkyHero.Example
+{
+    public static partial class Scenes
+    {
+        static void ItemsInLevel()
+        {
+            GameObject.FindWithTag("Player").layer = LayerMask.NameToLayer("Player");
+            ObjectPooler pooler = GameObject.Find("ObjectPooler").GetComponent<ObjectPooler>();
+            foreach (string id in new[] { "ManaPotion", "PsyloShroom", "BlueFeather" })
+                pooler.pools.Add(new ObjectPooler.Pool { tag = id, prefab = LootPrefab(id), size = 3 });
+
+            // the chest drops three coins, a mana potion, a shroom and now and then a feather
+            GameObject chest = GameObject.Find("Chest");
+            CoinsSpawner coins = chest.AddComponent<CoinsSpawner>();
+            coins.totCoins = 3;
+            ItemSpawner potion = chest.AddComponent<ItemSpawner>();
+            potion.tagItem = "ManaPotion";
+            potion.totItems = 1;
+            MultiItemsSpawner extras = chest.AddComponent<MultiItemsSpawner>();
+            extras.items = new List<MultiItemsSpawner.Items> { new MultiItemsSpawner.Items { ItemTag = "PsyloShroom", Amount = 1 } };
+            extras.RandomItem1_10perc = "BlueFeather";
+            UnityEvent open = chest.GetComponent<ClunkyHeroButtonActivated>().OnActivation;
+            open.AddListener(coins.SpawnCoins);
+            open.AddListener(potion.SpawnItems);
+            open.AddListener(extras.SpawnItems);
+
+            BigTit bird = Zone("BigTit").AddComponent<BigTit>();
+            ButtonActivatedWithDelay perch = bird.gameObject.AddComponent<ButtonActivatedWithDelay>();
+            perch.OnActivation = new UnityEvent();
+            perch.OnActivation.AddListener(bird.BigTitEffect);
+
+            int enemies = LayerMask.NameToLayer("Enemies");
+            GameObject enemy = Obj("Enemy");
+            enemy.layer = enemies;
+            enemy.AddComponent<BoxCollider2D>();
+            enemy.AddComponent<CorgiController>();
+            enemy.AddComponent<Character>().CharacterType = Character.CharacterTypes.AI;
+            Health health = enemy.AddComponent<Health>();
+            health.InitialHealth = health.MaximumHealth = 100;
+            GameObject weakSpot = Zone("EnemyWeakSpot", enemy.transform);
+            weakSpot.layer = enemies;
+            weakSpot.AddComponent<DamageParentHealth>();
+            CharacterHandleWeapon gun = enemy.AddComponent<CharacterHandleWeapon>();
+            gun.InitialWeapon = EnemyGunPrefab();
+        }
+
+        static GameObject LootPrefab(string id) => Host.Prefab(id + "Loot", g =>
+        {
+            g.AddComponent<BoxCollider2D>().isTrigger = true;
+            g.AddComponent<Rigidbody2D>();
+            g.AddComponent<ClunkyLootPickableItem>().Item = Items[id];
+            g.AddComponent<ItemJumping>();
+        });
+
+        static Weapon EnemyGunPrefab()
+        {
+            GameObject bullet = Host.Prefab("EnemyBullet", g =>
+            {
+                g.AddComponent<BoxCollider2D>().isTrigger = true;
+                g.AddComponent<Projectile>();
+                g.AddComponent<ClunkyDamageOnTouch>().TargetLayerMask = LayerMask.GetMask("Player");
+            });
+            ProjectileWeaponRandomAttachment weapon = null;
+            Host.Prefab("EnemyGun", g =>
+            {
+                weapon = g.AddComponent<ProjectileWeaponRandomAttachment>();
+                weapon.WeaponName = "EnemyGun";
+                MMSimpleObjectPooler pool = g.AddComponent<MMSimpleObjectPooler>();
+                pool.GameObjectToPool = bullet;
+                pool.PoolSize = 3;
+                g.AddComponent<ClunkyHeroProjectileDamageChanger>()._damage = 5;
+            });
+            return weapon;
+        }
+    }
+}

@@ -1,0 +1,100 @@
+// The level objects that the progress save records and restores (one of each, ID 0; the skill pickup takes quest
+// item ID 1): a coin, a key, a generic item, a quest item, a skill pickup, a chest, a key-locked door, a one-time
+// enemy, the level's boss, and the two exits: "LevelExit" completes the level towards the next one in Levels,
+// "LevelEntrance" goes back to the previous one. Also the level's post-processing, whose bloom follows the quality.
+using System;
+using MoreMountains.CorgiEngine;
+using MoreMountains.Feedbacks;
+using MoreMountains.InventoryEngine;
+using MoreMountains.Tools;
+using UnityEngine;
+using UnityEngine.Rendering.PostProcessing;
+
+namespace ClunkyHero.Example
+{
+    public static partial class Scenes
+    {
+        static void Progress(string level)
+        {
+            CoinsPicker coin = Zone("Coin").AddComponent<CoinsPicker>();
+            coin.moneyToAdd = 5;
+            coin.PickFeedback = coin.gameObject.AddComponent<MMFeedbacks>();
+            Pickup<KeyItemsPicker>("Key", "HolyMatch");
+            Pickup<GenericItemsPicker>("GenericItem", "ManaPotion");
+            Pickup<QuestItemsPicker>("QuestItem", "MotherPendant");
+            SkillItemsPicker skill = Zone("SkillItem").AddComponent<SkillItemsPicker>();
+            skill.QuestItemID = 1;
+            skill.Skill = "DoubleJump";
+            skill.Skill01 = FindAny("Skill01").GetComponent<CanvasGroup>();
+            skill.SkillsCanvas = FindAny("SkillsCanvas").GetComponent<MenuFade>();
+
+            // the chest opens (its "Death" animation) once, by Interact in front of it
+            ChestsOpener chest = Zone("Chest").AddComponent<ChestsOpener>();
+            Animator chestAnimator = Obj("ChestModel", chest.transform).AddComponent<Animator>();
+            ClunkyHeroButtonActivated open = chest.gameObject.AddComponent<ClunkyHeroButtonActivated>();
+            open.UnlimitedActivations = false;
+            open.MaxNumberOfActivations = 1;
+            open.OnActivation = new UnityEngine.Events.UnityEvent();
+            open.OnActivation.AddListener(chest.Opened);
+            open.OnActivation.AddListener(() => chestAnimator.SetTrigger("Death"));
+
+            // the door's lock takes a HolyMatch; its key action opens the way (and is replayed when the level reloads)
+            DoorsOpener door = Obj("Door").AddComponent<DoorsOpener>();
+            GameObject blocker = Obj("DoorBlocker", door.transform);
+            blocker.AddComponent<BoxCollider2D>();
+            KeyOperatedZone doorLock = Zone("DoorLock", door.transform).AddComponent<KeyOperatedZone>();
+            doorLock.KeyID = "HolyMatch";
+            doorLock.KeyAction = new UnityEngine.Events.UnityEvent();
+            doorLock.KeyAction.AddListener(door.Opened);
+            doorLock.KeyAction.AddListener(() => blocker.SetActive(false));
+
+            Enemy("OneTimeEnemy").AddComponent<NonSpawnableEnemiesTrigger>();
+            SceneBossHandler boss = Obj("BossHandler").AddComponent<SceneBossHandler>();
+            boss.LuaVariableToCheck = level + "BossDefeated";
+            boss.BossGameObject = Enemy("Boss");
+            boss.GameObjectsActiveIfBossAlive = new[] { Obj("BossArenaWall") };
+            boss.GameObjectsInactiveIfBossAlive = new[] { Obj("BossReward", null, null, false) };
+
+            int i = Array.IndexOf(Levels, level);
+            Exit<ClunkyHeroFinishLevel>("LevelExit", Levels[(i + 1) % Levels.Length]);
+            Exit<GoToLevelEntryPointWithDelay>("LevelEntrance", Levels[(i + Levels.Length - 1) % Levels.Length]);
+
+            PostProcessVolume volume = Obj("PostProcessVolume").AddComponent<PostProcessVolume>();
+            volume.sharedProfile = ScriptableObject.CreateInstance<PostProcessProfile>();
+            volume.sharedProfile.AddSettings<Bloom>();
+            volume.gameObject.AddComponent<ChangePostProcessOnQuality>();
+        }
+
+        static GameObject Zone(string name, Transform parent = null)
+        {
+            GameObject g = Obj(name, parent);
+            g.AddComponent<BoxCollider2D>().isTrigger = true;
+            return g;
+        }
+
+        static T Pickup<T>(string name, string item) where T : MoreMountains.InventoryEngine.InventoryPickableItem
+        {
+            T pickup = Zone(name).AddComponent<T>();
+            pickup.Item = Items[item];
+            return pickup;
+        }
+
+        static GameObject Enemy(string name)
+        {
+            GameObject g = Obj(name);
+            g.AddComponent<BoxCollider2D>();
+            g.AddComponent<CorgiController>();
+            g.AddComponent<AIBrain>();
+            g.AddComponent<Health>();
+            Obj(name + "Model", g.transform).AddComponent<Animator>().SetBool("Alive", true);
+            return g;
+        }
+
+        static void Exit<T>(string name, string level) where T : GoToLevelEntryPoint
+        {
+            T exit = Zone(name).AddComponent<T>();
+            exit.AutoActivation = true;
+            exit.LevelName = level;
+        }
+    }
+}
