@@ -88,7 +88,6 @@ public class SpriteFader : TagMaskEvent
             GetComponent<SpriteRenderer>().color = newColorAlpha;
             yield return null;
         }
-        GetComponent<SpriteRenderer>().color = new Color(InitialRed, InitialGreen, InitialBlue, OpacityIntensity);
     }
 
     IEnumerator FadeSpriteInPlayer()
@@ -107,7 +106,6 @@ public class SpriteFader : TagMaskEvent
             GetComponent<SpriteRenderer>().color = newColorAlpha;
             yield return null;
         }
-        GetComponent<SpriteRenderer>().color = new Color(InitialRed, InitialGreen, InitialBlue, InitialAlpha);
     }
 
     IEnumerator FadeSpriteOutEnemy()
@@ -126,7 +124,6 @@ public class SpriteFader : TagMaskEvent
             GetComponent<SpriteRenderer>().color = newColorAlpha;
             yield return null;
         }
-        GetComponent<SpriteRenderer>().color = new Color(InitialRed, InitialGreen, InitialBlue, OpacityIntensity);
     }
 
     IEnumerator FadeSpriteInEnemy()
@@ -145,7 +142,6 @@ public class SpriteFader : TagMaskEvent
             GetComponent<SpriteRenderer>().color = newColorAlpha;
             yield return null;
         }
-        GetComponent<SpriteRenderer>().color = new Color(InitialRed, InitialGreen, InitialBlue, InitialAlpha);
     }
 
 }

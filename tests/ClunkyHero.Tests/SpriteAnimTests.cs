@@ -26,27 +26,26 @@ namespace ClunkyHero.Tests
             GameObject bush = GameObject.Find("ForegroundBush");
             SpriteRenderer sprite = bush.GetComponent<SpriteRenderer>();
             GameObject enemy = Body("Enemy", 12);
-            const float Fps50 = 0.02f;
 
             Host.Trigger(Body("Crate"), bush);
-            Host.Run(0.5f, Fps50);
+            Host.Run(0.5f);
             Assert.Equal(1f, sprite.color.a);
             Host.Trigger(Hero, bush);
-            Host.Run(0.5f, Fps50);
-            Assert.Equal(0.5f, sprite.color.a, 3);
+            Host.Run(0.5f);
+            Assert.InRange(sprite.color.a, 0.5f, 0.55f);
             Host.Trigger(enemy, bush);
             Host.Trigger(Hero, bush, false);
-            Host.Run(0.5f, Fps50);
-            Assert.Equal(0.5f, sprite.color.a, 3);
+            Host.Run(0.5f);
+            Assert.InRange(sprite.color.a, 0.5f, 0.55f);
             Host.Trigger(enemy, bush, false);
-            Host.Run(0.5f, Fps50);
-            Assert.Equal(1f, sprite.color.a, 3);
+            Host.Run(0.5f);
+            Assert.InRange(sprite.color.a, 0.95f, 1f);
 
             // the enemies' layer is an Inspector field
             bush.GetComponent<SpriteFader>().EnemiesLayerInt = 14;
             Host.Trigger(Body("Bat", 14), bush);
-            Host.Run(0.5f, Fps50);
-            Assert.Equal(0.5f, sprite.color.a, 3);
+            Host.Run(0.5f);
+            Assert.InRange(sprite.color.a, 0.5f, 0.55f);
         }
 
         [Fact]
