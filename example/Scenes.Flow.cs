@@ -104,18 +104,18 @@ namespace ClunkyHero.Example
             PlaySoundOnFrame grunt = model.AddComponent<PlaySoundOnFrame>();
             grunt.source = FlowSource(model);
             grunt.SoundsToPlay = new[] { Clip("Grunt1"), Clip("Grunt2") };
-            FlowZone("ConcreteFloor").AddComponent<SetWalkingSurface>().KindOfSurface = SetWalkingSurface.KindOfSurfaces.Concrete;
-            PlaySoundOnTrigger plank = FlowZone("SqueakyPlank").AddComponent<PlaySoundOnTrigger>();
+            Zone("ConcreteFloor").AddComponent<SetWalkingSurface>().KindOfSurface = SetWalkingSurface.KindOfSurfaces.Concrete;
+            PlaySoundOnTrigger plank = Zone("SqueakyPlank").AddComponent<PlaySoundOnTrigger>();
             plank.myAudio = FlowSource(plank.gameObject);
             plank.audioClipArray = new[] { Clip("Squeak1"), Clip("Squeak2") };
-            PlayFeedbackOnCollision bell = FlowZone("Bell").AddComponent<PlayFeedbackOnCollision>();
+            PlayFeedbackOnCollision bell = Zone("Bell").AddComponent<PlayFeedbackOnCollision>();
             bell.IsEnabled = true;
             bell.MustBePlayer = true;
             bell.FeedbackToPlay = Obj("BellFeedback", bell.transform).AddComponent<MMFeedbacks>();
             bell.FeedbackToPlay.Duration = 1f;
 
             // the cave: its own camera, not following the hero, and the river fading out while the hero is in there
-            ButtonActivated cave = FlowZone("CaveCameraZone").AddComponent<ButtonActivated>();
+            ButtonActivated cave = Zone("CaveCameraZone").AddComponent<ButtonActivated>();
             cave.AutoActivation = true;
             CameraChangeController change = cave.gameObject.AddComponent<CameraChangeController>();
             change.cinemaBrain = GameObject.Find("Main Camera").GetComponent<CinemachineBrain>();
@@ -164,7 +164,7 @@ namespace ClunkyHero.Example
             fight.EnemyDamageOnTouch = touch;
             fight.EnemyBrain = brain;
 
-            ConversationZone talk = FlowZone("SkinnyTrollTalk").AddComponent<ConversationZone>();
+            ConversationZone talk = Zone("SkinnyTrollTalk").AddComponent<ConversationZone>();
             talk.transform.position = troll.transform.position;
             talk.conversation = TrollConversation;
             talk.AutoActivation = true;
@@ -243,13 +243,6 @@ namespace ClunkyHero.Example
             source.playOnAwake = false;
             if (clip != null) source.clip = Clip(clip);
             return source;
-        }
-
-        static GameObject FlowZone(string name)
-        {
-            GameObject g = Obj(name);
-            g.AddComponent<BoxCollider2D>().isTrigger = true;
-            return g;
         }
     }
 }

@@ -189,17 +189,17 @@ namespace ClunkyHero.Example
             }
 
             // a passage that switches which lever works, and a one-way passage in front of a door
-            ActivateAnotherArea areaSwitch = TriggerZone("AreaSwitch").AddComponent<ActivateAnotherArea>();
+            ActivateAnotherArea areaSwitch = Zone("AreaSwitch").AddComponent<ActivateAnotherArea>();
             areaSwitch.AreaToDeactivate = UseZone("LeftLever");
             areaSwitch.AreaToActivate = UseZone("RightLever");
             areaSwitch.AreaToActivate.Activable = false;
-            ColliderOneWay oneWay = TriggerZone("OneWayPassage").AddComponent<ColliderOneWay>();
+            ColliderOneWay oneWay = Zone("OneWayPassage").AddComponent<ColliderOneWay>();
             oneWay.ButtonActivatedArea = UseZone("PassageDoor");
 
             // skill pickups, recorded in the scene's last quest item IDs
             for (int i = 0; i < SkillPickups.Length; i++)
             {
-                SkillItemsPicker pickup = TriggerZone("Skill" + SkillPickups[i] + "Pickup").AddComponent<SkillItemsPicker>();
+                SkillItemsPicker pickup = Zone("Skill" + SkillPickups[i] + "Pickup").AddComponent<SkillItemsPicker>();
                 pickup.Skill = SkillPickups[i];
                 pickup.QuestItemID = IdsPerScene - SkillPickups.Length + i;
                 pickup.PickFeedback = pickup.gameObject.AddComponent<MMFeedbacks>();
@@ -209,7 +209,7 @@ namespace ClunkyHero.Example
                 pickup.Skill06 = FindAny("Skill06").GetComponent<CanvasGroup>();
             }
 
-            AchievementsCounter secret = TriggerZone("SecretArea").AddComponent<AchievementsCounter>();
+            AchievementsCounter secret = Zone("SecretArea").AddComponent<AchievementsCounter>();
             secret.IsColliding = true;
             secret.AchievementVar = "achievement.secretareas";
             secret.OptionalAchievementBool = level + "SecretArea";
@@ -239,7 +239,7 @@ namespace ClunkyHero.Example
             }
             foreach (TutorialActivator.TutorialToLaunch which in System.Enum.GetValues(typeof(TutorialActivator.TutorialToLaunch)))
             {
-                TutorialActivator zone = TriggerZone("TutorialZone" + which).AddComponent<TutorialActivator>();
+                TutorialActivator zone = Zone("TutorialZone" + which).AddComponent<TutorialActivator>();
                 zone._tutorialToLaunch = which;
                 zone.tutorialLauncher = launcher;
             }
@@ -266,17 +266,10 @@ namespace ClunkyHero.Example
         /// A zone the hero uses with Interact (ButtonActivated), running the given actions.
         static ButtonActivated UseZone(string name, params UnityAction[] onActivation)
         {
-            ButtonActivated zone = TriggerZone(name).AddComponent<ButtonActivated>();
+            ButtonActivated zone = Zone(name).AddComponent<ButtonActivated>();
             zone.OnActivation = Actions(onActivation);
             zone.OnExit = new UnityEvent();
             return zone;
-        }
-
-        static GameObject TriggerZone(string name)
-        {
-            GameObject g = Obj(name);
-            g.AddComponent<BoxCollider2D>().isTrigger = true;
-            return g;
         }
 
         static UnityEvent Actions(params UnityAction[] actions)

@@ -15,7 +15,6 @@ namespace ClunkyHero.Tests
             "BlueFeather", "WickedLantern", "BronzeSpoon", "SpellBook", "BloodyKnife",
         };
 
-        static GameObject Hero => GameObject.FindWithTag("Player");
         static Health HeroHealth => Hero.GetComponent<Health>();
         static TemporaryEffectsSwitcher Hud => GameObject.Find("TemporaryEffects").GetComponent<TemporaryEffectsSwitcher>();
 

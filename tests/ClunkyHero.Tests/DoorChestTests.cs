@@ -1,6 +1,5 @@
 using System.Linq;
 using MoreMountains.CorgiEngine;
-using MoreMountains.InventoryEngine;
 using MoreMountains.Tools;
 using UnityEngine;
 using Xunit;
@@ -9,8 +8,6 @@ namespace ClunkyHero.Tests
 {
     public class DoorChestTests : GameTest
     {
-        static GameObject Hero => GameObject.FindWithTag("Player");
-        static Inventory MainInventory => GameObject.FindWithTag("MainInventory").GetComponent<Inventory>();
         static ClunkyHeroScene Village => MMPersistentSingleton<ClunkyHeroSaveManager>.Instance.Scenes.First(s => s.SceneName == "Village");
 
         static void Interact(string zone)

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using ClunkyHero.Example;
+using MoreMountains.CorgiEngine;
+using MoreMountains.InventoryEngine;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -22,6 +24,11 @@ namespace ClunkyHero.Tests
             Host.SetDataPath(DataPath);
             Scenes.RegisterAll();
         }
+
+        protected static GameObject Hero => GameObject.FindWithTag("Player");
+        protected static Inventory MainInventory => GameObject.FindWithTag("MainInventory").GetComponent<Inventory>();
+        protected static GameObject Named(string name) => Scenes.FindAny(name);
+        protected static GameManagerClunky Game => UnityEngine.Object.FindObjectOfType<GameManagerClunky>();
 
         protected static void Load(string scene, float seconds = 0.5f)
         {

@@ -1,6 +1,5 @@
 using ClunkyHero.Example;
 using MoreMountains.CorgiEngine;
-using MoreMountains.InventoryEngine;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -9,8 +8,6 @@ namespace ClunkyHero.Tests
 {
     public class HealthManaTests : GameTest
     {
-        static GameObject Hero => GameObject.FindWithTag("Player");
-        static Inventory MainInventory => GameObject.FindWithTag("MainInventory").GetComponent<Inventory>();
         static string Hud(string text) => GameObject.Find(text).GetComponent<Text>().text;
 
         static bool Use(string id)

@@ -15,9 +15,6 @@ namespace ClunkyHero.Tests
         protected static ClunkyHeroInventoryInputManager Screen => Object.FindObjectOfType<ClunkyHeroInventoryInputManager>();
         protected static Inventory Inv(string name) => Inventory.FindInventory(name);
         protected static Inventory Main => Inv("MainInventory");
-        protected static GameObject Named(string name) => Scenes.FindAny(name);
-        protected static GameObject Hero => GameObject.FindWithTag("Player");
-        protected static GameManagerClunky Game => Object.FindObjectOfType<GameManagerClunky>();
         protected static InventoryItem Item(string id) => Scenes.Items[id].Copy();
 
         /// Loads the village with these items (ItemID, quantity) in the main inventory, from slot 0 on.

@@ -1,4 +1,3 @@
-using ClunkyHero.Example;
 using MoreMountains.CorgiEngine;
 using MoreMountains.InventoryEngine;
 using UnityEngine;
@@ -11,9 +10,7 @@ namespace ClunkyHero.Tests
     /// Shared steps of the pause, scene flow, AI, camera and audio tests.
     public abstract class FlowTest : GameTest
     {
-        protected static Character Hero => GameObject.FindWithTag("Player").GetComponent<Character>();
-        protected static GameObject Named(string name) => Scenes.FindAny(name);
-        protected static GameManagerClunky Game => Object.FindObjectOfType<GameManagerClunky>();
+        protected static new Character Hero => GameObject.FindWithTag("Player").GetComponent<Character>();
 
         protected static void Click(string name, float seconds = 0.1f)
         {

@@ -1,7 +1,6 @@
 using System.Linq;
 using ClunkyHero.Example;
 using MoreMountains.CorgiEngine;
-using MoreMountains.InventoryEngine;
 using MoreMountains.Tools;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,8 +10,6 @@ namespace ClunkyHero.Tests
 {
     public class PickupTests : GameTest
     {
-        static GameObject Hero => GameObject.FindWithTag("Player");
-        static Inventory MainInventory => GameObject.FindWithTag("MainInventory").GetComponent<Inventory>();
         static int Money => Object.FindObjectOfType<GameManagerClunky>().Money;
         static Transform PickedList => GameObject.Find("ItemsPickedList").transform;
 

@@ -23,7 +23,6 @@ namespace ClunkyHero.Tests
             base.Dispose();
         }
 
-        protected static GameObject Hero => GameObject.FindWithTag("Player");
         protected static GameObject Find(string name) => Scenes.FindAny(name);
         protected static bool Shown(string name) => Find(name).activeInHierarchy;
 

@@ -15,8 +15,6 @@ namespace ClunkyHero.Tests
     /// Shared steps of the save tests: the hero, touching and clicking by name, the inventory, a restart of the program.
     public abstract class SaveSteps : GameTest
     {
-        protected static GameObject Hero => GameObject.FindWithTag("Player");
-        protected static GameObject Named(string name) => Scenes.FindAny(name);
         protected static int Money => Object.FindObjectOfType<GameManagerClunky>().Money;
 
         protected static void Touch(string name, float seconds = 0.1f)

@@ -9,7 +9,6 @@ namespace ClunkyHero.Tests
     /// Job 25: sprites and animation, in the level scene (its decor, the hero) and the language screen.
     public class SpriteAnimTests : GameTest
     {
-        static GameObject Hero => GameObject.FindWithTag("Player");
         static Animator HeroAnimator => Hero.GetComponentInChildren<Animator>();
 
         static GameObject Body(string name, int layer = 0)

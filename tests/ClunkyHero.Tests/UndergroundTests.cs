@@ -12,8 +12,6 @@ namespace ClunkyHero.Tests
 {
     public class UndergroundTests : GameTest
     {
-        static GameObject Hero => GameObject.FindWithTag("Player");
-        static GameManagerClunky Game => Object.FindObjectOfType<GameManagerClunky>();
         static string TextOf(string name) => Scenes.FindAny(name).GetComponent<Text>().text;
         static bool Shown(string name) => Scenes.FindAny(name).activeInHierarchy;
 

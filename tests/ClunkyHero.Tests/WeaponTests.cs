@@ -10,7 +10,6 @@ namespace ClunkyHero.Tests
 {
     public class WeaponTests : GameTest
     {
-        static GameObject Hero => GameObject.FindWithTag("Player");
         static Mana HeroMana => Hero.GetComponent<Mana>();
 
         static int Active(string prefix) => Object.FindObjectsOfType<Projectile>().Count(p => p.name.StartsWith(prefix));
