@@ -11,7 +11,7 @@ namespace Cinemachine
 
     public struct CinemachineBlendDefinition
     {
-        public enum Style { Cut, EaseInOut, EaseIn, EaseOut, HardIn, HardOut, Linear, Custom }
+        public enum Style { EaseInOut }
 
         public Style m_Style;
         public float m_Time;

@@ -4,26 +4,12 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class RuntimeAnimatorController : Object { }
-
     public enum AnimatorControllerParameterType { Float = 1, Int = 3, Bool = 4, Trigger = 9 }
 
     public class AnimatorControllerParameter
     {
         public string name;
         public AnimatorControllerParameterType type;
-        public int nameHash => Animator.StringToHash(name);
-    }
-
-    public struct AnimatorStateInfo
-    {
-        internal int _hash;
-        public float normalizedTime { get; internal set; }
-        public float length { get; internal set; }
-        public float speed { get; internal set; }
-        public int shortNameHash => _hash;
-        public int fullPathHash => _hash;
-        public bool IsName(string name) => Animator.StringToHash(name) == _hash;
     }
 
     // Parameters are created by their first Set; Get of an unknown one returns the default. A trigger stays set until
@@ -32,9 +18,7 @@ namespace UnityEngine
     {
         readonly Dictionary<int, AnimatorControllerParameter> _params = new Dictionary<int, AnimatorControllerParameter>();
         readonly Dictionary<int, float> _values = new Dictionary<int, float>();
-        public RuntimeAnimatorController runtimeAnimatorController;
         public float speed = 1f;
-        public bool applyRootMotion;
         int _state;
         float _stateStart;
 
@@ -48,8 +32,6 @@ namespace UnityEngine
             }
         }
 
-        public AnimatorControllerParameter[] parameters => new List<AnimatorControllerParameter>(_params.Values).ToArray();
-        public int parameterCount => _params.Count;
 
         void Set(string name, AnimatorControllerParameterType type, float v)
         {
@@ -61,26 +43,17 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value) => Set(name, AnimatorControllerParameterType.Bool, value ? 1f : 0f);
         public bool GetBool(string name) => Get(StringToHash(name)) != 0f;
-        public bool GetBool(int id) => Get(id) != 0f;
         public void SetFloat(string name, float value) => Set(name, AnimatorControllerParameterType.Float, value);
         public float GetFloat(string name) => Get(StringToHash(name));
-        public float GetFloat(int id) => Get(id);
-        public void SetInteger(string name, int value) => Set(name, AnimatorControllerParameterType.Int, value);
-        public int GetInteger(string name) => (int)Get(StringToHash(name));
-        public int GetInteger(int id) => (int)Get(id);
         public void SetTrigger(string name) => Set(name, AnimatorControllerParameterType.Trigger, 1f);
         public void ResetTrigger(string name) => Set(name, AnimatorControllerParameterType.Trigger, 0f);
 
         public void Play(string stateName) => Play(StringToHash(stateName), -1, float.NegativeInfinity);
-        public void Play(string stateName, int layer) => Play(StringToHash(stateName), layer, float.NegativeInfinity);
-        public void Play(string stateName, int layer, float normalizedTime) => Play(StringToHash(stateName), layer, normalizedTime);
         public void Play(int stateNameHash, int layer, float normalizedTime)
         {
             _state = stateNameHash;
             _stateStart = Time.time - (float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime / (speed == 0f ? 1f : speed));
         }
 
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) =>
-            new AnimatorStateInfo { _hash = _state, normalizedTime = (Time.time - _stateStart) * speed, length = 1f, speed = speed };
     }
 }

@@ -1,8 +1,7 @@
-// Stand-in for UnityEngine's audio (AudioSource, AudioClip) and UnityEngine.Audio (AudioMixer,
-// AudioMixerGroup); plays nothing, keeps the state and the timing. Not the Unity engine.
+// Stand-in for UnityEngine's audio (AudioSource, AudioClip) and UnityEngine.Audio (AudioMixer);
+// plays nothing, keeps the state and the timing. Not the Unity engine.
 using System;
 using System.Collections.Generic;
-using UnityEngine.Audio;
 
 namespace UnityEngine
 {
@@ -28,15 +27,13 @@ namespace UnityEngine
     public class AudioSource : AudioBehaviour
     {
         public AudioClip clip;
-        public AudioMixerGroup outputAudioMixerGroup;
-        public bool loop, mute;
+        public bool loop;
         public bool playOnAwake = true;
         float _volume = 1f, _pitch = 1f;
         bool _playing, _paused;
         float _start, _pausedAt, _oneShotEnd = float.NegativeInfinity;
 
         public float volume { get => _volume; set => _volume = Mathf.Clamp01(value); }
-        public float pitch { get => _pitch; set { float t = time; _pitch = value; if (_playing && !_paused) _start = Now - t / Speed; } }
 
         static float Now => Time.unscaledTime;
         float Speed => Math.Abs(_pitch) < 1e-6f ? 1e-6f : Math.Abs(_pitch);
@@ -56,19 +53,7 @@ namespace UnityEngine
             }
         }
 
-        public float time
-        {
-            get
-            {
-                if (!_playing || clip == null || clip.length <= 0f) return 0f;
-                float e = Math.Max(0f, Elapsed);
-                return loop ? e % clip.length : Math.Min(e, clip.length);
-            }
-            set { if (_playing) { float now = _paused ? _pausedAt : Now; _start = now - value / Speed; } }
-        }
-
         public void Play() { PlayDelayed(0f); }
-        public void Play(ulong delaySamples) { PlayDelayed(clip != null ? (float)delaySamples / clip.frequency : 0f); }
         public void PlayDelayed(float delay)
         {
             if (clip == null) return;
@@ -82,8 +67,6 @@ namespace UnityEngine
             _oneShotEnd = Math.Max(_oneShotEnd, Now + oneShot.length / Speed);
         }
         public void Stop() { _playing = false; _paused = false; _oneShotEnd = float.NegativeInfinity; }
-        public void Pause() { if (_playing && !_paused) { _paused = true; _pausedAt = Now; } }
-        public void UnPause() { if (_paused) { _paused = false; _start += Now - _pausedAt; } }
     }
 }
 
@@ -96,10 +79,5 @@ namespace UnityEngine.Audio
 
         public bool SetFloat(string name, float value) { _params[name] = value; return true; }
         public bool GetFloat(string name, out float value) => _params.TryGetValue(name, out value);
-    }
-
-    public class AudioMixerGroup : Object
-    {
-        public AudioMixer audioMixer;
     }
 }

@@ -19,7 +19,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> _calls = new List<UnityAction>();
         public void AddListener(UnityAction call) { _calls.Add(call); }
-        public void RemoveListener(UnityAction call) { _calls.Remove(call); }
         public override void RemoveAllListeners() { _calls.Clear(); }
         public void Invoke() { foreach (var c in _calls.ToArray()) c(); }
     }
@@ -29,18 +28,7 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction<T0>> _calls = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) { _calls.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { _calls.Remove(call); }
         public override void RemoveAllListeners() { _calls.Clear(); }
         public void Invoke(T0 arg0) { foreach (var c in _calls.ToArray()) c(arg0); }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0, T1> : UnityEventBase
-    {
-        readonly List<UnityAction<T0, T1>> _calls = new List<UnityAction<T0, T1>>();
-        public void AddListener(UnityAction<T0, T1> call) { _calls.Add(call); }
-        public void RemoveListener(UnityAction<T0, T1> call) { _calls.Remove(call); }
-        public override void RemoveAllListeners() { _calls.Clear(); }
-        public void Invoke(T0 arg0, T1 arg1) { foreach (var c in _calls.ToArray()) c(arg0, arg1); }
     }
 }

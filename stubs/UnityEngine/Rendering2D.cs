@@ -52,7 +52,6 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
     }
 
     // Play and Stop act on this system and the ones below it, as Unity's default withChildren does.

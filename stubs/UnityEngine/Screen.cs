@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         public bool orthographic = true;
         public float orthographicSize = 5f;
-        public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
 
         // The first enabled, active camera tagged "MainCamera".
         public static Camera main
@@ -24,11 +23,6 @@ namespace UnityEngine
         {
             Vector3 c = transform.position; float u = UnitsPerPixel;
             return new Vector3(c.x + (p.x - Screen.width / 2f) * u, c.y + (p.y - Screen.height / 2f) * u, c.z + p.z);
-        }
-        public Vector3 WorldToScreenPoint(Vector3 w)
-        {
-            Vector3 c = transform.position; float u = UnitsPerPixel;
-            return new Vector3((w.x - c.x) / u + Screen.width / 2f, (w.y - c.y) / u + Screen.height / 2f, w.z - c.z);
         }
         public Ray ScreenPointToRay(Vector3 p) => new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, 0f)), Vector3.forward);
     }

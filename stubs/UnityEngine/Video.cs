@@ -20,13 +20,6 @@ namespace UnityEngine.Video
 
         static double Now => Time.unscaledTime;
         public double length => clip != null ? clip.length : 0.0;
-        public bool isPlaying { get { Tick(); return _playing && !_paused; } }
-        public bool isPaused => _paused;
-        public double time
-        {
-            get { if (!_playing) return 0.0; double e = ((_paused ? _pausedAt : Now) - _start) * playbackSpeed; return length > 0 ? e % length : e; }
-            set { if (_playing) _start = (_paused ? _pausedAt : Now) - value / playbackSpeed; }
-        }
 
         public void Play()
         {
@@ -34,7 +27,6 @@ namespace UnityEngine.Video
             if (_paused) { _start += Now - _pausedAt; _paused = false; }
             else if (!_playing) { _start = Now; _playing = true; }
         }
-        public void Pause() { if (_playing && !_paused) { _paused = true; _pausedAt = Now; } }
         public void Stop() { _playing = false; _paused = false; }
 
         // Called every frame by EngineHooks and on reads of isPlaying.

@@ -7,7 +7,7 @@ namespace MoreMountains.CorgiEngine
 {
     public class CharacterStates
     {
-        public enum CharacterConditions { Normal, ControlledMovement, Frozen, Paused, Dead }
+        public enum CharacterConditions { Normal, Frozen, Paused, Dead }
         public enum MovementStates { Null, Idle, Walking, Falling, Jumping, DoubleJumping, Dashing, WallClinging, Diving, Flying }
     }
 

@@ -58,11 +58,6 @@ namespace MoreMountains.CorgiEngine
 
         protected virtual void HandleInput() { }
 
-        public virtual void PermitAbility(bool abilityPermitted)
-        {
-            AbilityPermitted = abilityPermitted;
-        }
-
         protected bool Is(CharacterStates.MovementStates state) => _character != null && _character.MovementState.CurrentState == state;
     }
 

@@ -40,11 +40,7 @@ namespace MoreMountains.CorgiEngine
         public virtual void SetHorizontalForce(float x) { _speed.x = x; }
         public virtual void SetVerticalForce(float y) { _speed.y = y; }
         public virtual void AddForce(Vector2 force) { _speed += force; }
-        public virtual void AddHorizontalForce(float x) { _speed.x += x; }
-        public virtual void AddVerticalForce(float y) { _speed.y += y; }
         public virtual void GravityActive(bool state) { _gravityActive = state; }
-        public virtual void CollisionsOn() { State.CollisionsOn = true; }
-        public virtual void CollisionsOff() { State.CollisionsOn = false; }
         // Scales gravity for the current frame only (wall clinging slides down slower).
         public virtual void SlowFall(float factor) { _fallSlowFactor = factor; }
 

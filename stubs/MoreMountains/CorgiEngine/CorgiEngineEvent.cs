@@ -10,11 +10,6 @@ namespace MoreMountains.CorgiEngine
     {
         public CorgiEngineEventTypes EventType;
 
-        public CorgiEngineEvent(CorgiEngineEventTypes eventType)
-        {
-            EventType = eventType;
-        }
-
         static CorgiEngineEvent e;
 
         public static void Trigger(CorgiEngineEventTypes eventType)

@@ -14,7 +14,6 @@ namespace MoreMountains.CorgiEngine
         public Vector2 Threshold = new Vector2(0.1f, 0.4f);
 
         public MMInput.IMButton JumpButton { get { Refresh(); return _jump; } }
-        public MMInput.IMButton RunButton { get { Refresh(); return _run; } }
         public MMInput.IMButton DashButton { get { Refresh(); return _dash; } }
         public MMInput.IMButton ShootButton { get { Refresh(); return _shoot; } }
         public MMInput.IMButton SecondaryShootButton { get { Refresh(); return _secondaryShoot; } }

@@ -203,8 +203,6 @@ namespace MoreMountains.CorgiEngine
 
         public virtual void SetNextLevel(string levelName) { _nextLevel = levelName; }
 
-        public virtual void GotoNextLevel() { GotoLevel(_nextLevel); }
-
         // Fades out, takes the players out of play, then loads levelName after OutroFadeDuration.
         public virtual void GotoLevel(string levelName)
         {

@@ -31,11 +31,6 @@ namespace MoreMountains.Feedbacks
             _startTime = Time.unscaledTime;
             _playing = true;
         }
-
-        public virtual void StopFeedbacks()
-        {
-            _playing = false;
-        }
     }
 
     [AttributeUsage(AttributeTargets.Field)]

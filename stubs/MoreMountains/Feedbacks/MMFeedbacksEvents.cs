@@ -26,7 +26,7 @@ namespace MoreMountains.Feedbacks
         }
     }
 
-    public enum MMTimeScaleMethods { For, Reset, Unfreeze }
+    public enum MMTimeScaleMethods { For, Unfreeze }
 
     // Handled by the time scale manager, which is created on first use and kept across scenes.
     public struct MMTimeScaleEvent

@@ -8,7 +8,6 @@ namespace MoreMountains.Tools
     // An action initializes once, before its first use: on Start, or when its state is entered first if that comes sooner.
     public abstract class AIAction : MonoBehaviour
     {
-        public string Label;
         public bool ActionInProgress { get; set; }
 
         protected AIBrain _brain;
@@ -45,7 +44,6 @@ namespace MoreMountains.Tools
 
     public abstract class AIDecision : MonoBehaviour
     {
-        public string Label;
         public bool DecisionInProgress { get; set; }
 
         protected AIBrain _brain;

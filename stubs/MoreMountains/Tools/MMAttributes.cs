@@ -7,7 +7,7 @@ namespace MoreMountains.Tools
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property | AttributeTargets.Class | AttributeTargets.Struct, Inherited = true)]
     public class MMInformationAttribute : PropertyAttribute
     {
-        public enum InformationType { Error, Info, None, Warning }
+        public enum InformationType { Info, None }
 
         public string Message;
         public InformationType Type;

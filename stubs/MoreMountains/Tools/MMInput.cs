@@ -7,7 +7,7 @@ namespace MoreMountains.Tools
     public static class MMInput
     {
         public enum ButtonStates { Off, ButtonDown, ButtonPressed, ButtonUp }
-        public enum AxisTypes { Positive, Negative }
+        public enum AxisTypes { Positive }
 
         // Reads an axis as a button: crossing the threshold gives ButtonDown, then ButtonPressed while held, ButtonUp on release, then Off.
         public static ButtonStates ProcessAxisAsButton(string axisName, float threshold, ButtonStates currentState, AxisTypes AxisType = AxisTypes.Positive)
@@ -48,12 +48,6 @@ namespace MoreMountains.Tools
             {
                 if (ButtonDownMethod == null) State.ChangeState(ButtonStates.ButtonDown);
                 else ButtonDownMethod();
-            }
-
-            public virtual void TriggerButtonPressed()
-            {
-                if (ButtonPressedMethod == null) State.ChangeState(ButtonStates.ButtonPressed);
-                else ButtonPressedMethod();
             }
 
             public virtual void TriggerButtonUp()

@@ -8,7 +8,7 @@ namespace MoreMountains.Tools
     // Off -> ButtonDown (ButtonPressedFirstTime) -> ButtonPressed (ButtonPressed every frame) -> ButtonUp (ButtonReleased) -> Off.
     public class MMTouchButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     {
-        public enum ButtonStates { Off, ButtonDown, ButtonPressed, ButtonUp, Disabled }
+        public enum ButtonStates { Off, ButtonDown, ButtonPressed, ButtonUp }
 
         public bool Interactable = true;
         public UnityEvent ButtonPressedFirstTime = new UnityEvent();

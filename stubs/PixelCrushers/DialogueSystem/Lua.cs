@@ -16,11 +16,9 @@ namespace PixelCrushers.DialogueSystem
             public Result(object value) { _value = value; }
 
             public bool isNil => _value == null;
-            public bool hasReturnValue => _value != null;
             public bool asBool => _value is bool b ? b : _value is double d ? d != 0 : (_value is string s && string.Equals(s, "true", StringComparison.OrdinalIgnoreCase));
             public bool AsBool => asBool;
             public int asInt => (int)AsDouble();
-            public float asFloat => (float)AsDouble();
             public string asString => _value == null ? "" : _value is bool b ? (b ? "true" : "false") : _value is double d ? NumberToString(d) : _value.ToString();
 
             private double AsDouble()

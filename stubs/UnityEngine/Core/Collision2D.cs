@@ -10,7 +10,5 @@ namespace UnityEngine
         public GameObject gameObject { get; }
         public Collider2D collider { get; }
         public Collider2D otherCollider { get; }
-        public Transform transform => gameObject ? gameObject.transform : null;
-        public Rigidbody2D rigidbody => collider ? collider.attachedRigidbody : null;
     }
 }

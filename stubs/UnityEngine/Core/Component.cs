@@ -15,14 +15,12 @@ namespace UnityEngine
         public bool CompareTag(string tag) => _go.tag == tag;
 
         public T GetComponent<T>() => _go.GetComponent<T>();
-        public Component GetComponent(Type type) => _go.GetComponent(type);
         public T[] GetComponents<T>() => _go.GetComponents<T>();
         public T GetComponentInChildren<T>() => _go.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>() => _go.GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => _go.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => _go.GetComponentInParent<T>();
 
-        public void SendMessage(string methodName, object value) => _go.SendMessage(methodName, value);
     }
 
     public class Behaviour : Component
@@ -55,16 +53,9 @@ namespace UnityEngine
             return e == null ? null : Host.StartRoutine(this, e, methodName);
         }
         public void StopCoroutine(Coroutine routine) => Host.StopRoutines(this, routine, null, null);
-        public void StopCoroutine(IEnumerator routine) => Host.StopRoutines(this, null, routine, null);
         public void StopCoroutine(string methodName) => Host.StopRoutines(this, null, null, methodName);
         public void StopAllCoroutines() => Host.StopRoutines(this, null, null, null);
 
-        public void Invoke(string methodName, float time) => Host.AddInvoke(this, methodName, time, -1f);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Host.AddInvoke(this, methodName, time, Math.Max(repeatRate, 1e-5f));
-        public void CancelInvoke() => Host.CancelInvokes(this, null);
-        public void CancelInvoke(string methodName) => Host.CancelInvokes(this, methodName);
-        public bool IsInvoking() => Host.HasInvoke(this, null);
-        public bool IsInvoking(string methodName) => Host.HasInvoke(this, methodName);
 
     }
 }

@@ -54,26 +54,11 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> _predicate;
-        public WaitUntil(Func<bool> predicate) { _predicate = predicate; }
-        public override bool keepWaiting => !_predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> _predicate;
-        public WaitWhile(Func<bool> predicate) { _predicate = predicate; }
-        public override bool keepWaiting => _predicate();
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         internal bool _isDone, _staged;
         internal float _progress;
         public bool isDone => _isDone;
-        public float progress => _progress;
         public bool allowSceneActivation { get; set; } = true;
 
         internal void Finish() { _isDone = true; _progress = 1f; }

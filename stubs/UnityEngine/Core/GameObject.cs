@@ -42,7 +42,6 @@ namespace UnityEngine
                 return true;
             }
         }
-        public Scene scene => new Scene(_transform.root._go._scene);
 
         public void SetActive(bool value)
         {
@@ -52,7 +51,6 @@ namespace UnityEngine
             Host.ActivationChanged(before);
         }
 
-        public bool CompareTag(string tag) => this.tag == tag;
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type componentType) => Host.AddComponent(this, componentType);

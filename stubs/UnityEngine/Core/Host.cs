@@ -26,12 +26,10 @@ namespace UnityEngine
         static bool _inFrame, _loading;
         static float _fixedAcc;
         static readonly List<Coroutine> _routines = new List<Coroutine>();
-        static readonly List<Inv> _invokes = new List<Inv>();
         static readonly List<KeyValuePair<Object, float>> _toDestroy = new List<KeyValuePair<Object, float>>();
         static readonly List<LoadReq> _loads = new List<LoadReq>();
         static readonly List<KeyValuePair<GameObject, GameObject>> _touching = new List<KeyValuePair<GameObject, GameObject>>();
 
-        sealed class Inv { public MonoBehaviour owner; public string name; public float due, repeat; public bool dead; }
         sealed class LoadReq { public string name; public LoadSceneMode mode; public AsyncOperation op; public SceneData unload; }
         enum Phase { Fixed, Update, EndOfFrame }
 
@@ -44,7 +42,7 @@ namespace UnityEngine
             foreach (var g in _objects) { g._destroyed = true; foreach (var c in g._components) c._destroyed = true; }
             foreach (var s in _scriptables) s._destroyed = true;
             _objects.Clear(); _behaviours.Clear(); _scriptables.Clear(); _scenes.Clear();
-            _builders.Clear(); _pending.Clear(); _routines.Clear(); _invokes.Clear();
+            _builders.Clear(); _pending.Clear(); _routines.Clear();
             _toDestroy.Clear(); _loads.Clear(); _touching.Clear(); Resources._assets.Clear(); Log.Clear();
             Input._held.Clear(); Input._prev.Clear(); Input._release.Clear(); Input._axes.Clear(); Input._joysticks = new string[0]; Input._mouse = Vector3.zero;
             SceneManager.ClearEvents();
@@ -77,7 +75,6 @@ namespace UnityEngine
             finally { EndDefer(); }
         }
 
-        public static void SetButton(string name, bool down) => SetHeld("b:" + name, down);
         public static void PressButton(string name) { SetHeld("b:" + name, true); Input._release.Add("b:" + name); }
         public static void SetKey(KeyCode key, bool down) => SetHeld(Input.K(key), down);
         public static void PressKey(KeyCode key) { SetHeld(Input.K(key), true); Input._release.Add(Input.K(key)); }
@@ -120,7 +117,6 @@ namespace UnityEngine
                 EngineHooks.BeforeUpdate();
                 ForLive(m => m.Update);
                 Resume(Phase.Update);
-                RunInvokes();
                 ForLive(m => m.LateUpdate);
                 Resume(Phase.EndOfFrame);
                 RunDestroys();
@@ -450,7 +446,6 @@ namespace UnityEngine
         static void Forget(MonoBehaviour mb)
         {
             StopRoutines(mb, null, null, null, true);
-            foreach (var i in _invokes) if (i.owner == mb) i.dead = true;
         }
 
         internal static void KeepOnLoad(Object target)
@@ -499,7 +494,7 @@ namespace UnityEngine
             return null;
         }
 
-        // ---------- coroutines and invokes ----------
+        // ---------- coroutines ----------
 
         internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine, string method)
         {
@@ -568,35 +563,6 @@ namespace UnityEngine
             foreach (var c in _routines)
                 if (c._owner == (object)owner && (all || c == co || (e != null && c._root == e) || (name != null && c._method == name)))
                     c._done = true;
-        }
-
-        internal static void AddInvoke(MonoBehaviour owner, string name, float time, float repeat)
-            => _invokes.Add(new Inv { owner = owner, name = name, due = Time._time + time, repeat = repeat });
-
-        internal static void CancelInvokes(MonoBehaviour owner, string name)
-        {
-            foreach (var i in _invokes) if (i.owner == (object)owner && (name == null || i.name == name)) i.dead = true;
-        }
-
-        internal static bool HasInvoke(MonoBehaviour owner, string name)
-        {
-            foreach (var i in _invokes) if (!i.dead && i.owner == (object)owner && (name == null || i.name == name)) return true;
-            return false;
-        }
-
-        static void RunInvokes()
-        {
-            foreach (var i in _invokes.ToArray())
-            {
-                if (i.dead) continue;
-                if (i.owner._destroyed) { i.dead = true; continue; }
-                if (Time._time + 1e-5f < i.due) continue;
-                if (i.repeat < 0f) i.dead = true; else i.due += i.repeat;
-                var m = Method(i.owner.GetType(), i.name, 0);
-                if (m == null) { Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.name + " couldn't be called."); i.dead = true; }
-                else Invoke(m, i.owner, null);
-            }
-            _invokes.RemoveAll(i => i.dead);
         }
 
         // ---------- scenes ----------

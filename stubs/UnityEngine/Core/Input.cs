@@ -31,17 +31,11 @@ namespace UnityEngine
         public static bool GetButtonDown(string buttonName) => Down("b:" + buttonName);
         public static bool GetButtonUp(string buttonName) => Up("b:" + buttonName);
         public static float GetAxis(string axisName) => _axes.TryGetValue(axisName, out var v) ? v : 0f;
-        public static float GetAxisRaw(string axisName) { float v = GetAxis(axisName); return v > 0f ? 1f : v < 0f ? -1f : 0f; }
 
         public static bool GetKey(KeyCode key) => _held.Contains(K(key));
         public static bool GetKeyDown(KeyCode key) => Down(K(key));
-        public static bool GetKeyUp(KeyCode key) => Up(K(key));
-        public static bool GetKey(string name) => GetKey(Parse(name));
         public static bool GetKeyDown(string name) => GetKeyDown(Parse(name));
-        public static bool GetKeyUp(string name) => GetKeyUp(Parse(name));
         public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
-        public static bool anyKey { get { foreach (var k in _held) if (k.StartsWith("k:")) return true; return false; } }
-        public static bool anyKeyDown { get { foreach (var k in _held) if (k.StartsWith("k:") && !_prev.Contains(k)) return true; return false; } }
         public static Vector3 mousePosition => _mouse;
         public static string[] GetJoystickNames() => (string[])_joysticks.Clone();
 

@@ -28,8 +28,6 @@ namespace UnityEngine.SceneManagement
             return l.ToArray();
         }
 
-        public static bool operator ==(Scene a, Scene b) => a._d == b._d;
-        public static bool operator !=(Scene a, Scene b) => a._d != b._d;
         public override bool Equals(object o) => o is Scene s && s._d == _d;
         public override int GetHashCode() => _d?.handle ?? 0;
     }

@@ -34,11 +34,8 @@ namespace UnityEngine
     public class Debug
     {
         public static void Log(object message) => Host.Write(Text(message));
-        public static void Log(object message, Object context) => Log(message);
         public static void LogWarning(object message) => Host.Write("[warning] " + Text(message));
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Host.Write("[error] " + Text(message));
-        public static void LogError(object message, Object context) => LogError(message);
         public static void LogException(Exception exception)
         {
             var lines = exception.ToString().Split('\n');

@@ -7,7 +7,6 @@ namespace UnityEngine.Rendering.PostProcessing
     public class ParameterOverride<T>
     {
         public T value;
-        public bool overrideState;
 
         public ParameterOverride() { }
         public ParameterOverride(T value) { this.value = value; }
