@@ -36,23 +36,7 @@ namespace MoreMountains.Tools
     {
         protected static T _instance;
 
-        public static T Instance
-        {
-            get
-            {
-                if (_instance == null)
-                {
-                    _instance = FindObjectOfType<T>();
-                    if (_instance == null)
-                    {
-                        GameObject obj = new GameObject();
-                        obj.name = typeof(T).Name + "_AutoCreated";
-                        _instance = obj.AddComponent<T>();
-                    }
-                }
-                return _instance;
-            }
-        }
+        public static T Instance => _instance != null ? _instance : (_instance = MMSingleton<T>.Instance);
 
         protected virtual void Awake()
         {
