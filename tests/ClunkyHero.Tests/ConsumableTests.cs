@@ -77,7 +77,7 @@ namespace ClunkyHero.Tests
             Host.Run(20f);
             Assert.False(HeroHealth.Invulnerable);
             Assert.False(Hud.MagicBaguetteUI.activeSelf);
-            Assert.Empty(Host.Log.Where(l => l.StartsWith("[error]") || l.StartsWith("[exception]")));
+            Assert.DoesNotContain(Host.Log, l => l.StartsWith("[error]") || l.StartsWith("[exception]"));
         }
 
         [Fact]

@@ -13,16 +13,8 @@ using Xunit;
 namespace ClunkyHero.Tests
 {
     /// The hero's ways into the world's zones and conversations, as the example's scenes offer them.
-    public abstract class WorldTest : GameTest, System.IDisposable
+    public abstract class WorldTest : GameTest
     {
-        protected WorldTest() { I2.Loc.LocalizationManager.CurrentLanguageCode = "en"; }
-
-        public new void Dispose()
-        {
-            I2.Loc.LocalizationManager.CurrentLanguageCode = "en";
-            base.Dispose();
-        }
-
         protected static GameObject Find(string name) => Scenes.FindAny(name);
         protected static bool Shown(string name) => Find(name).activeInHierarchy;
 
