@@ -39,20 +39,20 @@ namespace ClunkyHero.Tests
             Assert.Same(Bonus.FriedFrog, Bonus.FriedFrogSlot.sprite);
             Assert.Equal("", Slot(Main, 0));
 
-            Click("ArrowPrev");
+            Click("ArrowPrev", 0.3f);
             Submit(Bonus.FriedFrogButton);
             Assert.Equal("FriedFrog", Bonus.ItemName.text);
             Assert.Equal("none", Bonus.slot1Item);
             Assert.True(Shown("warningNoBonusSlotsUnlocked"));
 
-            Click("ArrowNext");
+            Click("ArrowNext", 0.3f);
             Use(1);
             Use(2);
             Assert.Equal(1, Bonus.numberOfSlotsEnabled);
             Assert.Same(Bonus.Empty, Bonus.HUD_Item1.sprite);
             Assert.Same(Bonus.Lock, Bonus.Panel_Item2.sprite);
 
-            Click("ArrowPrev");
+            Click("ArrowPrev", 0.3f);
             Submit(Bonus.FriedFrogButton);
             Assert.Equal("FriedFrog", Bonus.slot1Item);
             Assert.Same(Bonus.FriedFrog, Bonus.HUD_Item1.sprite);
@@ -65,7 +65,7 @@ namespace ClunkyHero.Tests
             Assert.Equal(4.1f, jump.JumpHeight);
 
             Key(KeyCode.I);
-            Click("ArrowPrev");
+            Click("ArrowPrev", 0.3f);
             Submit(Bonus.EquippedSlot1);
             Assert.Equal("none", Bonus.slot1Item);
             Assert.Same(Bonus.Empty, Bonus.HUD_Item1.sprite);

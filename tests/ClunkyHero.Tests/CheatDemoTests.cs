@@ -22,10 +22,8 @@ namespace ClunkyHero.Tests
         public void CheatKeysGiveInvulnerabilityMoneyHealthAndMana()
         {
             Load("Village");
-            GameObject hero = GameObject.FindWithTag("Player");
-            Health health = hero.GetComponent<Health>();
-            Mana mana = hero.GetComponent<Mana>();
-            GameManagerClunky game = Object.FindObjectOfType<GameManagerClunky>();
+            Health health = Hero.GetComponent<Health>();
+            Mana mana = Hero.GetComponent<Mana>();
 
             Key(KeyCode.Alpha0);
             health.Damage(30f, null, 0f, 0f);
@@ -36,10 +34,10 @@ namespace ClunkyHero.Tests
             Key(KeyCode.Alpha8);
             Assert.Equal(90f, health.CurrentHealth);
 
-            int money = game.Money;
+            int money = Money;
             Key(KeyCode.Alpha9);
             Host.Step();
-            Assert.Equal(money + 100, game.Money);
+            Assert.Equal(money + 100, Money);
             Assert.Equal((money + 100).ToString(), GameObject.Find("CoinsText").GetComponent<Text>().text);
 
             mana.ManaConsumed(mana.CurrentMana);

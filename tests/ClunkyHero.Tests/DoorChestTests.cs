@@ -10,14 +10,6 @@ namespace ClunkyHero.Tests
     {
         static ClunkyHeroScene Village => MMPersistentSingleton<ClunkyHeroSaveManager>.Instance.Scenes.First(s => s.SceneName == "Village");
 
-        static void Interact(string zone)
-        {
-            Host.Trigger(Hero, GameObject.Find(zone));
-            Host.Step();
-            Host.PressButton("Player1_Interact");
-            Host.Step();
-        }
-
         [Fact]
         public void TheDoorOpensOnlyWithItsKeyAndUsesItUp()
         {

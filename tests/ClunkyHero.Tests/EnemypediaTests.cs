@@ -10,15 +10,14 @@ namespace ClunkyHero.Tests
 {
     public class EnemypediaTests : GameTest
     {
-        static void Kill(string enemy) => GameObject.Find(enemy).GetComponent<Health>().Damage(1000f, GameObject.FindWithTag("Player"), 0f, 0f);
+        static void Kill(string enemy) => GameObject.Find(enemy).GetComponent<Health>().Damage(1000f, Hero, 0f, 0f);
 
         /// Pauses, opens the enemypedia from the pause screen and selects the enemy's slot; returns the card.
         static Enemypedia OpenOn(string enemy)
         {
             Host.PressButton("Player1_Pause"); Host.Run(0.2f);
-            Scenes.FindAny("EnemypediaOpenButton").GetComponent<Button>().onClick.Invoke();
-            Host.Run(0.5f);
-            EventSystem.current.SetSelectedGameObject(Scenes.FindAny("Img" + enemy));
+            Click("EnemypediaOpenButton", 0.5f);
+            EventSystem.current.SetSelectedGameObject(Named("Img" + enemy));
             return Object.FindObjectOfType<Enemypedia>();
         }
 

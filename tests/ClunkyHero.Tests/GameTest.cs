@@ -5,6 +5,7 @@ using MoreMountains.CorgiEngine;
 using MoreMountains.InventoryEngine;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -30,11 +31,33 @@ namespace ClunkyHero.Tests
         protected static Inventory MainInventory => GameObject.FindWithTag("MainInventory").GetComponent<Inventory>();
         protected static GameObject Named(string name) => Scenes.FindAny(name);
         protected static GameManagerClunky Game => UnityEngine.Object.FindObjectOfType<GameManagerClunky>();
+        protected static int Money => Game.Money;
 
         protected static void Load(string scene, float seconds = 0.5f)
         {
             SceneManager.LoadScene(scene);
             Host.Run(seconds);
+        }
+
+        protected static void Click(string name, float seconds = 0.1f)
+        {
+            Named(name).GetComponent<Button>().onClick.Invoke();
+            Host.Run(seconds);
+        }
+
+        protected static void Touch(string zone, bool enter = true, float seconds = 0.1f)
+        {
+            Host.Trigger(Hero, Named(zone), enter);
+            Host.Run(seconds);
+        }
+
+        /// Interact in a ButtonActivated zone.
+        protected static void Interact(string zone, float seconds = 0.1f)
+        {
+            Host.Trigger(Hero, Named(zone));
+            Host.PressButton("Player1_Interact");
+            Host.Run(seconds);
+            Host.Trigger(Hero, Named(zone), false);
         }
 
         public void Dispose()

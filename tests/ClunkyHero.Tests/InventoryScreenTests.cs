@@ -34,27 +34,11 @@ namespace ClunkyHero.Tests
             Host.Run(seconds);
         }
 
-        /// Interact in a ButtonActivated zone.
-        protected static void Interact(string zone)
-        {
-            Host.Trigger(Hero, Named(zone));
-            Host.PressButton("Player1_Interact");
-            Host.Run(0.5f);
-            Host.Trigger(Hero, Named(zone), false);
-        }
-
         /// The pointer on slot index of a display (or the cursor moved there).
         protected static void Select(string display, int index)
         {
             EventSystem.current.SetSelectedGameObject(Named(display).GetComponent<InventoryDisplay>().SlotContainer[index].gameObject);
             Host.Run(0.1f);
-        }
-
-        /// A click on a button whose navigation is none: the selection stays where it is.
-        protected static void Click(string button, float seconds = 0.3f)
-        {
-            Named(button).GetComponent<Button>().onClick.Invoke();
-            Host.Run(seconds);
         }
 
         protected static string Slot(Inventory inventory, int index)
@@ -89,12 +73,12 @@ namespace ClunkyHero.Tests
             string[] ring = { "InventoryPanel", "MapPanel", "QuestsPanel", "SkillsPanel", "BonusPanel" };
             for (int step = 1; step <= 5; step++)
             {
-                Click("ArrowNext");
+                Click("ArrowNext", 0.3f);
                 Assert.Equal(step % 5 + 1, slider.activeMenu);
                 Assert.True(Named(ring[step % 5]).activeSelf);
                 Assert.False(Named(ring[step - 1]).activeSelf);
             }
-            Click("ArrowPrev");
+            Click("ArrowPrev", 0.3f);
             Assert.Equal(5, slider.activeMenu);
             Assert.False(Screen.InputsActive);
 
@@ -171,7 +155,7 @@ namespace ClunkyHero.Tests
             Village(("ManaPotion", 5), ("WeaponHoe", 1));
             Inventory storage = Inv("StorageInventory");
 
-            Interact("StorageChest");
+            Interact("StorageChest", 0.5f);
             Assert.True(Screen.InventoryOpen);
             Assert.True(Named("StorageInventoryDisplay").activeSelf);
             Select("MainInventoryDisplay", 0);

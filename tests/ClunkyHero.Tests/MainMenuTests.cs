@@ -16,7 +16,7 @@ namespace ClunkyHero.Tests
         void PlayedBefore()
         {
             MMSaveLoadManager.Save(new ClunkyProgress(), "ClunkyProgress.data", "ClunkyAdventureProgressData");
-            Object.FindObjectOfType<GameManagerClunky>().Money = 30;
+            Game.Money = 30;
             ClunkyTimePlayed.SetTimePlayed(500f);
             DialogueLua.SetVariable("SkillDash", true);
         }

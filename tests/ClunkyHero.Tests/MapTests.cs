@@ -9,7 +9,7 @@ namespace ClunkyHero.Tests
 {
     public class MapTests : GameTest
     {
-        static Transform InGameMap => Scenes.FindAny("CanvasInGameMap").transform;
+        static Transform InGameMap => Named("CanvasInGameMap").transform;
         static bool Shown(Transform parent, string child) => parent.Find(child).gameObject.activeInHierarchy;
 
         /// Opens the inventory (I), uses the item of the first slot (Space), runs a little.
@@ -35,7 +35,7 @@ namespace ClunkyHero.Tests
 
             // the world map panel of the inventory: the hero's marker on the village, only the village revealed
             Host.PressKey(KeyCode.Alpha3); Host.Run(1f);
-            Transform world = Scenes.FindAny("WorldMap").transform;
+            Transform world = Named("WorldMap").transform;
             Assert.True(world.gameObject.activeInHierarchy);
             Assert.Equal(new Vector3(110, 33, 0), world.Find("RufusPos").localPosition);
             Assert.True(Shown(world, "Village"));
@@ -75,7 +75,7 @@ namespace ClunkyHero.Tests
         {
             Load("Village");
             UseFromInventory("TreasureMapWeaponGold");
-            Transform treasures = Scenes.FindAny("TreasuresMaps").transform;
+            Transform treasures = Named("TreasuresMaps").transform;
             Assert.True(treasures.Find("TreasureWeaponGold/TreasureWeaponGoldPanel").gameObject.activeInHierarchy);
             Assert.False(treasures.Find("TreasureWeaponCool/TreasureWeaponCoolPanel").gameObject.activeSelf);
             Assert.Equal(1, Inventory.FindInventory("MainInventory").GetQuantity("TreasureMapWeaponGold"));

@@ -12,21 +12,9 @@ namespace ClunkyHero.Tests
     {
         protected static new Character Hero => GameObject.FindWithTag("Player").GetComponent<Character>();
 
-        protected static void Click(string name, float seconds = 0.1f)
-        {
-            Named(name).GetComponent<Button>().onClick.Invoke();
-            Host.Run(seconds);
-        }
-
         protected static void Press(string input, float seconds = 0.1f)
         {
             Host.PressButton(input);
-            Host.Run(seconds);
-        }
-
-        protected static void Touch(string zone, bool enter = true, float seconds = 0.1f)
-        {
-            Host.Trigger(Hero.gameObject, Named(zone), enter);
             Host.Run(seconds);
         }
 

@@ -10,10 +10,7 @@ namespace ClunkyHero.Tests
 {
     public class PickupTests : GameTest
     {
-        static int Money => Object.FindObjectOfType<GameManagerClunky>().Money;
         static Transform PickedList => GameObject.Find("ItemsPickedList").transform;
-
-        static void Touch(string name) => Host.Trigger(Hero, GameObject.Find(name));
 
         [Fact]
         public void PickupsGoToMoneyOrTheInventoryAndShowWhatWasPicked()

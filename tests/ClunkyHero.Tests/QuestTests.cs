@@ -15,10 +15,9 @@ namespace ClunkyHero.Tests
     /// The hero's ways into the world's zones and conversations, as the example's scenes offer them.
     public abstract class WorldTest : GameTest
     {
-        protected static GameObject Find(string name) => Scenes.FindAny(name);
-        protected static bool Shown(string name) => Find(name).activeInHierarchy;
+        protected static bool Shown(string name) => Named(name).activeInHierarchy;
 
-        protected static void Enter(string zone, bool enter = true) => Host.Trigger(Hero, Find(zone), enter);
+        protected static void Enter(string zone, bool enter = true) => Host.Trigger(Hero, Named(zone), enter);
 
         /// Walks into the zone, presses Interact, walks out again (a conversation then plays out).
         protected static void Use(string zone, float seconds = 0.2f)
@@ -50,21 +49,21 @@ namespace ClunkyHero.Tests
 
         protected static void Click(string button)
         {
-            EventSystem.current.SetSelectedGameObject(Find(button));
-            Find(button).GetComponent<Button>().onClick.Invoke();
+            EventSystem.current.SetSelectedGameObject(Named(button));
+            Named(button).GetComponent<Button>().onClick.Invoke();
         }
     }
 
     public class LanguageTests : WorldTest
     {
-        static Font TextFont(string name) => Find(name).GetComponent<Text>().font;
+        static Font TextFont(string name) => Named(name).GetComponent<Text>().font;
 
         [Fact]
         public void ChoosingALanguageSetsItMovesFlagAndFocusAndGivesEveryTextItsFont()
         {
             Load("Disclaimer");
-            Assert.Equal(1f, Find("LanguageCanvas").GetComponent<CanvasGroup>().alpha);
-            Image flag = Find("Flag").GetComponent<Image>();
+            Assert.Equal(1f, Named("LanguageCanvas").GetComponent<CanvasGroup>().alpha);
+            Image flag = Named("Flag").GetComponent<Image>();
             Assert.Equal("ButENG", flag.sprite.name);
             Assert.Equal("ButENG", EventSystem.current.currentSelectedGameObject.name);
 
@@ -73,7 +72,7 @@ namespace ClunkyHero.Tests
             Assert.Equal("ButRUS", flag.sprite.name);
             Host.Run(1f);
             Assert.Equal("MainMenu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-            Assert.All(Find("MainMenuCanvas").GetComponentsInChildren<Text>(), t => Assert.Equal("RussianFontForMordred", t.font.name));
+            Assert.All(Named("MainMenuCanvas").GetComponentsInChildren<Text>(), t => Assert.Equal("RussianFontForMordred", t.font.name));
             // once chosen (the options saved), the language screen is skipped
             Load("Disclaimer", 1f);
             Assert.Equal("MainMenu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
@@ -112,7 +111,7 @@ namespace ClunkyHero.Tests
             I2.Loc.LocalizationManager.AddTerm("IntroSubtitle01", "it", "Sottotitolo");
             DialogueManager.SetLanguage("it");
             Load("Intro", 0f);
-            Text box = Find("Subtitles").GetComponent<Text>();
+            Text box = Named("Subtitles").GetComponent<Text>();
             string[] seen = Enumerable.Range(0, 16).Select(i => { Host.Run(0.2f); return box.text; }).ToArray();
             // 0.2 s safety delay, then the first line from 0.3 to 1.3 s and the second (no translation) from 1.5 to 2.5 s
             Assert.Equal("", seen[0]);
@@ -125,7 +124,7 @@ namespace ClunkyHero.Tests
 
     public class QuestTests : WorldTest
     {
-        static ClunkyHeroQuestManager.QuestObject Panel(int i) => Find("QuestsPanel").GetComponent<ClunkyHeroQuestManager>().QuestsObjects[i];
+        static ClunkyHeroQuestManager.QuestObject Panel(int i) => Named("QuestsPanel").GetComponent<ClunkyHeroQuestManager>().QuestsObjects[i];
 
         static void AssertPanel(int i, string frame, string title)
         {
@@ -135,8 +134,8 @@ namespace ClunkyHero.Tests
 
         static void Reopen()
         {
-            Find("QuestsPanel").SetActive(false);
-            Find("QuestsPanel").SetActive(true);
+            Named("QuestsPanel").SetActive(false);
+            Named("QuestsPanel").SetActive(true);
         }
 
         [Fact]
@@ -214,13 +213,13 @@ namespace ClunkyHero.Tests
         public void PassagesSwitchWhichLeverAndDoorCanBeUsed()
         {
             LoadLevel();
-            ButtonActivated left = Find("LeftLever").GetComponent<ButtonActivated>(), right = Find("RightLever").GetComponent<ButtonActivated>();
+            ButtonActivated left = Named("LeftLever").GetComponent<ButtonActivated>(), right = Named("RightLever").GetComponent<ButtonActivated>();
             Enter("AreaSwitch");
             Assert.True(right.Activable);
             Assert.False(left.Activable);
 
-            ButtonActivated door = Find("PassageDoor").GetComponent<ButtonActivated>();
-            Find("OneWayPassage").transform.position = Vector3.zero;
+            ButtonActivated door = Named("PassageDoor").GetComponent<ButtonActivated>();
+            Named("OneWayPassage").transform.position = Vector3.zero;
             Hero.transform.position = new Vector3(0f, -1f, 0f);
             Enter("OneWayPassage");
             Assert.True(door.Activable);
@@ -259,12 +258,12 @@ namespace ClunkyHero.Tests
         public void BossFightsOnlyAfterItsConversation()
         {
             LoadLevel();
-            Health boss = Find("Abomination").GetComponent<Health>();
+            Health boss = Named("Abomination").GetComponent<Health>();
             Assert.True(boss.Invulnerable);
             Use("Abomination");
             Assert.False(boss.Invulnerable);
-            Assert.True(Find("Abomination").GetComponent<DamageOnTouch>().enabled);
-            Assert.True(Find("Abomination").GetComponent<AIBrain>().BrainActive);
+            Assert.True(Named("Abomination").GetComponent<DamageOnTouch>().enabled);
+            Assert.True(Named("Abomination").GetComponent<AIBrain>().BrainActive);
         }
 
         [Fact]
@@ -306,7 +305,7 @@ namespace ClunkyHero.Tests
         {
             LoadLevel();
             Use("Kmer");
-            Assert.Equal(100, Object.FindObjectOfType<GameManagerClunky>().Money);
+            Assert.Equal(100, Money);
             Assert.Equal(0, DialogueLua.GetVariable("MoneyToAdd").asInt);
             Assert.True(Shown("RewardKmer"));
             Assert.True(Frozen);
@@ -339,8 +338,8 @@ namespace ClunkyHero.Tests
             Assert.True(DialogueLua.GetVariable("SkillBlastAttack").asBool);
             Assert.DoesNotContain(Host.Log, l => l.Contains("threw exception"));
             Assert.True(Shown("BlastAttack"));
-            Assert.False(Find("Skill05").transform.Find("Locked").gameObject.activeSelf);
-            Assert.True(Find("Skill05").transform.Find("SkillBlastAttack").gameObject.activeSelf);
+            Assert.False(Named("Skill05").transform.Find("Locked").gameObject.activeSelf);
+            Assert.True(Named("Skill05").transform.Find("SkillBlastAttack").gameObject.activeSelf);
             Assert.True(Frozen);
 
             Click("SkillsCanvasCloseButton");
@@ -360,8 +359,8 @@ namespace ClunkyHero.Tests
             Assert.True(hero.GetComponent<CharacterWallClinging>().AbilityPermitted);
             Assert.True(hero.GetComponent<CharacterDiveDamage>().AbilityPermitted);
             Assert.True(DialogueLua.GetVariable("SkillDive").asBool);
-            Assert.True(Find("Skill04").transform.Find("SkillDash").gameObject.activeSelf);
-            Assert.False(Find("Skill04").transform.Find("Locked").gameObject.activeSelf);
+            Assert.True(Named("Skill04").transform.Find("SkillDash").gameObject.activeSelf);
+            Assert.False(Named("Skill04").transform.Find("Locked").gameObject.activeSelf);
             Assert.True(Shown("Cling"));
             Assert.False(Shown("SkillDashPickup"));
             Assert.True(Frozen);
@@ -403,7 +402,7 @@ namespace ClunkyHero.Tests
             Assert.True(Achieved("Achievement45"));
 
             // a boss at its first kill
-            Find("Abomination").GetComponent<EnemiesKillCounter>().KillCounter();
+            Named("Abomination").GetComponent<EnemiesKillCounter>().KillCounter();
             Assert.True(Achieved("AbominationKilled"));
         }
     }

@@ -15,28 +15,6 @@ namespace ClunkyHero.Tests
     /// Shared steps of the save tests: the hero, touching and clicking by name, the inventory, a restart of the program.
     public abstract class SaveSteps : GameTest
     {
-        protected static int Money => Object.FindObjectOfType<GameManagerClunky>().Money;
-
-        protected static void Touch(string name, float seconds = 0.1f)
-        {
-            Host.Trigger(Hero, Named(name));
-            Host.Run(seconds);
-        }
-
-        protected static void Interact(string name)
-        {
-            Host.Trigger(Hero, Named(name));
-            Host.PressButton("Player1_Interact");
-            Host.Run(0.1f);
-            Host.Trigger(Hero, Named(name), false);
-        }
-
-        protected static void Click(string name, float seconds = 0.5f)
-        {
-            Named(name).GetComponent<Button>().onClick.Invoke();
-            Host.Run(seconds);
-        }
-
         protected static int Count(string itemId) => Inventory.FindInventory("MainInventory").GetQuantity(itemId);
 
         /// Leaves through an exit (or a map launcher) and runs until the next scene has settled.

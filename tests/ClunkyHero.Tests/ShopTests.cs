@@ -15,7 +15,7 @@ namespace ClunkyHero.Tests
             Village(("WeaponHoe", 1));
             Game.SetMoney(100);
 
-            Interact("Shop");
+            Interact("Shop", 0.5f);
             Assert.True(Screen.InventoryOpen);
             Assert.True(Object.FindObjectOfType<Vendor>().isOpen);
             Assert.Same(Stock, Screen.CurrentlySelectedInventorySlot.ParentInventoryDisplay.TargetInventory);
@@ -47,7 +47,7 @@ namespace ClunkyHero.Tests
         {
             Village(("HolyMatch", 1));
             Game.SetMoney(9);
-            Interact("Shop");
+            Interact("Shop", 0.5f);
 
             Key(KeyCode.X);
             Assert.True(Shown("warningNoMoney"));
@@ -78,7 +78,7 @@ namespace ClunkyHero.Tests
         {
             Village();
             Game.SetMoney(100);
-            Interact("Shop");
+            Interact("Shop", 0.5f);
             Key(KeyCode.PageDown, 0.1f);
             Select("MainInventoryDisplay", 3);
             Key(KeyCode.X);

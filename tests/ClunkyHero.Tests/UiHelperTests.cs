@@ -98,7 +98,7 @@ namespace ClunkyHero.Tests
         public void ConversationLocksThenFreesTheHerosInput()
         {
             Load("Village");
-            Transform hero = GameObject.FindWithTag("Player").transform;
+            Transform hero = Hero.transform;
             ClunkyHeroDisableInputDetection input = new GameObject("ConversationEvents").AddComponent<ClunkyHeroDisableInputDetection>();
             Host.SetAxis("Player1_Horizontal", 1f);
             input.DisableInputDetection();

@@ -12,8 +12,8 @@ namespace ClunkyHero.Tests
 {
     public class UndergroundTests : GameTest
     {
-        static string TextOf(string name) => Scenes.FindAny(name).GetComponent<Text>().text;
-        static bool Shown(string name) => Scenes.FindAny(name).activeInHierarchy;
+        static string TextOf(string name) => Named(name).GetComponent<Text>().text;
+        static bool Shown(string name) => Named(name).activeInHierarchy;
 
         /// In the level, with money and the Lua flags set, the hero walks up to the mole and presses Interact; the
         /// map has settled.
@@ -30,7 +30,7 @@ namespace ClunkyHero.Tests
         /// Selects a station's button (its price shows) and clicks it.
         static void Choose(string button)
         {
-            GameObject b = Scenes.FindAny(button);
+            GameObject b = Named(button);
             EventSystem.current.SetSelectedGameObject(b);
             Host.Step();
             b.GetComponent<Button>().onClick.Invoke();
@@ -47,7 +47,7 @@ namespace ClunkyHero.Tests
             Assert.True(Shown("ButtonVillage") && Shown("ButtonPrettyForest"));
             Assert.False(Shown("ButtonDarkForest"));
             Assert.Equal("I've 120 coins", TextOf("CoinsText"));
-            Assert.Same(Scenes.FindAny("ButtonVillage"), EventSystem.current.currentSelectedGameObject);
+            Assert.Same(Named("ButtonVillage"), EventSystem.current.currentSelectedGameObject);
 
             Choose("ButtonPrettyForest");
             Assert.Equal("50", TextOf("TravelCost"));
@@ -93,8 +93,7 @@ namespace ClunkyHero.Tests
             Assert.True(Game.PreventPause);
             Assert.False(GameObject.Find("GreedyMole").GetComponent<ConversationZone>().Activable);
 
-            Scenes.FindAny("CloseUndergroundMapButton").GetComponent<Button>().onClick.Invoke();
-            Host.Run(1f);
+            Click("CloseUndergroundMapButton", 1f);
             Assert.False(Shown("UndergroundMapPanel"));
             Assert.True(Shown("HUD"));
             Assert.Equal(CharacterStates.CharacterConditions.Normal, Hero.GetComponent<Character>().ConditionState.CurrentState);
