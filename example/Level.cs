@@ -252,7 +252,7 @@ namespace ClunkyHero.Example
             mainDisplay.TargetInventoryName = "MainInventory";
             mainDisplay.NumberOfColumns = 5;
             input.TargetInventoryDisplay = mainDisplay;
-            VendorDisplay vendorDisplay = UI("VendorInventoryDisplay", inventoryPanel.transform).AddComponent<VendorDisplay>();
+            VendorDisplay vendorDisplay = UI("VendorInventoryDisplay", inventoryPanel.transform, false).AddComponent<VendorDisplay>();
             vendorDisplay.TargetInventoryName = "VendorInventory";
             vendorDisplay.NumberOfColumns = 5;
             InventoryDisplay storageDisplay = UI("StorageInventoryDisplay", inventoryPanel.transform, false).AddComponent<InventoryDisplay>();
@@ -414,15 +414,10 @@ namespace ClunkyHero.Example
             string area = level.Contains("_") ? level.Substring(0, level.IndexOf('_')) : level;
             moleLauncher.MoleLocationToUnlock = "Mole" + area + "Discovered";
 
-            GameObject map = UI("UndergroundMap", gui);
+            MenuFade fade = Fade("UndergroundMap", gui, false);
+            GameObject map = fade.gameObject, panel = fade.ObjectToActivate;
             SimpleActivator hidden = map.AddComponent<SimpleActivator>();
             hidden.ObjectsToActivate = new[] { hud };
-            GameObject panel = UI("UndergroundMapPanel", map.transform, false);
-            CanvasGroup group = panel.AddComponent<CanvasGroup>();
-            group.alpha = 0f;
-            MenuFade fade = map.AddComponent<MenuFade>();
-            fade.CanvasToFade = group;
-            fade.ObjectToActivate = panel;
             SetUndergroundTravel travel = map.AddComponent<SetUndergroundTravel>();
             HandleUndergroundMapButtons buttons = panel.AddComponent<HandleUndergroundMapButtons>();
             buttons._setUndergroundTravel = travel;
@@ -440,14 +435,9 @@ namespace ClunkyHero.Example
             Fill(travel);
             Btn("CloseUndergroundMapButton", panel.transform, fade.MenuOff, hidden.EnableObjects, moleLauncher.CloseUndergroundMap);
 
-            GameObject anim = UI("UndergroundMapAnim", gui);
-            GameObject animPanel = UI("UndergroundMapAnimPanel", anim.transform, false);
-            CanvasGroup animGroup = animPanel.AddComponent<CanvasGroup>();
-            animGroup.alpha = 0f;
-            UI("CharactersRun", animPanel.transform).AddComponent<Animator>();
-            MenuFade animFade = anim.AddComponent<MenuFade>();
-            animFade.CanvasToFade = animGroup;
-            animFade.ObjectToActivate = animPanel;
+            MenuFade animFade = Fade("UndergroundMapAnim", gui, false);
+            GameObject anim = animFade.gameObject;
+            UI("CharactersRun", animFade.ObjectToActivate.transform).AddComponent<Animator>();
             anim.AddComponent<AudioSource>().playOnAwake = false;
             CanvasFadeNoPause black = anim.AddComponent<CanvasFadeNoPause>();
             black.canvGroup = UI("UndergroundMapAnimBlack", anim.transform).AddComponent<CanvasGroup>();

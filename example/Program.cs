@@ -96,9 +96,8 @@ namespace ClunkyHero.Example
                 return;
             }
             if (!target.activeInHierarchy) Console.WriteLine("note: '" + name + "' is hidden");
-            // a click selects the button first, as the pointer does unless its navigation is none (some handlers read
-            // the selection)
-            if (EventSystem.current != null && button.navigation.mode != Navigation.Mode.None) EventSystem.current.SetSelectedGameObject(target);
+            // the pointer goes down on the button first (it selects it, as some handlers read the selection), then clicks
+            button.OnPointerDown(new PointerEventData(EventSystem.current));
             button.onClick.Invoke();
         }
     }

@@ -11,7 +11,6 @@ using MoreMountains.Tools;
 using PixelCrushers.DialogueSystem;
 using PixelCrushers.DialogueSystem.CorgiEngineSupport;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 using UnityStandardAssets.Utility;
 
@@ -123,12 +122,8 @@ namespace ClunkyHero.Example
             change.NewCamera = caveCamera;
             change.BlendSpeed = 1f;
             change.UnfollowPlayer = true;
-            cave.OnActivation = new UnityEvent();
-            cave.OnActivation.AddListener(change.GoingIn);
-            cave.OnActivation.AddListener(riverFader.StartFadeOut);
-            cave.OnExit = new UnityEvent();
-            cave.OnExit.AddListener(change.GoingOut);
-            cave.OnExit.AddListener(riverFader.StartFadeIn);
+            cave.OnActivation = Actions(change.GoingIn, riverFader.StartFadeOut);
+            cave.OnExit = Actions(change.GoingOut, riverFader.StartFadeIn);
 
             Troll(hero);
             Bat(hero);
@@ -139,14 +134,11 @@ namespace ClunkyHero.Example
         static void Troll(Character hero)
         {
             Character troll = EnemyCharacter("SkinnyTroll", new Vector3(10f, 0f, 0f));
-            Health health = troll.gameObject.AddComponent<Health>();
+            EnemyActiveAfterConversation fight = Peaceful(troll.gameObject);
+            Health health = fight.EnemyHealth;
             health.InitialHealth = health.MaximumHealth = 30;
-            health.Invulnerable = true;
             troll.gameObject.AddComponent<CharacterHorizontalMovement>().WalkSpeed = 3f;
-            DamageOnTouch touch = troll.gameObject.AddComponent<DamageOnTouch>();
-            touch.enabled = false;
-            AIBrain brain = troll.gameObject.AddComponent<AIBrain>();
-            brain.BrainActive = false;
+            AIBrain brain = fight.EnemyBrain;
             brain.Target = hero.transform;
             AIActionChangeAnimatorParameter calm = troll.gameObject.AddComponent<AIActionChangeAnimatorParameter>();
             calm.AnimatorParameter = "Alert";
@@ -159,10 +151,6 @@ namespace ClunkyHero.Example
             NonSpawnableEnemies once = troll.gameObject.AddComponent<NonSpawnableEnemies>();
             once.NonSpawningEnemyID = 1;
             health.OnDeath += once.Defeated;
-            EnemyActiveAfterConversation fight = troll.gameObject.AddComponent<EnemyActiveAfterConversation>();
-            fight.EnemyHealth = health;
-            fight.EnemyDamageOnTouch = touch;
-            fight.EnemyBrain = brain;
 
             ConversationZone talk = Zone("SkinnyTrollTalk").AddComponent<ConversationZone>();
             talk.transform.position = troll.transform.position;

@@ -35,8 +35,7 @@ namespace ClunkyHero.Example
 
             BigTit bird = Zone("BigTit").AddComponent<BigTit>();
             ButtonActivatedWithDelay perch = bird.gameObject.AddComponent<ButtonActivatedWithDelay>();
-            perch.OnActivation = new UnityEvent();
-            perch.OnActivation.AddListener(bird.BigTitEffect);
+            perch.OnActivation = Actions(bird.BigTitEffect);
 
             int enemies = LayerMask.NameToLayer("Enemies");
             GameObject enemy = Obj("Enemy");

@@ -5,7 +5,6 @@ using MoreMountains.CorgiEngine;
 using PixelCrushers.DialogueSystem;
 using PixelCrushers.DialogueSystem.CorgiEngineSupport;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace ClunkyHero.Example
@@ -30,16 +29,12 @@ namespace ClunkyHero.Example
             GameObject mole = FindAny("GreedyMole");
             ConversationZone zone = mole.GetComponent<ConversationZone>();
             zone.conversation = MoleConversation;
-            zone.OnActivation = new UnityEvent();
-            zone.OnActivation.AddListener(mole.GetComponent<UndergroundMapLauncher>().LaunchUndergroundMap);
+            zone.OnActivation = Actions(mole.GetComponent<UndergroundMapLauncher>().LaunchUndergroundMap);
             SetUndergroundTravel travel = FindAny("UndergroundMap").GetComponent<SetUndergroundTravel>();
             travel.VillagePrice = travel.PrettyForestPrice = travel.DarkForestPrice = travel.FoggyLakePrice = 50;
             travel.StinkyDungeonPrice = travel.WastelandPrice = travel.EvilCastlePrice = 100;
-            if (levelManager.PointsOfEntry.Length == 0)
-            {
-                levelManager.PointsOfEntry = new[] { Obj("EntryPoint").transform };
-                levelManager.PointsOfEntry[0].position = new Vector3(3f, 1f, 0f);
-            }
+            levelManager.PointsOfEntry = new[] { Obj("EntryPoint").transform };
+            levelManager.PointsOfEntry[0].position = new Vector3(3f, 1f, 0f);
 
             foreach (var e in Enemies)
             {

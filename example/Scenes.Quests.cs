@@ -133,16 +133,7 @@ namespace ClunkyHero.Example
             }
             GameObject.Find("DoubleJumpTeacher").AddComponent<SkillScriptActivator>();
             GameObject boss = GameObject.Find("Abomination");
-            Health bossHealth = boss.AddComponent<Health>();
-            bossHealth.Invulnerable = true;
-            DamageOnTouch bossTouch = boss.AddComponent<DamageOnTouch>();
-            bossTouch.enabled = false;
-            AIBrain brain = boss.AddComponent<AIBrain>();
-            brain.BrainActive = false;
-            EnemyActiveAfterConversation fight = boss.AddComponent<EnemyActiveAfterConversation>();
-            fight.EnemyHealth = bossHealth;
-            fight.EnemyDamageOnTouch = bossTouch;
-            fight.EnemyBrain = brain;
+            Peaceful(boss);
             EnemiesKillCounter kills = boss.AddComponent<EnemiesKillCounter>();
             kills.BossEnemy = true;
             kills.AchievementVar = "achievement.abomination";
@@ -197,6 +188,8 @@ namespace ClunkyHero.Example
             oneWay.ButtonActivatedArea = UseZone("PassageDoor");
 
             // skill pickups, recorded in the scene's last quest item IDs
+            CanvasGroup skill03 = FindAny("Skill03").GetComponent<CanvasGroup>(), skill04 = FindAny("Skill04").GetComponent<CanvasGroup>(),
+                skill06 = FindAny("Skill06").GetComponent<CanvasGroup>();
             for (int i = 0; i < SkillPickups.Length; i++)
             {
                 SkillItemsPicker pickup = Zone("Skill" + SkillPickups[i] + "Pickup").AddComponent<SkillItemsPicker>();
@@ -204,9 +197,9 @@ namespace ClunkyHero.Example
                 pickup.QuestItemID = IdsPerScene - SkillPickups.Length + i;
                 pickup.PickFeedback = pickup.gameObject.AddComponent<MMFeedbacks>();
                 pickup.SkillsCanvas = skillsCanvas;
-                pickup.Skill03 = FindAny("Skill03").GetComponent<CanvasGroup>();
-                pickup.Skill04 = FindAny("Skill04").GetComponent<CanvasGroup>();
-                pickup.Skill06 = FindAny("Skill06").GetComponent<CanvasGroup>();
+                pickup.Skill03 = skill03;
+                pickup.Skill04 = skill04;
+                pickup.Skill06 = skill06;
             }
 
             AchievementsCounter secret = Zone("SecretArea").AddComponent<AchievementsCounter>();
@@ -270,6 +263,22 @@ namespace ClunkyHero.Example
             zone.OnActivation = Actions(onActivation);
             zone.OnExit = new UnityEvent();
             return zone;
+        }
+
+        /// An enemy that stays peaceful (invulnerable, harmless, its brain off) until EnterFightMode, as its conversation ends.
+        static EnemyActiveAfterConversation Peaceful(GameObject enemy)
+        {
+            Health health = enemy.AddComponent<Health>();
+            health.Invulnerable = true;
+            DamageOnTouch touch = enemy.AddComponent<DamageOnTouch>();
+            touch.enabled = false;
+            AIBrain brain = enemy.AddComponent<AIBrain>();
+            brain.BrainActive = false;
+            EnemyActiveAfterConversation fight = enemy.AddComponent<EnemyActiveAfterConversation>();
+            fight.EnemyHealth = health;
+            fight.EnemyDamageOnTouch = touch;
+            fight.EnemyBrain = brain;
+            return fight;
         }
 
         static UnityEvent Actions(params UnityAction[] actions)

@@ -34,9 +34,7 @@ namespace ClunkyHero.Example
             ClunkyHeroButtonActivated open = chest.gameObject.AddComponent<ClunkyHeroButtonActivated>();
             open.UnlimitedActivations = false;
             open.MaxNumberOfActivations = 1;
-            open.OnActivation = new UnityEngine.Events.UnityEvent();
-            open.OnActivation.AddListener(chest.Opened);
-            open.OnActivation.AddListener(() => chestAnimator.SetTrigger("Death"));
+            open.OnActivation = Actions(chest.Opened, () => chestAnimator.SetTrigger("Death"));
 
             // the door's lock takes a HolyMatch; its key action opens the way (and is replayed when the level reloads)
             DoorsOpener door = Obj("Door").AddComponent<DoorsOpener>();
@@ -44,9 +42,7 @@ namespace ClunkyHero.Example
             blocker.AddComponent<BoxCollider2D>();
             KeyOperatedZone doorLock = Zone("DoorLock", door.transform).AddComponent<KeyOperatedZone>();
             doorLock.KeyID = "HolyMatch";
-            doorLock.KeyAction = new UnityEngine.Events.UnityEvent();
-            doorLock.KeyAction.AddListener(door.Opened);
-            doorLock.KeyAction.AddListener(() => blocker.SetActive(false));
+            doorLock.KeyAction = Actions(door.Opened, () => blocker.SetActive(false));
 
             Enemy("OneTimeEnemy").AddComponent<NonSpawnableEnemiesTrigger>();
             SceneBossHandler boss = Obj("BossHandler").AddComponent<SceneBossHandler>();

@@ -3,7 +3,6 @@
 using MoreMountains.CorgiEngine;
 using MoreMountains.InventoryEngine;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace ClunkyHero.Example
@@ -30,35 +29,26 @@ namespace ClunkyHero.Example
                 Btn("SplitButton", details.transform, () => input.OpenInfoPanel("split")) })
                 s.navigation = new Navigation { mode = Navigation.Mode.None };
             details.vendorUI.SetActive(false);
-            FindAny("VendorInventoryDisplay").SetActive(false);
             if (level != FirstLevel) return;
 
             Obj("PriceList").AddComponent<ClunkyPriceList>().priceList = new System.Collections.Generic.List<ClunkyItemPrice>(
                 System.Array.ConvertAll(Prices, p => new ClunkyItemPrice { Item = Items[p.Item1], Price = p.Item2 }));
 
-            Vendor vendor = Obj("Shop").AddComponent<Vendor>();
-            Interact(vendor.gameObject, vendor.OpenVendor);
+            ButtonActivated shop = UseZone("Shop");
+            Vendor vendor = shop.gameObject.AddComponent<Vendor>();
+            shop.OnActivation.AddListener(vendor.OpenVendor);
             vendor.vendorInventory = Stock("VendorInventory", VendorInventorySize, hero, VendorStock);
             vendor.mainInventory = main;
             vendor.vendorInventoryDisplay = FindAny("VendorInventoryDisplay").GetComponent<VendorDisplay>();
             vendor.vendorTitle = Txt("VendorTitle", FindAny("InventoryPanel").transform);
 
-            Storage storage = Obj("StorageChest").AddComponent<Storage>();
-            Interact(storage.gameObject, storage.OpenStorage);
+            ButtonActivated chest = UseZone("StorageChest");
+            Storage storage = chest.gameObject.AddComponent<Storage>();
+            chest.OnActivation.AddListener(storage.OpenStorage);
             storage.storageInventory = Stock("StorageInventory", StorageInventorySize, hero);
             storage.mainInventory = main;
             storage.storageDisplay = FindAny("StorageInventoryDisplay").GetComponent<InventoryDisplay>();
             storage.mainInventoryDisplay = input.TargetInventoryDisplay;
-        }
-
-        /// A ButtonActivated zone on g whose OnActivation runs onActivation.
-        static void Interact(GameObject g, UnityAction onActivation)
-        {
-            g.AddComponent<BoxCollider2D>().isTrigger = true;
-            ButtonActivated zone = g.AddComponent<ButtonActivated>();
-            zone.OnActivation = new UnityEvent();
-            zone.OnActivation.AddListener(onActivation);
-            zone.OnExit = new UnityEvent();
         }
 
         static ClunkyInventory Stock(string name, int size, Character owner, params (string, int)[] content)

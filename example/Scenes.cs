@@ -386,12 +386,6 @@ namespace ClunkyHero.Example
 
         public static AudioClip Clip(string name) => AudioClip.Create(name, 44100, 1, 44100, false);
 
-        static readonly Dictionary<Type, Type> Concrete = new Dictionary<Type, Type>
-        {
-            { typeof(Selectable), typeof(Button) }, { typeof(Graphic), typeof(Image) }, { typeof(MaskableGraphic), typeof(Image) },
-            { typeof(Renderer), typeof(SpriteRenderer) }, { typeof(Collider2D), typeof(BoxCollider2D) },
-        };
-
         /// Sets every public field of c that is still null and holds a UI element, a GameObject, a MenuFade, feedbacks
         /// or an asset: a child named after the field (with that component), or a placeholder asset. Cross references
         /// to other scripts are left to the caller.
@@ -413,18 +407,11 @@ namespace ClunkyHero.Example
             if (t == typeof(Texture)) return new Texture { name = name };
             if (t == typeof(Material)) return new Material(new Shader { name = "Sprites/Default" }) { name = name };
             if (t == typeof(AudioClip)) return Clip(name);
-            if (t == typeof(AudioMixer)) return Mixer;
             if (t == typeof(MenuFade)) return Fade(name, parent, false);
-            if (t == typeof(Transform) || t == typeof(RectTransform)) return UI(name, parent).transform;
             if (!typeof(Component).IsAssignableFrom(t)) return null;
-            if (t != typeof(MMFeedbacks) && t != typeof(CanvasFadeNoPause) && t != typeof(CanvasFade)
-                && (t.Namespace == null || !t.Namespace.StartsWith("UnityEngine"))) return null;
-            Type concrete = Concrete.TryGetValue(t, out Type ct) ? ct : t;
-            if (concrete.IsAbstract) return null;
-            Component made = UI(name, parent).AddComponent(concrete);
+            if (t != typeof(MMFeedbacks) && (t.Namespace == null || !t.Namespace.StartsWith("UnityEngine"))) return null;
+            Component made = UI(name, parent).AddComponent(t == typeof(Selectable) ? typeof(Button) : t);
             if (made is AudioSource audio) audio.playOnAwake = false;
-            if (made is CanvasFadeNoPause cfnp) cfnp.canvGroup = made.gameObject.AddComponent<CanvasGroup>();
-            if (made is CanvasFade cf) cf.canvGroup = made.gameObject.AddComponent<CanvasGroup>();
             return made;
         }
 
