@@ -1,4 +1,3 @@
-using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 using MoreMountains.CorgiEngine;
@@ -166,12 +165,12 @@ namespace MoreMountains.InventoryEngine
             GameManagerClunky gameManager = FindObjectOfType<GameManagerClunky>();
             if (gameManager.GetMoney() < total)
             {
-                Warn(InputManager.warningNoMoney, 1f, "not enough money for " + quantity + " " + item.ItemName);
+                Warn(InputManager.warningNoMoney, "OffWarningNoMoney");
                 return;
             }
             if (!mainInventory.AddItem(item, quantity))
             {
-                Warn(InputManager.warningNoInventorySpace, 1.5f, "no room in " + mainInventory.name + " for " + quantity + " " + item.ItemName);
+                Warn(InputManager.warningNoInventorySpace, "OffWarningNoInventorySpace");
                 return;
             }
             gameManager.AddMoney(-total);
@@ -188,7 +187,7 @@ namespace MoreMountains.InventoryEngine
             if (!GetSelectedItem(out Inventory inventory, out int index, out InventoryItem item) || inventory.name != mainInventory.name) { return; }
             if (!item.CanSell || GetListPrice(item) == 0)
             {
-                Warn(InputManager.warningCantSell, 1f, item.ItemName + " can't be sold");
+                Warn(InputManager.warningCantSell, "OffWarningCantSell");
                 return;
             }
             int quantity = GetChosenQuantity(item);
@@ -268,26 +267,13 @@ namespace MoreMountains.InventoryEngine
         }
 
         /// <summary>
-        /// Shows a warning of the inventory screen for a while, or logs the message when the screen
-        /// has none.
+        /// Shows a warning of the inventory screen; the screen's own coroutine offWarning hides it again.
         /// </summary>
-        protected virtual void Warn(MenuFade warning, float duration, string message)
+        protected virtual void Warn(MenuFade warning, string offWarning)
         {
-            if (InputManager.soundNoReply != null) { InputManager.soundNoReply.Play(); }
-            if (warning == null)
-            {
-                Debug.Log("Vendor: " + message);
-                return;
-            }
+            InputManager.soundNoReply.Play();
             warning.MenuOn();
-            StartCoroutine(WarningOff(warning, duration));
-        }
-
-        protected virtual IEnumerator WarningOff(MenuFade warning, float duration)
-        {
-            yield return new WaitForSeconds(duration);
-            warning.MenuOff();
-            RestoreTitle();
+            InputManager.StartCoroutine(offWarning);
         }
     }
 }
