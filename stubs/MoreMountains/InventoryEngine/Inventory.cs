@@ -1,5 +1,5 @@
-// Stand-in for the Inventory Engine (MoreMountains.InventoryEngine), not that library: an inventory of item slots,
-// saved through MMSaveLoadManager; SaveGameInventory/LoadSavedGameInventory are the project's own additions.
+// Stand-in for the Inventory Engine (MoreMountains.InventoryEngine), not that library: an inventory of item slots;
+// the project's subclass saves and loads it (SaveGameInventory/LoadSavedGameInventory are the project's own additions).
 using System.Collections.Generic;
 using UnityEngine;
 using MoreMountains.Tools;
@@ -122,38 +122,14 @@ namespace MoreMountains.InventoryEngine
             return true;
         }
 
-        // Moves the item into its equipment inventory.
-        public virtual bool EquipItem(int i)
-        {
-            if (i < 0 || i >= Content.Length) return false;
-            InventoryItem item = Content[i];
-            if (InventoryItem.IsNull(item) || !item.Equippable) return false;
-            Inventory equipment = FindInventory(item.TargetEquipmentInventoryName);
-            if (equipment == null || equipment.NumberOfFreeSlots < 1 || !item.Equip()) return false;
-            equipment.AddItem(item, item.Quantity);
-            DestroyItem(i);
-            MMInventoryEvent.Trigger(MMInventoryEventType.ItemEquipped, null, name, item, 0, i);
-            return true;
-        }
+        // The project's subclass replaces these four and keeps its saves in its save manager.
+        public virtual void SaveInventory() { }
 
-        public virtual void SaveInventory()
-        {
-            SerializedInventory serializedInventory = new SerializedInventory();
-            FillSerializedInventory(serializedInventory);
-            MMSaveLoadManager.Save(serializedInventory, gameObject.name + _saveFileExtension, _saveFolderName);
-        }
+        public virtual void LoadSavedInventory() { }
 
-        public virtual void LoadSavedInventory()
-        {
-            SerializedInventory serializedInventory = (SerializedInventory)MMSaveLoadManager.Load(typeof(SerializedInventory), gameObject.name + _saveFileExtension, _saveFolderName);
-            if (serializedInventory == null) return;
-            ExtractSerializedInventory(serializedInventory);
-            MMInventoryEvent.Trigger(MMInventoryEventType.InventoryLoaded, null, name, null, 0, 0);
-        }
+        public virtual void SaveGameInventory() { }
 
-        public virtual void SaveGameInventory() { SaveInventory(); }
-
-        public virtual void LoadSavedGameInventory() { LoadSavedInventory(); }
+        public virtual void LoadSavedGameInventory() { }
 
         public virtual void ResetSavedInventory()
         {

@@ -1,5 +1,5 @@
 // Stand-in for the Inventory Engine (MoreMountains.InventoryEngine), not that library: the panel showing the
-// selected item's details.
+// selected item's details, which the project's subclass fills.
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
@@ -40,56 +40,13 @@ namespace MoreMountains.InventoryEngine
         protected virtual void OnEnable() { this.MMEventStartListening<MMInventoryEvent>(); }
         protected virtual void OnDisable() { this.MMEventStopListening<MMInventoryEvent>(); }
 
-        public virtual void OnMMEvent(MMInventoryEvent inventoryEvent)
-        {
-            if (inventoryEvent.TargetInventoryName != TargetInventoryName) return;
-            if (inventoryEvent.InventoryEventType == MMInventoryEventType.Select
-                || inventoryEvent.InventoryEventType == MMInventoryEventType.InventoryOpens)
-            {
-                DisplayDetails(inventoryEvent.EventItem);
-            }
-        }
+        // The project's subclass replaces these four: it picks the events and fills the fields.
+        public virtual void OnMMEvent(MMInventoryEvent inventoryEvent) { }
 
-        public virtual void DisplayDetails(InventoryItem item)
-        {
-            if (InventoryItem.IsNull(item))
-            {
-                if (HideOnEmptySlot && !Hidden)
-                {
-                    StartCoroutine(MMFade.FadeCanvasGroup(_canvasGroup, _fadeDelay, 0f, true));
-                    Hidden = true;
-                }
-                if (!HideOnEmptySlot) StartCoroutine(FillDetailFieldsWithDefaults(0f));
-            }
-            else
-            {
-                StartCoroutine(FillDetailFields(item, 0f));
-                if (HideOnEmptySlot && Hidden)
-                {
-                    StartCoroutine(MMFade.FadeCanvasGroup(_canvasGroup, _fadeDelay, 1f, true));
-                    Hidden = false;
-                }
-            }
-        }
+        public virtual void DisplayDetails(InventoryItem item) { }
 
-        protected virtual IEnumerator FillDetailFields(InventoryItem item, float initialDelay)
-        {
-            yield return new WaitForSeconds(initialDelay);
-            if (Title != null) Title.text = item.ItemName;
-            if (ShortDescription != null) ShortDescription.text = item.ShortDescription;
-            if (Description != null) Description.text = item.Description;
-            if (Quantity != null) Quantity.text = item.Quantity.ToString();
-            if (Icon != null) Icon.sprite = item.Icon;
-        }
+        protected virtual IEnumerator FillDetailFields(InventoryItem item, float initialDelay) { yield break; }
 
-        protected virtual IEnumerator FillDetailFieldsWithDefaults(float initialDelay)
-        {
-            yield return new WaitForSeconds(initialDelay);
-            if (Title != null) Title.text = DefaultTitle;
-            if (ShortDescription != null) ShortDescription.text = DefaultShortDescription;
-            if (Description != null) Description.text = DefaultDescription;
-            if (Quantity != null) Quantity.text = DefaultQuantity;
-            if (Icon != null) Icon.sprite = DefaultIcon;
-        }
+        protected virtual IEnumerator FillDetailFieldsWithDefaults(float initialDelay) { yield break; }
     }
 }

@@ -11,7 +11,6 @@ namespace MoreMountains.InventoryEngine
     {
         public string ItemID;
         public string TargetInventoryName = "MainInventory";
-        public string TargetEquipmentInventoryName;
         public Sprite Icon;
         public string ItemName;
         public string ShortDescription;
@@ -21,7 +20,6 @@ namespace MoreMountains.InventoryEngine
         public bool Usable;
         public bool Consumable = true;
         public int ConsumeQuantity = 1;
-        public bool Equippable;
         public AudioClip UsedSound;
 
         public ClunkyItemClasses ClunkyItemClass;
@@ -57,6 +55,5 @@ namespace MoreMountains.InventoryEngine
         }
 
         public virtual bool Use() => true;
-        public virtual bool Equip() => true;
     }
 }

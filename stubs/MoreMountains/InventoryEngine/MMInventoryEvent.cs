@@ -3,7 +3,7 @@ using MoreMountains.Tools;
 
 namespace MoreMountains.InventoryEngine
 {
-    public enum MMInventoryEventType { Pick, Select, ItemUsed, ItemEquipped, ContentChanged, InventoryOpens, InventoryCloses, InventoryLoaded }
+    public enum MMInventoryEventType { Pick, Select, ItemUsed, ContentChanged, InventoryOpens, InventoryCloses, InventoryLoaded }
 
     public struct MMInventoryEvent
     {

@@ -146,11 +146,6 @@ namespace MoreMountains.Tools
         public Transform Target;
         public bool BrainActive = true;
 
-        protected virtual void Awake()
-        {
-            foreach (AIState state in States) state.SetBrain(this);
-        }
-
         protected virtual void Start()
         {
             ResetBrain();

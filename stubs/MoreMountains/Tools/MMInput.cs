@@ -26,68 +26,32 @@ namespace MoreMountains.Tools
             public MMStateMachine<ButtonStates> State { get; protected set; }
             public string ButtonID;
 
-            public delegate void ButtonDownMethodDelegate();
-            public delegate void ButtonPressedMethodDelegate();
-            public delegate void ButtonUpMethodDelegate();
-
-            public ButtonDownMethodDelegate ButtonDownMethod;
-            public ButtonPressedMethodDelegate ButtonPressedMethod;
-            public ButtonUpMethodDelegate ButtonUpMethod;
-
-            public IMButton(string playerID, string buttonID, ButtonDownMethodDelegate btnDown = null, ButtonPressedMethodDelegate btnPressed = null, ButtonUpMethodDelegate btnUp = null)
+            public IMButton(string playerID, string buttonID)
             {
                 ButtonID = playerID + "_" + buttonID;
-                ButtonDownMethod = btnDown;
-                ButtonPressedMethod = btnPressed;
-                ButtonUpMethod = btnUp;
                 State = new MMStateMachine<ButtonStates>(null, false);
-                State.ChangeState(ButtonStates.Off);
             }
 
             public virtual void TriggerButtonDown()
             {
-                if (ButtonDownMethod == null) State.ChangeState(ButtonStates.ButtonDown);
-                else ButtonDownMethod();
+                State.ChangeState(ButtonStates.ButtonDown);
             }
 
             public virtual void TriggerButtonUp()
             {
-                if (ButtonUpMethod == null) State.ChangeState(ButtonStates.ButtonUp);
-                else ButtonUpMethod();
+                State.ChangeState(ButtonStates.ButtonUp);
             }
-        }
-    }
-
-    public struct MMStateChangeEvent<T> where T : struct, IComparable, IConvertible, IFormattable
-    {
-        public GameObject Target;
-        public MMStateMachine<T> TargetStateMachine;
-        public T NewState;
-        public T PreviousState;
-
-        public MMStateChangeEvent(MMStateMachine<T> stateMachine)
-        {
-            Target = stateMachine.Target;
-            TargetStateMachine = stateMachine;
-            NewState = stateMachine.CurrentState;
-            PreviousState = stateMachine.PreviousState;
         }
     }
 
     public class MMStateMachine<T> where T : struct, IComparable, IConvertible, IFormattable
     {
-        public bool TriggerEvents { get; set; }
-        public GameObject Target;
         public T CurrentState { get; protected set; }
         public T PreviousState { get; protected set; }
 
-        public delegate void OnStateChangeDelegate();
-        public OnStateChangeDelegate OnStateChange;
-
+        // target and triggerEvents are taken as the library's constructor takes them; nothing here uses them.
         public MMStateMachine(GameObject target, bool triggerEvents)
         {
-            Target = target;
-            TriggerEvents = triggerEvents;
         }
 
         // Changing to the state already current does nothing.
@@ -96,15 +60,11 @@ namespace MoreMountains.Tools
             if (newState.Equals(CurrentState)) return;
             PreviousState = CurrentState;
             CurrentState = newState;
-            OnStateChange?.Invoke();
-            if (TriggerEvents) MMEventManager.TriggerEvent(new MMStateChangeEvent<T>(this));
         }
 
         public virtual void RestorePreviousState()
         {
             CurrentState = PreviousState;
-            OnStateChange?.Invoke();
-            if (TriggerEvents) MMEventManager.TriggerEvent(new MMStateChangeEvent<T>(this));
         }
     }
 }

@@ -1,5 +1,4 @@
 // Stand-in for MoreMountains.Tools (object pooling), not that library.
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -62,40 +61,13 @@ namespace MoreMountains.Tools
         }
     }
 
-    // A pooled object: Destroy() deactivates it so the pool can hand it out again; LifeTime > 0 does that automatically.
+    // A pooled object: its pool hands it out again once it is inactive.
     public class MMPoolableObject : MonoBehaviour
     {
-        public delegate void Events();
-        public event Events OnSpawnComplete;
-
-        public float LifeTime = 0f;
-
-        public virtual void Destroy()
-        {
-            gameObject.SetActive(false);
-        }
-
         protected virtual void Update() { }
 
-        protected virtual void OnEnable()
-        {
-            if (LifeTime > 0f) StartCoroutine(DestroyAfterLifeTime());
-        }
+        protected virtual void OnEnable() { }
 
-        protected virtual void OnDisable()
-        {
-            StopAllCoroutines();
-        }
-
-        protected IEnumerator DestroyAfterLifeTime()
-        {
-            yield return new WaitForSeconds(LifeTime);
-            Destroy();
-        }
-
-        public virtual void TriggerOnSpawnComplete()
-        {
-            OnSpawnComplete?.Invoke();
-        }
+        public virtual void TriggerOnSpawnComplete() { }
     }
 }

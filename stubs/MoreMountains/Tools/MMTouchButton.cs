@@ -5,22 +5,16 @@ using UnityEngine.EventSystems;
 
 namespace MoreMountains.Tools
 {
-    // Off -> ButtonDown (ButtonPressedFirstTime) -> ButtonPressed (ButtonPressed every frame) -> ButtonUp (ButtonReleased) -> Off.
+    // Off -> ButtonDown (ButtonPressedFirstTime) -> ButtonPressed -> ButtonUp -> Off.
     public class MMTouchButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     {
         public enum ButtonStates { Off, ButtonDown, ButtonPressed, ButtonUp }
 
-        public bool Interactable = true;
         public UnityEvent ButtonPressedFirstTime = new UnityEvent();
-        public UnityEvent ButtonReleased = new UnityEvent();
-        public UnityEvent ButtonPressed = new UnityEvent();
 
         public ButtonStates CurrentState { get; protected set; }
 
-        protected virtual void Update()
-        {
-            if (CurrentState == ButtonStates.ButtonPressed) ButtonPressed.Invoke();
-        }
+        protected virtual void Update() { }
 
         protected virtual void LateUpdate()
         {
@@ -30,7 +24,7 @@ namespace MoreMountains.Tools
 
         public virtual void OnPointerDown(PointerEventData data)
         {
-            if (!Interactable || CurrentState != ButtonStates.Off) return;
+            if (CurrentState != ButtonStates.Off) return;
             CurrentState = ButtonStates.ButtonDown;
             ButtonPressedFirstTime.Invoke();
         }
@@ -39,10 +33,9 @@ namespace MoreMountains.Tools
         {
             if (CurrentState != ButtonStates.ButtonDown && CurrentState != ButtonStates.ButtonPressed) return;
             CurrentState = ButtonStates.ButtonUp;
-            ButtonReleased.Invoke();
         }
 
-        // A disabled button drops any press in progress without firing its events.
+        // A disabled button drops any press in progress.
         protected virtual void OnDisable()
         {
             CurrentState = ButtonStates.Off;

@@ -47,7 +47,6 @@ namespace PixelCrushers.DialogueSystem
     [Serializable]
     public class DialogueEntry
     {
-        public string DialogueText;
         public string userScript;
         public string Sequence;
     }

@@ -1,6 +1,6 @@
 // Stand-in for the Pixel Crushers Dialogue System (DialogueManager, DialogueSystemController), not that library.
-// No dialogue UI: a conversation plays its entries in order (line logged, Lua script run, sequence played
-// until its commands stop), then ends.
+// No dialogue UI: a conversation plays its entries in order (Lua script run, sequence played until its commands
+// stop), then ends.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -142,7 +142,6 @@ namespace PixelCrushers.DialogueSystem
             foreach (var entry in conversation.dialogueEntries)
             {
                 if (_conversation != conversation) yield break;
-                if (!string.IsNullOrEmpty(entry.DialogueText)) Debug.Log(conversation.Title + ": " + DialogueManager.GetLocalizedText(entry.DialogueText));
                 Lua.Run(entry.userScript);
                 _sequencer = DialogueManager.PlaySequence(entry.Sequence);
                 while (_sequencer != null) yield return null;

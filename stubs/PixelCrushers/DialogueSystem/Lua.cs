@@ -41,20 +41,15 @@ namespace PixelCrushers.DialogueSystem
             detector?.GetProperty("IsRunningOnUnity", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)?.SetValue(null, false);
             var script = new Script(CoreModules.Preset_SoftSandbox);
             RegisterFunction("SetQuestState", null, typeof(Lua).GetMethod(nameof(LuaSetQuestState), BindingFlags.Static | BindingFlags.NonPublic), script);
-            RegisterFunction("CurrentQuestState", null, typeof(QuestLog).GetMethod(nameof(QuestLog.CurrentQuestState)), script);
-            ResetTables(script);
             return script;
         }
 
         private static void LuaSetQuestState(string questName, string state) => QuestLog.SetQuestState(questName, QuestLog.StringToState(state));
 
-        internal static void ResetTables(Script script = null)
+        internal static void ResetTables()
         {
-            script = script ?? Environment;
-            var items = new Table(script);
-            script.Globals["Variable"] = new Table(script);
-            script.Globals["Item"] = items;
-            script.Globals["Quest"] = items;
+            Environment.Globals["Variable"] = new Table(Environment);
+            Environment.Globals["Item"] = new Table(Environment);
         }
 
         internal static Table Globals(string tableName)
