@@ -22,32 +22,28 @@ namespace UnityEngine
     public class AudioBehaviour : Behaviour { }
 
     // Audio runs on unscaled time; EngineHooks applies playOnAwake. isPlaying holds from Play (or PlayDelayed, delay
-    // included) until the clip's length has elapsed at the current pitch, unless looping; one-shots keep it true for
-    // their own length.
+    // included) until the clip's length has elapsed, unless looping; one-shots keep it true for their own length.
     public class AudioSource : AudioBehaviour
     {
         public AudioClip clip;
         public bool loop;
         public bool playOnAwake = true;
-        float _volume = 1f, _pitch = 1f;
-        bool _playing, _paused;
-        float _start, _pausedAt, _oneShotEnd = float.NegativeInfinity;
+        float _volume = 1f;
+        bool _playing;
+        float _start, _oneShotEnd = float.NegativeInfinity;
 
         public float volume { get => _volume; set => _volume = Mathf.Clamp01(value); }
 
         static float Now => Time.unscaledTime;
-        float Speed => Math.Abs(_pitch) < 1e-6f ? 1e-6f : Math.Abs(_pitch);
-        float Elapsed => ((_paused ? _pausedAt : Now) - _start) * Speed;
 
         public bool isPlaying
         {
             get
             {
-                if (_paused) return false;
                 if (Now < _oneShotEnd) return true;
                 if (!_playing) return false;
                 if (loop || clip == null) return clip != null;
-                if (Elapsed < clip.length) return true;
+                if (Now - _start < clip.length) return true;
                 _playing = false;
                 return false;
             }
@@ -57,16 +53,16 @@ namespace UnityEngine
         public void PlayDelayed(float delay)
         {
             if (clip == null) return;
-            _playing = true; _paused = false;
+            _playing = true;
             _start = Now + Math.Max(0f, delay);
         }
         public void PlayOneShot(AudioClip oneShot) { PlayOneShot(oneShot, 1f); }
         public void PlayOneShot(AudioClip oneShot, float volumeScale)
         {
             if (oneShot == null) return;
-            _oneShotEnd = Math.Max(_oneShotEnd, Now + oneShot.length / Speed);
+            _oneShotEnd = Math.Max(_oneShotEnd, Now + oneShot.length);
         }
-        public void Stop() { _playing = false; _paused = false; _oneShotEnd = float.NegativeInfinity; }
+        public void Stop() { _playing = false; _oneShotEnd = float.NegativeInfinity; }
     }
 }
 

@@ -28,7 +28,6 @@ namespace UnityEngine
         internal static void Reset()
         {
             _live.Clear();
-            Screen.ResetState(); QualitySettings.ResetState(); Cursor.visible = true; Cursor.lockState = CursorLockMode.None;
         }
     }
 }

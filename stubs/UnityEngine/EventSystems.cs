@@ -20,14 +20,12 @@ namespace UnityEngine.EventSystems
 
     public abstract class AbstractEventData
     {
-        protected bool m_Used;
-        public virtual void Use() { m_Used = true; }
+        public virtual void Use() { }
     }
 
     public class BaseEventData : AbstractEventData
     {
-        readonly EventSystem m_EventSystem;
-        public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
+        public BaseEventData(EventSystem eventSystem) { }
     }
 
     public class PointerEventData : BaseEventData
@@ -75,12 +73,10 @@ namespace UnityEngine.EventSystems
         public static EventSystem current
         {
             get { m_EventSystems.RemoveAll(e => e == null); return m_EventSystems.Count > 0 ? m_EventSystems[0] : null; }
-            set { int i = m_EventSystems.IndexOf(value); if (i > 0) { m_EventSystems.RemoveAt(i); m_EventSystems.Insert(0, value); } }
         }
 
-        [SerializeField] GameObject m_FirstSelected;
         GameObject m_CurrentSelected;
-        bool m_SelectionGuard, m_Activated;
+        bool m_SelectionGuard;
         public bool sendNavigationEvents = true;
         public GameObject currentSelectedGameObject => m_CurrentSelected;
         public bool alreadySelecting => m_SelectionGuard;
@@ -108,12 +104,6 @@ namespace UnityEngine.EventSystems
             if (current != this) return;
             var module = GetComponent<BaseInputModule>();
             if (module == null || !module.isActiveAndEnabled) return;
-            if (!m_Activated)
-            {
-                m_Activated = true;
-                var toSelect = m_CurrentSelected != null ? m_CurrentSelected : m_FirstSelected;
-                if (toSelect != null) SetSelectedGameObject(toSelect);
-            }
             module.Process();
         }
     }

@@ -70,11 +70,10 @@ namespace UnityEngine.UI
 
         [SerializeField] bool m_Interactable = true;
         [SerializeField] Navigation m_Navigation = Navigation.defaultNavigation;
-        protected bool hasSelection;
         public Navigation navigation { get => m_Navigation; set => m_Navigation = value; }
 
         protected override void OnEnable() { base.OnEnable(); s_Selectables.Add(this); }
-        protected override void OnDisable() { s_Selectables.Remove(this); hasSelection = false; base.OnDisable(); }
+        protected override void OnDisable() { s_Selectables.Remove(this); base.OnDisable(); }
 
         // Interactable only if every CanvasGroup above (up to one ignoring its parents) is interactable.
         public virtual bool IsInteractable()
@@ -144,8 +143,8 @@ namespace UnityEngine.UI
         public virtual void OnPointerUp(PointerEventData eventData) { }
         public virtual void OnPointerEnter(PointerEventData eventData) { }
         public virtual void OnPointerExit(PointerEventData eventData) { }
-        public virtual void OnSelect(BaseEventData eventData) { hasSelection = true; }
-        public virtual void OnDeselect(BaseEventData eventData) { hasSelection = false; }
+        public virtual void OnSelect(BaseEventData eventData) { }
+        public virtual void OnDeselect(BaseEventData eventData) { }
     }
 
     public class Button : Selectable, IPointerClickHandler, ISubmitHandler
@@ -168,12 +167,12 @@ namespace UnityEngine.UI
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
         [SerializeField] bool m_IsOn;
         public ToggleEvent onValueChanged = new ToggleEvent();
-        public bool isOn { get => m_IsOn; set => Set(value, true); }
-        void Set(bool value, bool notify)
+        public bool isOn { get => m_IsOn; set => Set(value); }
+        void Set(bool value)
         {
             if (m_IsOn == value) return;
             m_IsOn = value;
-            if (notify) onValueChanged.Invoke(m_IsOn);
+            onValueChanged.Invoke(m_IsOn);
         }
         void InternalToggle() { if (IsActive() && IsInteractable()) isOn = !isOn; }
         public virtual void OnPointerClick(PointerEventData eventData) { InternalToggle(); }
@@ -184,22 +183,20 @@ namespace UnityEngine.UI
     {
         [Serializable] public class SliderEvent : UnityEvent<float> { }
         [SerializeField] float m_MinValue, m_MaxValue = 1f, m_Value;
-        [SerializeField] bool m_WholeNumbers;
         public SliderEvent onValueChanged = new SliderEvent();
-        public float minValue { get => m_MinValue; set { m_MinValue = value; Set(m_Value, true); } }
-        public float maxValue { get => m_MaxValue; set { m_MaxValue = value; Set(m_Value, true); } }
-        public virtual float value { get => m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; set => Set(value, true); }
-        protected virtual void Set(float input, bool sendCallback)
+        public float minValue { get => m_MinValue; set { m_MinValue = value; Set(m_Value); } }
+        public float maxValue { get => m_MaxValue; set { m_MaxValue = value; Set(m_Value); } }
+        public virtual float value { get => m_Value; set => Set(value); }
+        protected virtual void Set(float input)
         {
             float v = Mathf.Clamp(input, Mathf.Min(m_MinValue, m_MaxValue), Mathf.Max(m_MinValue, m_MaxValue));
-            if (m_WholeNumbers) v = Mathf.Round(v);
             if (m_Value == v) return;
             m_Value = v;
-            if (sendCallback) onValueChanged.Invoke(v);
+            onValueChanged.Invoke(v);
         }
     }
 
-    public class Dropdown : Selectable, IPointerClickHandler, ISubmitHandler
+    public class Dropdown : Selectable
     {
         [Serializable]
         public class OptionData
@@ -217,15 +214,15 @@ namespace UnityEngine.UI
         public Image captionImage;
         public DropdownEvent onValueChanged = new DropdownEvent();
         public List<OptionData> options { get => m_Options; set { m_Options = value; RefreshShownValue(); } }
-        public int value { get => m_Value; set => Set(value, true); }
+        public int value { get => m_Value; set => Set(value); }
 
         // As Unity: ignored when unchanged or while there are no options; clamped to the options.
-        void Set(int input, bool sendCallback)
+        void Set(int input)
         {
             if (input == m_Value || m_Options.Count == 0) return;
             m_Value = Mathf.Clamp(input, 0, m_Options.Count - 1);
             RefreshShownValue();
-            if (sendCallback) onValueChanged.Invoke(m_Value);
+            onValueChanged.Invoke(m_Value);
         }
 
         public void RefreshShownValue()
@@ -236,7 +233,5 @@ namespace UnityEngine.UI
         }
         public void AddOptions(List<string> opts) { foreach (var s in opts) m_Options.Add(new OptionData(s)); RefreshShownValue(); }
         public void ClearOptions() { m_Options.Clear(); m_Value = 0; RefreshShownValue(); }
-        public virtual void OnPointerClick(PointerEventData eventData) { }
-        public virtual void OnSubmit(BaseEventData eventData) { }
     }
 }

@@ -15,24 +15,23 @@ namespace UnityEngine.Video
         public bool isLooping;
         public bool playOnAwake = true;
         public float playbackSpeed = 1f;
-        bool _playing, _paused;
-        double _start, _pausedAt;
+        bool _playing;
+        double _start;
 
         static double Now => Time.unscaledTime;
         public double length => clip != null ? clip.length : 0.0;
 
         public void Play()
         {
-            if (clip == null) return;
-            if (_paused) { _start += Now - _pausedAt; _paused = false; }
-            else if (!_playing) { _start = Now; _playing = true; }
+            if (clip == null || _playing) return;
+            _start = Now; _playing = true;
         }
-        public void Stop() { _playing = false; _paused = false; }
+        public void Stop() { _playing = false; }
 
-        // Called every frame by EngineHooks and on reads of isPlaying.
+        // Called every frame by EngineHooks.
         internal void Tick()
         {
-            if (!_playing || _paused || length <= 0.0) return;
+            if (!_playing || length <= 0.0) return;
             double span = length / (playbackSpeed <= 0f ? 1e-6 : playbackSpeed);
             if (Now - _start < span) return;
             if (isLooping) _start += span; else _playing = false;

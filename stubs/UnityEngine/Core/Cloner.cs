@@ -11,7 +11,7 @@ namespace UnityEngine
     {
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        internal static Object Instantiate(Object original, Transform parent, bool keepLocal, Vector3? pos, Quaternion? rot)
+        internal static Object Instantiate(Object original, Vector3? pos, Quaternion? rot)
         {
             if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
@@ -34,12 +34,7 @@ namespace UnityEngine
                 var root = CloneTree(src, map, pairs);
                 root._name = src._name + "(Clone)";
                 var st = src.transform; var t = root.transform;
-                if (parent != null)
-                {
-                    t._parent = parent; parent._children.Add(t);
-                    if (!keepLocal && !pos.HasValue) { t.position = st.position; t.rotation = st.rotation; }
-                }
-                else { t.localPosition = st.position; t.localRotation = st.rotation; }
+                t.localPosition = st.position; t.localRotation = st.rotation;
                 if (pos.HasValue) { t.position = pos.Value; t.rotation = rot.Value; }
                 foreach (var p in pairs) CopyFields(p.Key, p.Value, map, 0);
                 return original is Component c ? (Object)map[c] : root;

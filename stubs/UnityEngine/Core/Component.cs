@@ -52,9 +52,9 @@ namespace UnityEngine
             var e = Host.CallByName(this, methodName, value, value != null) as IEnumerator;
             return e == null ? null : Host.StartRoutine(this, e, methodName);
         }
-        public void StopCoroutine(Coroutine routine) => Host.StopRoutines(this, routine, null, null);
-        public void StopCoroutine(string methodName) => Host.StopRoutines(this, null, null, methodName);
-        public void StopAllCoroutines() => Host.StopRoutines(this, null, null, null);
+        public void StopCoroutine(Coroutine routine) => Host.StopRoutines(this, routine, null);
+        public void StopCoroutine(string methodName) => Host.StopRoutines(this, null, methodName);
+        public void StopAllCoroutines() => Host.StopRoutines(this, null, null, true);
 
 
     }

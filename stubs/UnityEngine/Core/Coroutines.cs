@@ -10,7 +10,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour _owner;
-        internal IEnumerator _root;
         internal string _method;
         internal readonly Stack<IEnumerator> _stack = new Stack<IEnumerator>();
         internal object _wait;
@@ -57,10 +56,9 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         internal bool _isDone, _staged;
-        internal float _progress;
         public bool isDone => _isDone;
         public bool allowSceneActivation { get; set; } = true;
 
-        internal void Finish() { _isDone = true; _progress = 1f; }
+        internal void Finish() { _isDone = true; }
     }
 }

@@ -47,6 +47,7 @@ namespace UnityEngine
             Input._held.Clear(); Input._prev.Clear(); Input._release.Clear(); Input._axes.Clear(); Input._joysticks = new string[0]; Input._mouse = Vector3.zero;
             SceneManager.ClearEvents();
             Time.Reset();
+            Screen.ResetState(); QualitySettings.ResetState(); Cursor.visible = true; Cursor.lockState = CursorLockMode.None;
             EngineHooks.Reset();
             Random.InitState(0);
             _fixedAcc = 0f; _defer = 0; _inFrame = false; _loading = false; _makingAsset = false; _building = null; QuitRequested = false;
@@ -270,8 +271,7 @@ namespace UnityEngine
                 return null;
             }
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var rt in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (rt != null && !rt.IsAbstract && go.GetComponent(rt) == null) AddComponent(go, rt);
+                if (rc.m_Type0 != null && !rc.m_Type0.IsAbstract && go.GetComponent(rc.m_Type0) == null) AddComponent(go, rc.m_Type0);
             var c = (Component)Activator.CreateInstance(type, true);
             c._go = go;
             if (c is Transform t) ReplaceTransform(go, t);
@@ -344,7 +344,7 @@ namespace UnityEngine
             {
                 var b = p.Key;
                 if (b._destroyed || (object)b._go == null) continue;
-                if (p.Value && !b._go.activeInHierarchy) StopRoutines(b, null, null, null, true);
+                if (p.Value && !b._go.activeInHierarchy) StopRoutines(b, null, null, true);
                 Refresh(b);
             }
         }
@@ -445,7 +445,7 @@ namespace UnityEngine
 
         static void Forget(MonoBehaviour mb)
         {
-            StopRoutines(mb, null, null, null, true);
+            StopRoutines(mb, null, null, true);
         }
 
         internal static void KeepOnLoad(Object target)
@@ -504,7 +504,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner?.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { _owner = owner, _root = routine, _method = method };
+            var c = new Coroutine { _owner = owner, _method = method };
             c._stack.Push(routine);
             _routines.Add(c);
             Advance(c);
@@ -558,10 +558,10 @@ namespace UnityEngine
             _routines.RemoveAll(c => c._done);
         }
 
-        internal static void StopRoutines(MonoBehaviour owner, Coroutine co, IEnumerator e, string name, bool all = false)
+        internal static void StopRoutines(MonoBehaviour owner, Coroutine co, string name, bool all = false)
         {
             foreach (var c in _routines)
-                if (c._owner == (object)owner && (all || c == co || (e != null && c._root == e) || (name != null && c._method == name)))
+                if (c._owner == (object)owner && (all || c == co || (name != null && c._method == name)))
                     c._done = true;
         }
 
@@ -587,7 +587,7 @@ namespace UnityEngine
                 var r = _loads[0];
                 if (r.op != null && r.unload == null)
                 {
-                    if (!r.op._staged) { r.op._staged = true; r.op._progress = 0.9f; break; }
+                    if (!r.op._staged) { r.op._staged = true; break; }
                     if (!r.op.allowSceneActivation) break;
                 }
                 _loads.RemoveAt(0);
@@ -622,13 +622,10 @@ namespace UnityEngine
 
         static void Unload(SceneData s)
         {
-            foreach (var g in _objects.ToArray())
-                if (!g._destroyed && g._scene == s && g.transform._parent == null) DestroyObject(g);
+            foreach (var g in new Scene(s).GetRootGameObjects()) DestroyObject(g);
             s.isLoaded = false;
             _scenes.Remove(s);
             if (_active == s) _active = _scenes.Count > 0 ? _scenes[0] : null;
-            _objects.RemoveAll(g => g._destroyed);
-            _behaviours.RemoveAll(b => b._destroyed);
         }
     }
 }

@@ -8,13 +8,11 @@ namespace UnityEngine.Rendering.PostProcessing
     {
         public T value;
 
-        public ParameterOverride() { }
         public ParameterOverride(T value) { this.value = value; }
     }
 
     public class BoolParameter : ParameterOverride<bool>
     {
-        public BoolParameter() { }
         public BoolParameter(bool value) : base(value) { }
     }
 
@@ -67,7 +65,6 @@ namespace UnityEngine.Rendering.PostProcessing
                 }
                 return _profile;
             }
-            set => _profile = value;
         }
     }
 }
