@@ -10,15 +10,10 @@ namespace MoreMountains.CorgiEngine
     {
         public bool FaceTarget = true;
 
+        // set by the subclasses' Initialization (AIActionShootSecondary and AIActionShootThird pick their handler)
         protected Character _character;
         protected CharacterHandleWeapon _characterHandleWeapon;
         protected int _numberOfShoots;
-
-        protected override void Initialization()
-        {
-            _character = GetComponent<Character>();
-            _characterHandleWeapon = GetComponent<CharacterHandleWeapon>();
-        }
 
         public override void PerformAction()
         {

@@ -68,10 +68,14 @@ namespace MoreMountains.CorgiEngine
             }
         }
 
+        // The abilities are all added while the scene is built, so they are collected once.
+        protected virtual void Start()
+        {
+            _abilities.AddRange(GetComponents<CharacterAbility>());
+        }
+
         protected virtual void Update()
         {
-            _abilities.Clear();
-            _abilities.AddRange(GetComponents<CharacterAbility>());
             UpdateGroundedStates();
             foreach (CharacterAbility ability in _abilities) if (ability.isActiveAndEnabled) ability.EarlyProcessAbility();
             foreach (CharacterAbility ability in _abilities) if (ability.isActiveAndEnabled && ability.AbilityPermitted) ability.ProcessAbility();
@@ -122,10 +126,6 @@ namespace MoreMountains.CorgiEngine
                 Vector3 scale = model.localScale;
                 model.localScale = new Vector3(-scale.x, scale.y, scale.z);
             }
-            else if (RotateModelOnDirectionChange)
-            {
-                model.localRotation = Quaternion.Euler(0f, IsFacingRight ? 0f : 180f, 0f);
-            }
             foreach (CharacterHandleWeapon handler in GetComponents<CharacterHandleWeapon>())
             {
                 if (handler.CurrentWeapon != null) handler.CurrentWeapon.FlipWeapon();
@@ -162,25 +162,6 @@ namespace MoreMountains.CorgiEngine
             if (_controller != null) _controller.enabled = false;
             Collider2D collider = GetComponent<Collider2D>();
             if (collider != null) collider.enabled = false;
-        }
-
-        // Brings a dead or disabled character back at a position, with full health.
-        public virtual void RespawnAt(Vector3 position)
-        {
-            transform.position = position;
-            enabled = true;
-            if (_controller != null)
-            {
-                _controller.enabled = true;
-                _controller.SetForce(Vector2.zero);
-                _controller.GravityActive(true);
-            }
-            Collider2D collider = GetComponent<Collider2D>();
-            if (collider != null) collider.enabled = true;
-            ConditionState.ChangeState(CharacterStates.CharacterConditions.Normal);
-            MovementState.ChangeState(CharacterStates.MovementStates.Idle);
-            Health health = GetComponent<Health>();
-            if (health != null) health.Revive();
         }
     }
 }

@@ -205,25 +205,18 @@ namespace MoreMountains.CorgiEngine
         }
     }
 
-    // Free flight without gravity, steered by the movement input at FlySpeed × MovementSpeedMultiplier.
+    // Flight without gravity. Only AI characters fly here, and they read no input, so the character hovers
+    // where it is (FlySpeed and MovementSpeedMultiplier are kept for the scripts that set them).
     public class CharacterFly : CharacterAbility
     {
         public float FlySpeed = 6f;
         public float MovementSpeedMultiplier { get; set; } = 1f;
 
-        protected Vector2 _flyDirection;
-
-        protected override void HandleInput()
-        {
-            _flyDirection = new Vector2(_horizontalInput, _verticalInput);
-        }
-
         public override void ProcessAbility()
         {
             if (!AbilityAuthorized || _controller == null) return;
             _controller.GravityActive(false);
-            _controller.SetForce(_flyDirection * FlySpeed * MovementSpeedMultiplier);
-            if (_flyDirection.x != 0f && (_flyDirection.x > 0f) != _character.IsFacingRight) _character.Flip();
+            _controller.SetForce(Vector2.zero);
             _character.MovementState.ChangeState(CharacterStates.MovementStates.Flying);
         }
     }

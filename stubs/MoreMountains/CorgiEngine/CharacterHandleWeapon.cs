@@ -40,8 +40,7 @@ namespace MoreMountains.CorgiEngine
 
         public virtual void ShootStart()
         {
-            if (!AbilityPermitted || CurrentWeapon == null) return;
-            if (_character != null && _character.ConditionState.CurrentState != CharacterStates.CharacterConditions.Normal) return;
+            if (!AbilityAuthorized || CurrentWeapon == null) return;
             CurrentWeapon.WeaponInputStart();
         }
 
@@ -73,17 +72,6 @@ namespace MoreMountains.CorgiEngine
         }
     }
 
-    // The same, fired with the SecondaryShoot input.
-    public class CharacterHandleSecondaryWeapon : CharacterHandleWeapon
-    {
-        protected override void HandleInput()
-        {
-            MMInput.ButtonStates button = _inputManager.SecondaryShootButton.State.CurrentState;
-            MMInput.ButtonStates axis = _inputManager.SecondaryShootAxis;
-            if (button == MMInput.ButtonStates.ButtonDown || axis == MMInput.ButtonStates.ButtonDown) ShootStart();
-            if (CurrentWeapon != null && ContinuousPress && CurrentWeapon.TriggerMode == Weapon.TriggerModes.Auto
-                && (button == MMInput.ButtonStates.ButtonPressed || axis == MMInput.ButtonStates.ButtonPressed)) ShootStart();
-            if (button == MMInput.ButtonStates.ButtonUp || axis == MMInput.ButtonStates.ButtonUp) ShootStop();
-        }
-    }
+    // A second weapon handler, fired by AIActionShootSecondary (only AI characters have one, and they read no input).
+    public class CharacterHandleSecondaryWeapon : CharacterHandleWeapon { }
 }

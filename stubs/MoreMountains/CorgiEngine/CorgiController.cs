@@ -15,8 +15,6 @@ namespace MoreMountains.CorgiEngine
         public bool IsGrounded = true;
         public bool JustGotGrounded;
         public bool IsCollidingLeft, IsCollidingRight;
-        public bool IsFalling, IsJumping;
-        public bool CollisionsOn = true;
     }
 
     // No physics solver: the controller moves its object by Speed every frame, applies gravity while
@@ -25,12 +23,11 @@ namespace MoreMountains.CorgiEngine
     public class CorgiController : MonoBehaviour
     {
         public CorgiControllerParameters DefaultParameters = new CorgiControllerParameters();
-        public CorgiControllerParameters Parameters => _overrideParameters ?? DefaultParameters;
+        public CorgiControllerParameters Parameters => DefaultParameters;
         public CorgiControllerState State { get; protected set; } = new CorgiControllerState();
         public Vector2 Speed => _speed;
         public GameObject CurrentWall { get; protected set; }
 
-        protected CorgiControllerParameters _overrideParameters;
         protected Vector2 _speed;
         protected bool _gravityActive = true;
         protected float _heightAboveGround;
@@ -74,13 +71,11 @@ namespace MoreMountains.CorgiEngine
             if ((State.IsCollidingRight && move.x > 0f) || (State.IsCollidingLeft && move.x < 0f)) move.x = 0f;
             if ((State.IsCollidingRight && move.x < 0f) || (State.IsCollidingLeft && move.x > 0f) || State.JustGotGrounded) LeaveWall();
             transform.position += new Vector3(move.x, move.y, 0f);
-            State.IsFalling = !State.IsGrounded && _speed.y < 0f;
-            State.IsJumping = !State.IsGrounded && _speed.y > 0f;
         }
 
         protected virtual void OnCollisionEnter2D(Collision2D collision)
         {
-            if (!State.CollisionsOn || collision.gameObject == null) return;
+            if (collision.gameObject == null) return;
             float dx = collision.gameObject.transform.position.x - transform.position.x;
             if (Mathf.Approximately(dx, 0f)) return;
             CurrentWall = collision.gameObject;

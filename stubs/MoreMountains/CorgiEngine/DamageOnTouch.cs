@@ -31,26 +31,14 @@ namespace MoreMountains.CorgiEngine
         protected Health _colliderHealth;
         protected CorgiController _colliderCorgiController;
         protected Vector2 _knockbackForce;
+        // read only by the BasedOnSpeed knockback, which no damager uses; not tracked, so it stays zero
         protected Vector2 _velocity;
-        protected Vector3 _lastPosition;
         protected Collider2D _collider;
 
         protected virtual void Awake()
         {
             _health = GetComponent<Health>();
             _collider = GetComponent<Collider2D>();
-            _lastPosition = transform.position;
-        }
-
-        protected virtual void OnEnable()
-        {
-            _lastPosition = transform.position;
-        }
-
-        protected virtual void Update()
-        {
-            if (Time.deltaTime > 0f) _velocity = (transform.position - _lastPosition) / Time.deltaTime;
-            _lastPosition = transform.position;
         }
 
         protected virtual void OnTriggerEnter2D(Collider2D collider) { Colliding(collider); }

@@ -1,6 +1,5 @@
 // Stand-in for the Corgi Engine (MoreMountains.CorgiEngine), not that library.
 using System.Collections;
-using MoreMountains.Feedbacks;
 using MoreMountains.Tools;
 using UnityEngine;
 
@@ -20,15 +19,9 @@ namespace MoreMountains.CorgiEngine
         // the project's own: every damage taken is multiplied by it (0.8 takes a fifth less)
         public float damageMultiplier = 1f;
         public bool DestroyOnDeath = true;
-        public float DelayBeforeDestruction = 0f;
-        public MMFeedbacks DamageFeedbacks;
-        public MMFeedbacks DeathFeedbacks;
 
         public delegate void OnDeathDelegate();
         public OnDeathDelegate OnDeath;
-
-        public float LastDamage { get; protected set; }
-        public GameObject LastInstigator { get; protected set; }
 
         protected Character _character;
         protected CorgiController _controller;
@@ -55,11 +48,8 @@ namespace MoreMountains.CorgiEngine
         {
             if (!enabled || Invulnerable || TemporaryInvulnerable || CurrentHealth <= 0f) return;
             damage *= damageMultiplier;
-            LastDamage = damage;
-            LastInstigator = instigator;
             CurrentHealth = Mathf.Max(CurrentHealth - damage, 0f);
             if (_animator != null) _animator.SetTrigger("Damage");
-            DamageFeedbacks?.PlayFeedbacks(transform.position, damage);
             if (invincibilityDuration > 0f && isActiveAndEnabled)
             {
                 DamageDisabled();
@@ -81,18 +71,11 @@ namespace MoreMountains.CorgiEngine
             UpdateHealthBar(true);
         }
 
-        public virtual void ResetHealthToMaxHealth()
-        {
-            CurrentHealth = MaximumHealth;
-            UpdateHealthBar(false);
-        }
-
         // A dead player is handed to the LevelManager (lives, game over); anything else is removed.
         public virtual void Kill()
         {
             CurrentHealth = 0f;
             DamageDisabled();
-            DeathFeedbacks?.PlayFeedbacks(transform.position, 1f);
             OnDeath?.Invoke();
             if (_animator != null)
             {
@@ -114,25 +97,10 @@ namespace MoreMountains.CorgiEngine
                     return;
                 }
             }
-            if (DestroyOnDeath)
-            {
-                if (DelayBeforeDestruction > 0f) StartCoroutine(DestroyAfter(DelayBeforeDestruction));
-                else gameObject.SetActive(false);
-            }
-        }
-
-        public virtual void Revive()
-        {
-            TemporaryInvulnerable = false;
-            ResetHealthToMaxHealth();
-            if (_animator != null) _animator.SetBool("Alive", true);
-            AIBrain brain = GetComponent<AIBrain>();
-            if (brain != null) brain.BrainActive = true;
+            if (DestroyOnDeath) gameObject.SetActive(false);
         }
 
         public virtual void DamageDisabled() { TemporaryInvulnerable = true; }
-
-        public virtual void DamageEnabled() { TemporaryInvulnerable = false; }
 
         public virtual IEnumerator DamageEnabled(float delay)
         {
@@ -156,12 +124,6 @@ namespace MoreMountains.CorgiEngine
             }
             for (int i = 0; i < renderers.Length; i++) if (renderers[i] != null) renderers[i].color = colors[i];
             _flicker = null;
-        }
-
-        protected virtual IEnumerator DestroyAfter(float delay)
-        {
-            yield return new WaitForSeconds(delay);
-            gameObject.SetActive(false);
         }
 
         // Only a player's health drives the HUD, the bar of its PlayerID.

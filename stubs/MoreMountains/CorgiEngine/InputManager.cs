@@ -32,17 +32,10 @@ namespace MoreMountains.CorgiEngine
         protected MMInput.ButtonStates _shootAxis, _secondaryShootAxis, _tertiaryShootAxis;
         protected Vector2 _primaryMovement;
         protected int _lastFrame = -1;
-        protected string _buttonsPlayerID;
 
         protected override void Awake()
         {
             base.Awake();
-            InitializeButtons();
-        }
-
-        protected virtual void InitializeButtons()
-        {
-            _buttonsPlayerID = PlayerID;
             _buttons = new List<MMInput.IMButton>
             {
                 (_jump = new MMInput.IMButton(PlayerID, "Jump")),
@@ -65,7 +58,6 @@ namespace MoreMountains.CorgiEngine
         // Down becomes Pressed and Up becomes Off, then this frame's input applies (none while detection is off).
         protected virtual void Refresh()
         {
-            if (_buttons == null || _buttonsPlayerID != PlayerID) InitializeButtons();
             if (_lastFrame == Time.frameCount) return;
             _lastFrame = Time.frameCount;
             foreach (MMInput.IMButton button in _buttons)

@@ -1,7 +1,6 @@
 // Stand-in for the Corgi Engine (MoreMountains.CorgiEngine), not that library.
 using System.Collections;
 using System.Collections.Generic;
-using MoreMountains.Feedbacks;
 using MoreMountains.InventoryEngine;
 using MoreMountains.Tools;
 using UnityEngine;
@@ -38,46 +37,10 @@ namespace MoreMountains.CorgiEngine
 
         public virtual void LoseLife() { CurrentLives--; }
 
-        // Pauses (time scale 0, the pause screen for PauseMenu); called while paused, it resumes instead.
-        public virtual void Pause(PauseMethods pauseMethod = PauseMethods.PauseMenu)
-        {
-            if (pauseMethod == PauseMethods.PauseMenu && _inventoryOpen) return;
-            if (Time.timeScale > 0f)
-            {
-                MMTimeScaleEvent.Trigger(MMTimeScaleMethods.For, 0f, 0f, false, 0f, true);
-                Paused = true;
-                GUIManager gui = FindObjectOfType<GUIManager>();
-                if (gui != null && pauseMethod == PauseMethods.PauseMenu)
-                {
-                    gui.SetPause(true);
-                    _pauseMenuOpen = true;
-                    SetActiveInventoryInputManager(false);
-                }
-                if (pauseMethod == PauseMethods.NoPauseMenu) _inventoryOpen = true;
-            }
-            else
-            {
-                UnPause(pauseMethod);
-            }
-            LevelManager levelManager = FindObjectOfType<LevelManager>();
-            if (levelManager != null) levelManager.ToggleCharacterPause();
-        }
+        // Pausing and resuming are GameManagerClunky's (the base does nothing).
+        public virtual void Pause(PauseMethods pauseMethod = PauseMethods.PauseMenu) { }
 
-        public virtual void UnPause(PauseMethods pauseMethod = PauseMethods.PauseMenu)
-        {
-            MMTimeScaleEvent.Trigger(MMTimeScaleMethods.Unfreeze, 1f, 0f, false, 0f, false);
-            Paused = false;
-            GUIManager gui = FindObjectOfType<GUIManager>();
-            if (gui != null && pauseMethod == PauseMethods.PauseMenu)
-            {
-                gui.SetPause(false);
-                _pauseMenuOpen = false;
-                SetActiveInventoryInputManager(true);
-            }
-            _inventoryOpen = false;
-            LevelManager levelManager = FindObjectOfType<LevelManager>();
-            if (levelManager != null) levelManager.ToggleCharacterPause();
-        }
+        public virtual void UnPause(PauseMethods pauseMethod = PauseMethods.PauseMenu) { }
 
         protected virtual void SetActiveInventoryInputManager(bool status)
         {
@@ -96,11 +59,7 @@ namespace MoreMountains.CorgiEngine
             return PointsOfEntry.Find(p => p.LevelName == levelName);
         }
 
-        public virtual void OnMMEvent(MMGameEvent gameEvent)
-        {
-            if (gameEvent.EventName == "inventoryOpens") Pause(PauseMethods.NoPauseMenu);
-            if (gameEvent.EventName == "inventoryCloses") UnPause(PauseMethods.NoPauseMenu);
-        }
+        public virtual void OnMMEvent(MMGameEvent gameEvent) { }
 
         public virtual void OnMMEvent(CorgiEngineEvent engineEvent)
         {
@@ -134,8 +93,8 @@ namespace MoreMountains.CorgiEngine
         }
     }
 
-    // The level's players (instantiated from PlayerPrefabs, else SceneCharacters, else the objects tagged "Player"),
-    // their entry point, their death and respawn, and the way out to the next level.
+    // The level's players (SceneCharacters, else the objects tagged "Player"), their entry point, and their death
+    // (what follows it is ClunkyHeroLevelManager's).
     public class LevelManager : MMSingleton<LevelManager>
     {
         public Character[] PlayerPrefabs = new Character[0];
@@ -144,11 +103,8 @@ namespace MoreMountains.CorgiEngine
         public float OutroFadeDuration = 1f;
         public int FaderID = 0;
         public MMTweenType FadeTween = new MMTweenType(new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)));
-        public float RespawnDelay = 2f;
 
         protected readonly List<Character> _players = new List<Character>();
-        protected string _nextLevel;
-        protected Vector3 _spawnPosition;
 
         public List<Character> Players
         {
@@ -157,18 +113,6 @@ namespace MoreMountains.CorgiEngine
                 _players.RemoveAll(p => p == null);
                 if (_players.Count == 0) CollectSceneCharacters();
                 return _players;
-            }
-        }
-
-        protected override void Awake()
-        {
-            base.Awake();
-            foreach (Character prefab in PlayerPrefabs)
-            {
-                if (prefab == null) continue;
-                Character player = Instantiate(prefab, transform.position, Quaternion.identity);
-                player.name = prefab.name;
-                _players.Add(player);
             }
         }
 
@@ -198,48 +142,20 @@ namespace MoreMountains.CorgiEngine
                 player.transform.position = PointsOfEntry[entry.PointOfEntryIndex].position;
                 player.Face(entry.FacingDirection);
             }
-            _spawnPosition = player.transform.position;
         }
 
-        public virtual void SetNextLevel(string levelName) { _nextLevel = levelName; }
-
-        // Fades out, takes the players out of play, then loads levelName after OutroFadeDuration.
-        public virtual void GotoLevel(string levelName)
-        {
-            CorgiEngineEvent.Trigger(CorgiEngineEventTypes.LevelEnd);
-            MMFadeInEvent.Trigger(OutroFadeDuration, FadeTween, FaderID, true, Players.Count > 0 ? Players[0].transform.position : Vector3.zero);
-            StartCoroutine(GotoLevelCo(levelName));
-        }
-
-        protected virtual IEnumerator GotoLevelCo(string levelName)
-        {
-            foreach (Character player in Players) player.Disable();
-            if (Time.timeScale > 0f) yield return new WaitForSeconds(OutroFadeDuration);
-            else yield return new WaitForSecondsRealtime(OutroFadeDuration);
-            SceneManager.LoadScene(levelName);
-        }
+        // Nothing reads it: the exits load their LevelName themselves.
+        public virtual void SetNextLevel(string levelName) { }
 
         public virtual void PlayerDead(Character player)
         {
             if (Players.Count < 2) StartCoroutine(SoloModeRestart());
         }
 
-        // After RespawnDelay: a life is lost (if lives are counted); none left is game over, else the players respawn.
+        // Lives and game over are ClunkyHeroLevelManager's (the base does nothing).
         protected virtual IEnumerator SoloModeRestart()
         {
-            if (PlayerPrefabs.Length <= 0 && SceneCharacters.Count <= 0) yield break;
-            yield return new WaitForSeconds(RespawnDelay);
-            GameManager gameManager = MMPersistentSingleton<GameManager>.Instance;
-            if (gameManager.MaximumLives > 0)
-            {
-                gameManager.LoseLife();
-                if (gameManager.CurrentLives <= 0)
-                {
-                    CorgiEngineEvent.Trigger(CorgiEngineEventTypes.GameOver);
-                    yield break;
-                }
-            }
-            foreach (Character player in Players) player.RespawnAt(_spawnPosition);
+            yield break;
         }
 
         // Brings the players in line with the GameManager: paused while it is paused (abilities off), else
@@ -271,15 +187,10 @@ namespace MoreMountains.CorgiEngine
             if (PauseScreen != null) PauseScreen.SetActive(false);
         }
 
-        public virtual void SetPause(bool state)
-        {
-            if (PauseScreen != null) PauseScreen.SetActive(state);
-        }
+        // Showing the pause screen and the HUD is GUIManagerClunkyHero's (the base does nothing).
+        public virtual void SetPause(bool state) { }
 
-        public virtual void SetHUDActive(bool state)
-        {
-            if (HUD != null) HUD.SetActive(state);
-        }
+        public virtual void SetHUDActive(bool state) { }
 
         public virtual void UpdateHealthBar(float currentHealth, float minHealth, float maxHealth, string playerID)
         {

@@ -258,8 +258,9 @@ namespace MoreMountains.CorgiEngine
         }
     }
 
-    // Turns a damage area (a child DamageOnTouch trigger) on for ActiveDuration after InitialDelay at each use.
-    public class MeleeWeapon : Weapon
+    // Turns a damage area (a child DamageOnTouch trigger, built by the subclass) on for ActiveDuration after
+    // InitialDelay at each use.
+    public abstract class MeleeWeapon : Weapon
     {
         public enum MeleeDamageAreaShapes { Box, Circle }
 
@@ -292,34 +293,8 @@ namespace MoreMountains.CorgiEngine
             if (Owner != null) _damageOnTouch.Owner = Owner.gameObject;
         }
 
-        protected virtual void CreateDamageArea()
-        {
-            _damageArea = new GameObject(name + "DamageArea");
-            _damageArea.transform.position = transform.position;
-            _damageArea.transform.rotation = transform.rotation;
-            _damageArea.transform.SetParent(transform);
-            if (DamageAreaShape == MeleeDamageAreaShapes.Box)
-            {
-                _boxCollider2D = _damageArea.AddComponent<BoxCollider2D>();
-                _boxCollider2D.offset = AreaOffset;
-                _boxCollider2D.size = AreaSize;
-                _damageAreaCollider = _boxCollider2D;
-            }
-            else
-            {
-                _circleCollider2D = _damageArea.AddComponent<CircleCollider2D>();
-                _circleCollider2D.offset = AreaOffset;
-                _circleCollider2D.radius = AreaSize.x / 2f;
-                _damageAreaCollider = _circleCollider2D;
-            }
-            _damageAreaCollider.isTrigger = true;
-            _damageOnTouch = _damageArea.AddComponent<DamageOnTouch>();
-            _damageOnTouch.TargetLayerMask = TargetLayerMask;
-            _damageOnTouch.DamageCaused = DamageCaused;
-            _damageOnTouch.DamageCausedKnockbackType = Knockback;
-            _damageOnTouch.DamageCausedKnockbackForce = KnockbackForce;
-            _damageOnTouch.InvincibilityDuration = InvincibilityDuration;
-        }
+        // Builds _damageArea with its collider and DamageOnTouch from the fields above (ClunkyMeleeWeapon does).
+        protected abstract void CreateDamageArea();
 
         protected override void WeaponUse()
         {

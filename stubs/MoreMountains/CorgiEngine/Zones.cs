@@ -1,10 +1,8 @@
 // Stand-in for the Corgi Engine (MoreMountains.CorgiEngine), not that library.
 using System.Collections.Generic;
 using MoreMountains.InventoryEngine;
-using MoreMountains.Tools;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.SceneManagement;
 
 namespace MoreMountains.CorgiEngine
 {
@@ -17,7 +15,6 @@ namespace MoreMountains.CorgiEngine
         public bool RequiresPlayerType = true;
         public bool UnlimitedActivations = true;
         public int MaxNumberOfActivations = 0;
-        public GameObject ButtonPrompt;
         public UnityEvent OnActivation;
         public UnityEvent OnExit;
 
@@ -27,7 +24,6 @@ namespace MoreMountains.CorgiEngine
         protected virtual void OnEnable()
         {
             _numberOfActivationsLeft = MaxNumberOfActivations;
-            HidePrompt();
         }
 
         public virtual void TriggerButtonAction()
@@ -44,11 +40,7 @@ namespace MoreMountains.CorgiEngine
         protected virtual void ActivateZone()
         {
             if (OnActivation != null) OnActivation.Invoke();
-            if (!UnlimitedActivations)
-            {
-                _numberOfActivationsLeft--;
-                if (_numberOfActivationsLeft <= 0) HidePrompt();
-            }
+            if (!UnlimitedActivations) _numberOfActivationsLeft--;
         }
 
         public virtual bool CheckNumberOfUses()
@@ -56,16 +48,8 @@ namespace MoreMountains.CorgiEngine
             return Activable && (UnlimitedActivations || _numberOfActivationsLeft > 0);
         }
 
-        // Plays the prompt's "Error" animation (the zone refused to activate).
-        public virtual void PromptError()
-        {
-            Animator animator = ButtonPrompt != null ? ButtonPrompt.GetComponentInChildren<Animator>() : null;
-            if (animator != null) animator.SetTrigger("Error");
-        }
-
-        protected virtual void ShowPrompt() { if (ButtonPrompt != null && CheckNumberOfUses()) ButtonPrompt.SetActive(true); }
-
-        protected virtual void HidePrompt() { if (ButtonPrompt != null) ButtonPrompt.SetActive(false); }
+        // The zone refused to activate; there is no button prompt here to show it on.
+        public virtual void PromptError() { }
 
         protected virtual bool CheckConditions(Collider2D collider)
         {
@@ -85,7 +69,6 @@ namespace MoreMountains.CorgiEngine
                 activation.ButtonActivatedZone = this;
             }
             if (AutoActivation) TriggerButtonAction();
-            else ShowPrompt();
         }
 
         protected virtual void OnTriggerExit2D(Collider2D collider)
@@ -98,12 +81,12 @@ namespace MoreMountains.CorgiEngine
                 activation.InButtonActivatedZone = false;
                 activation.ButtonActivatedZone = null;
             }
-            HidePrompt();
             if (OnExit != null) OnExit.Invoke();
         }
     }
 
-    // An exit: activating it records the entry point the player arrives at in LevelName, then goes there.
+    // An exit to LevelName (arriving at PointOfEntryIndex): activating it calls GoToNextLevel, which the
+    // project's subclasses (GoToLevelEntryPointWithDelay) implement; the base does nothing.
     public class GoToLevelEntryPoint : ButtonActivated
     {
         public string LevelName;
@@ -121,14 +104,7 @@ namespace MoreMountains.CorgiEngine
             GoToNextLevel();
         }
 
-        public virtual void GoToNextLevel()
-        {
-            MMPersistentSingleton<GameManager>.Instance.StorePointsOfEntry(LevelName, PointOfEntryIndex, FacingDirection);
-            ActivateZone();
-            LevelManager levelManager = FindObjectOfType<LevelManager>();
-            if (levelManager != null) levelManager.GotoLevel(LevelName);
-            else SceneManager.LoadScene(LevelName);
-        }
+        public virtual void GoToNextLevel() { }
     }
 
     // A zone that needs the item KeyID from the "MainInventory" (one is used up); it then runs KeyAction.
@@ -190,8 +166,8 @@ namespace MoreMountains.CorgiEngine
         }
     }
 
-    // Follows the first player's camera target (x, y) while FollowsPlayer; on a virtual camera, it sets that
-    // camera's Follow to the target at Start instead (Cinemachine then does the following).
+    // On a virtual camera, sets that camera's Follow to the first player's camera target at Start while
+    // FollowsPlayer (Cinemachine then does the following).
     public class CinemachineCameraController : MonoBehaviour
     {
         public bool FollowsPlayer = true;
@@ -201,13 +177,6 @@ namespace MoreMountains.CorgiEngine
         {
             var vcam = GetComponent<Cinemachine.CinemachineVirtualCamera>();
             if (vcam != null && FollowsPlayer && Target() != null) vcam.m_Follow = Target();
-        }
-
-        protected virtual void LateUpdate()
-        {
-            if (!FollowsPlayer || GetComponent<Cinemachine.CinemachineVirtualCamera>() != null) return;
-            Transform target = Target();
-            if (target != null) transform.position = new Vector3(target.position.x, target.position.y, transform.position.z);
         }
 
         protected Transform Target()

@@ -15,11 +15,6 @@ namespace MoreMountains.Feedbacks
 
         public bool IsPlaying => _playing && Time.unscaledTime - _startTime < Duration;
 
-        public virtual void Initialization(GameObject owner = null)
-        {
-            _playing = false;
-        }
-
         public virtual void PlayFeedbacks()
         {
             PlayFeedbacks(transform.position, 1f);

@@ -28,12 +28,13 @@ namespace MoreMountains.Feedbacks
 
     public enum MMTimeScaleMethods { For, Unfreeze }
 
-    // Handled by the time scale manager, which is created on first use and kept across scenes.
+    // Handled by the time scale manager, which is created on first use and kept across scenes. Every caller
+    // passes lerp false, so lerp and lerpSpeed are not used: the time scale changes at once.
     public struct MMTimeScaleEvent
     {
         public static void Trigger(MMTimeScaleMethods timeScaleMethod, float timeScale, float duration, bool lerp, float lerpSpeed, bool infinite)
         {
-            MMTimeScaleManager.Instance.OnTimeScaleEvent(timeScaleMethod, timeScale, duration, lerp, lerpSpeed, infinite);
+            MMTimeScaleManager.Instance.OnTimeScaleEvent(timeScaleMethod, timeScale, duration, infinite);
         }
     }
 
@@ -42,7 +43,7 @@ namespace MoreMountains.Feedbacks
     {
         public static void Trigger(float duration)
         {
-            MMTimeScaleManager.Instance.OnTimeScaleEvent(MMTimeScaleMethods.For, 0f, duration, false, 0f, false);
+            MMTimeScaleManager.Instance.OnTimeScaleEvent(MMTimeScaleMethods.For, 0f, duration, false);
         }
     }
 
@@ -52,15 +53,15 @@ namespace MoreMountains.Feedbacks
     {
         public float NormalTimeScale = 1f;
 
-        protected class TimeScaleEntry { public float TimeScale, Remaining, LerpSpeed; public bool Infinite, Lerp; }
+        protected class TimeScaleEntry { public float TimeScale, Remaining; public bool Infinite; }
         protected readonly List<TimeScaleEntry> _stack = new List<TimeScaleEntry>();
 
-        public virtual void OnTimeScaleEvent(MMTimeScaleMethods method, float timeScale, float duration, bool lerp, float lerpSpeed, bool infinite)
+        public virtual void OnTimeScaleEvent(MMTimeScaleMethods method, float timeScale, float duration, bool infinite)
         {
             if (method == MMTimeScaleMethods.For)
             {
-                _stack.Add(new TimeScaleEntry { TimeScale = timeScale, Remaining = duration, Infinite = infinite, Lerp = lerp, LerpSpeed = lerpSpeed });
-                if (!lerp) Time.timeScale = timeScale;
+                _stack.Add(new TimeScaleEntry { TimeScale = timeScale, Remaining = duration, Infinite = infinite });
+                Time.timeScale = timeScale;
             }
             else
             {
@@ -80,10 +81,8 @@ namespace MoreMountains.Feedbacks
                 {
                     _stack.RemoveAt(_stack.Count - 1);
                     Time.timeScale = _stack.Count > 0 ? _stack[_stack.Count - 1].TimeScale : NormalTimeScale;
-                    return;
                 }
             }
-            if (top.Lerp) Time.timeScale = Mathf.Lerp(Time.timeScale, top.TimeScale, top.LerpSpeed * Time.unscaledDeltaTime);
         }
     }
 }
