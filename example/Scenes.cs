@@ -416,25 +416,29 @@ namespace ClunkyHero.Example
         }
 
         /// The object named name: an active one as GameObject.Find returns, else an inactive one in the loaded scenes.
+        /// A path ("VendorInventoryDisplay/Slot1") names an object below the first one of its path.
         public static GameObject FindAny(string name)
         {
             GameObject found = GameObject.Find(name);
             if (found != null) return found;
+            int slash = name.IndexOf('/');
+            string head = slash < 0 ? name : name.Substring(0, slash), rest = slash < 0 ? null : name.Substring(slash + 1);
             for (int i = 0; i < SceneManager.sceneCount; i++)
                 foreach (GameObject root in SceneManager.GetSceneAt(i).GetRootGameObjects())
                 {
-                    found = FindUnder(root.transform, name);
+                    found = FindUnder(root.transform, head, rest);
                     if (found != null) return found;
                 }
             return null;
         }
 
-        static GameObject FindUnder(Transform t, string name)
+        static GameObject FindUnder(Transform t, string name, string rest)
         {
-            if (t.name == name) return t.gameObject;
+            Transform end = t.name != name ? null : rest == null ? t : t.Find(rest);
+            if (end != null) return end.gameObject;
             foreach (Transform child in t)
             {
-                GameObject found = FindUnder(child, name);
+                GameObject found = FindUnder(child, name, rest);
                 if (found != null) return found;
             }
             return null;
