@@ -50,6 +50,7 @@ namespace ClunkyHero.Tests
             Assert.Equal("", pedia.CardTitle.text);
 
             // back in the level (its enemies are there again), the tenth kill unlocks the card
+            Click("ResumeButton");
             Load("Village");
             Kill("DrunkenBee");
             Assert.Equal(10, DialogueLua.GetVariable("achievement.01").asInt);

@@ -5,7 +5,6 @@ using MoreMountains.CorgiEngine;
 using MoreMountains.InventoryEngine;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -39,9 +38,10 @@ namespace ClunkyHero.Tests
             Host.Run(seconds);
         }
 
+        /// Clicks as a pointer does (Program.Click): a hidden or not interactable object fails the test.
         protected static void Click(string name, float seconds = 0.1f)
         {
-            Named(name).GetComponent<Button>().onClick.Invoke();
+            Assert.True(Program.Click(Named(name)), "'" + name + "' can't be clicked");
             Host.Run(seconds);
         }
 

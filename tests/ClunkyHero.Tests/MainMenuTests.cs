@@ -44,8 +44,10 @@ namespace ClunkyHero.Tests
         public void OverASaveNewGameAsksFirst()
         {
             Load("Village");
+            Host.PressButton("Player1_Pause");
+            Host.Run(0.2f);
             Click("SaveButton");
-            Load("MainMenu");
+            Click("PauseMainMenuButton", 0.5f);
             Assert.True(Named("ContinueButton").activeSelf);
             PlayedBefore();
 

@@ -46,12 +46,6 @@ namespace ClunkyHero.Tests
             Load(level);
             GalaxyInstance.Stats().ResetStatsAndAchievements();
         }
-
-        protected static void Click(string button)
-        {
-            EventSystem.current.SetSelectedGameObject(Named(button));
-            Named(button).GetComponent<Button>().onClick.Invoke();
-        }
     }
 
     public class LanguageTests : WorldTest

@@ -91,6 +91,8 @@ namespace ClunkyHero.Tests
             bonus.slot1Item = "RottenSoap";
             DialogueLua.SetVariable("SkillDash", true);
             ClunkyTimePlayed.SetTimePlayed(1000f);
+            Host.PressButton("Player1_Pause");
+            Host.Run(0.2f);
             Click("SaveButton");
 
             Restart("MainMenu");

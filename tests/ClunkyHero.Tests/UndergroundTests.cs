@@ -33,7 +33,7 @@ namespace ClunkyHero.Tests
             GameObject b = Named(button);
             EventSystem.current.SetSelectedGameObject(b);
             Host.Step();
-            b.GetComponent<Button>().onClick.Invoke();
+            Click(button, 0f);
         }
 
         [Fact]
