@@ -37,5 +37,20 @@ namespace ClunkyHero.Tests
             Interact("Chest");
             Assert.Equal(3, Object.FindObjectsOfType<CoinsLoot>().Length);
         }
+
+        [Fact]
+        public void AnOpenedChestStaysShutAfterContinue()
+        {
+            Load("Village", 1f);
+            Interact("Chest");
+            Host.PressButton("Player1_Pause");
+            Host.Run(0.2f);
+            Click("SaveButton");
+            Click("PauseMainMenuButton", 1f);
+            Click("ContinueButton", 2f);
+            Assert.Equal("Village", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            Interact("Chest");
+            Assert.Empty(Object.FindObjectsOfType<CoinsLoot>());
+        }
     }
 }

@@ -138,6 +138,7 @@ namespace UnityEngine
         public static void Trigger(GameObject a, GameObject b, bool enter = true)
         {
             _touching.RemoveAll(p => (p.Key == a && p.Value == b) || (p.Key == b && p.Value == a));
+            if (Off(a) || Off(b)) return;
             if (enter) _touching.Add(new KeyValuePair<GameObject, GameObject>(a, b));
             string msg = enter ? "OnTriggerEnter2D" : "OnTriggerExit2D";
             Deliver(a, msg, ColliderOf(b));
@@ -148,7 +149,7 @@ namespace UnityEngine
         {
             _touching.RemoveAll(p => !p.Key || !p.Value);
             foreach (var p in _touching.ToArray())
-                if (p.Key.activeInHierarchy && p.Value.activeInHierarchy)
+                if (p.Key.activeInHierarchy && p.Value.activeInHierarchy && !Off(p.Key) && !Off(p.Value))
                 {
                     Deliver(p.Key, "OnTriggerStay2D", ColliderOf(p.Value));
                     Deliver(p.Value, "OnTriggerStay2D", ColliderOf(p.Key));
@@ -162,6 +163,13 @@ namespace UnityEngine
         }
 
         static Collider2D ColliderOf(GameObject g) => g ? g.GetComponent<Collider2D>() : null;
+
+        // Colliders all disabled: such an object takes part in no trigger, as in Unity.
+        static bool Off(GameObject g)
+        {
+            var colliders = g ? g.GetComponents<Collider2D>() : new Collider2D[0];
+            return colliders.Length > 0 && Array.TrueForAll(colliders, c => !c.enabled);
+        }
 
         internal static void Deliver(GameObject g, string msg, object arg)
         {
