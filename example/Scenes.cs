@@ -2,7 +2,7 @@
 // up by name or tag, the project's components on them, their Inspector fields set and the buttons wired to the public
 // methods the Inspector would call. Art is left out (placeholders named after their field). Tests reuse these builders.
 using System;
-using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Cinemachine;
 using MoreMountains.CorgiEngine;
@@ -63,8 +63,16 @@ namespace ClunkyHero.Example
         /// The game's audio mixer (one asset shared by every scene).
         public static AudioMixer Mixer { get; private set; }
 
+        /// The project's quality levels, as the options dropdown lists them.
+        static readonly string[] QualityLevels = { "Low", "Medium", "High" };
+
         public static void RegisterAll()
         {
+            // the project's settings: its layers (enemies on 12 and projectiles on 13, as SpriteFader expects) and quality levels
+            Host.DeclareLayer(9, "Player");
+            Host.DeclareLayer(12, "Enemies");
+            Host.DeclareLayer(13, "Projectiles");
+            Host.DeclareQualityLevels(QualityLevels);
             Mixer = new AudioMixer { name = "ClunkyHeroMixer" };
             RegisterItems();
             CreateWeaponPrefabs();
@@ -290,10 +298,7 @@ namespace ClunkyHero.Example
             ClunkyOptions options = panel.AddComponent<ClunkyOptions>();
             options.audioMixer = Mixer;
             Fill(options);
-            options.qualityDropdown.options = new List<Dropdown.OptionData>
-            {
-                new Dropdown.OptionData("Low"), new Dropdown.OptionData("Medium"), new Dropdown.OptionData("High"),
-            };
+            options.qualityDropdown.options = QualityLevels.Select(level => new Dropdown.OptionData(level)).ToList();
             options.fullscreenToggle.isOn = true;
             options.vSyncToggle.isOn = true;
             options.qualityDropdown.onValueChanged.AddListener(options.SetQuality);

@@ -170,19 +170,16 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        static readonly List<string> _names = new List<string>(new string[32]) { [0] = "Default", [1] = "TransparentFX", [2] = "Ignore Raycast", [4] = "Water", [5] = "UI" };
+        // Unity's built-in layers; the host declares the project's own (8-31) with Host.DeclareLayer.
+        static readonly string[] _builtIn = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI" };
+        internal static readonly string[] _names = new string[32];
+        static LayerMask() { ResetNames(); }
         int _mask;
         public int value { get => _mask; set => _mask = value; }
         public static implicit operator LayerMask(int i) => new LayerMask { _mask = i };
-        // Names the built-in list lacks get the next free slot from 8 on, so every layer name a scene uses is defined.
-        public static int NameToLayer(string name)
-        {
-            if (string.IsNullOrEmpty(name)) return -1;
-            int i = _names.IndexOf(name);
-            if (i >= 0) return i;
-            for (i = 8; i < 32; i++) if (_names[i] == null) { _names[i] = name; return i; }
-            return -1;
-        }
+        internal static void ResetNames() { Array.Clear(_names, 0, 32); _builtIn.CopyTo(_names, 0); }
+        // -1 for a name no layer has.
+        public static int NameToLayer(string name) => string.IsNullOrEmpty(name) ? -1 : Array.IndexOf(_names, name);
         public static int GetMask(params string[] names)
         {
             int m = 0;

@@ -55,9 +55,12 @@ namespace UnityEngine
 
     public static class QualitySettings
     {
-        static readonly string[] _names = { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" };
+        // Unity's default levels until the host declares the project's own (Host.DeclareQualityLevels).
+        static readonly string[] _defaults = { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" };
+        static string[] _names = _defaults;
         static int _level = 5;
-        internal static void ResetState() { _level = 5; vSyncCount = 1; }
+        internal static void ResetState() { Declare(_defaults); vSyncCount = 1; }
+        internal static void Declare(string[] names) { _names = names; _level = names.Length - 1; }
         public static int vSyncCount = 1;
         public static int GetQualityLevel() => _level;
         public static void SetQualityLevel(int index, bool applyExpensiveChanges = true) => _level = Mathf.Clamp(index, 0, _names.Length - 1);

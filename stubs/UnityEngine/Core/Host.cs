@@ -47,7 +47,7 @@ namespace UnityEngine
             Input._held.Clear(); Input._prev.Clear(); Input._release.Clear(); Input._axes.Clear(); Input._joysticks = new string[0]; Input._mouse = Vector3.zero;
             SceneManager.ClearEvents();
             Time.Reset();
-            Screen.ResetState(); QualitySettings.ResetState(); Cursor.visible = true; Cursor.lockState = CursorLockMode.None;
+            Screen.ResetState(); QualitySettings.ResetState(); LayerMask.ResetNames(); Cursor.visible = true; Cursor.lockState = CursorLockMode.None;
             EngineHooks.Reset();
             Random.InitState(0);
             _fixedAcc = 0f; _defer = 0; _inFrame = false; _loading = false; _makingAsset = false; _building = null; QuitRequested = false;
@@ -56,6 +56,10 @@ namespace UnityEngine
         }
 
         public static void RegisterScene(string name, Action build) => _builders[name] = build;
+
+        // The project's settings: a named user layer (8-31), and the quality levels (the last one is the default).
+        public static void DeclareLayer(int layer, string name) => LayerMask._names[layer] = name;
+        public static void DeclareQualityLevels(params string[] names) => QualitySettings.Declare(names);
 
         public static void RegisterResource(string path, Object asset) => Resources._assets[path] = asset;
         public static void SetDataPath(string path) => Application._persistentDataPath = path;
