@@ -1,6 +1,7 @@
 // The level's objects of the item jobs: the loot pools (items that jump out when spawned), the chest's loot, the bird
 // that restores health and mana, and an enemy (layer "Enemies") with a weak spot and a gun that shoots from random
-// points around it. The hero is on the "Player" layer, which the enemies' damage aims at.
+// points around it (its bullets on the "Projectiles" layer). The hero is on the "Player" layer, which the enemies'
+// damage aims at.
 using System.Collections.Generic;
 using MoreMountains.CorgiEngine;
 using MoreMountains.Tools;
@@ -64,6 +65,7 @@ namespace ClunkyHero.Example
         {
             GameObject bullet = Host.Prefab("EnemyBullet", g =>
             {
+                g.layer = LayerMask.NameToLayer("Projectiles");
                 g.AddComponent<BoxCollider2D>().isTrigger = true;
                 g.AddComponent<Projectile>();
                 g.AddComponent<ClunkyDamageOnTouch>().TargetLayerMask = LayerMask.GetMask("Player");

@@ -39,6 +39,7 @@ namespace ClunkyHero.Example
             foreach (var e in Enemies)
             {
                 GameObject enemy = Obj(e.name);
+                enemy.layer = LayerMask.NameToLayer("Enemies");
                 enemy.AddComponent<BoxCollider2D>();
                 enemy.AddComponent<CorgiController>();
                 enemy.AddComponent<Character>().CharacterType = Character.CharacterTypes.AI;

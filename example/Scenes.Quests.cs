@@ -133,6 +133,7 @@ namespace ClunkyHero.Example
             }
             GameObject.Find("DoubleJumpTeacher").AddComponent<SkillScriptActivator>();
             GameObject boss = GameObject.Find("Abomination");
+            boss.layer = LayerMask.NameToLayer("Enemies");
             Peaceful(boss);
             EnemiesKillCounter kills = boss.AddComponent<EnemiesKillCounter>();
             kills.BossEnemy = true;

@@ -78,6 +78,7 @@ namespace ClunkyHero.Example
         static GameObject Enemy(string name)
         {
             GameObject g = Obj(name);
+            g.layer = LayerMask.NameToLayer("Enemies");
             g.AddComponent<BoxCollider2D>();
             g.AddComponent<CorgiController>();
             g.AddComponent<AIBrain>();

@@ -48,6 +48,16 @@ namespace ClunkyHero.Tests
         }
 
         [Fact]
+        public void ForegroundBushFadesForAnEnemyOfTheLevel()
+        {
+            Load("Village");
+            GameObject bush = GameObject.Find("ForegroundBush");
+            Host.Trigger(GameObject.Find("DrunkenBee"), bush);
+            Host.Run(0.5f);
+            Assert.InRange(bush.GetComponent<SpriteRenderer>().color.a, 0.5f, 0.55f);
+        }
+
+        [Fact]
         public void LanternGlowFlickersAroundItsBaseOpacityUntilStopped()
         {
             Load("Village");
