@@ -158,8 +158,8 @@ namespace ClunkyHero.Example
             talk.AutoActivation = true;
         }
 
-        /// The bat hovers slowly; between 2 and 6 units from the hero it spits (secondary weapon) and speeds up,
-        /// closer than 2 it screeches (third weapon).
+        /// The bat flies slowly towards the hero; between 2 and 6 units from him it spits (secondary weapon) and
+        /// speeds up, closer than 2 it screeches (third weapon).
         static void Bat(Character hero)
         {
             Character bat = EnemyCharacter("FatBat", new Vector3(-10f, 4f, 0f));
@@ -173,12 +173,13 @@ namespace ClunkyHero.Example
             slow.SpeedMultiplier = 0.5f;
             AIActionModifyFlySpeed fast = bat.gameObject.AddComponent<AIActionModifyFlySpeed>();
             fast.SpeedMultiplier = 1.5f;
+            AIActionFlyTowardsTarget fly = bat.gameObject.AddComponent<AIActionFlyTowardsTarget>();
             AIDecisionDistanceToTargetBetween near = AiDistance(bat, AIDecisionDistanceToTargetBetween.ComparisonModes.InBetween, 0f);
             near.MinDistance = 2f;
             near.MaxDistance = 6f;
-            brain.States.Add(AiState("Hover", near, "Spit", slow));
+            brain.States.Add(AiState("Hover", near, "Spit", slow, fly));
             AIState spit = AiState("Spit", AiDistance(bat, AIDecisionDistanceToTargetBetween.ComparisonModes.StrictlyLowerThan, 2f), "Screech",
-                bat.gameObject.AddComponent<AIActionShootSecondary>(), fast);
+                bat.gameObject.AddComponent<AIActionShootSecondary>(), fast, fly);
             spit.Transitions.Add(new AITransition { Decision = AiDistance(bat, AIDecisionDistanceToTargetBetween.ComparisonModes.StrictlyGreaterThan, 6f), TrueState = "Hover" });
             brain.States.Add(spit);
             brain.States.Add(AiState("Screech", AiDistance(bat, AIDecisionDistanceToTargetBetween.ComparisonModes.GreatherThan, 2f), "Spit",

@@ -55,6 +55,21 @@ namespace ClunkyHero.Tests
         }
 
         [Fact]
+        public void TheBatFliesTowardsTheHeroSlowlyAndFasterWhileItSpits()
+        {
+            Load("Village");
+            Transform bat = Named("FatBat").transform;
+            Place(Hero.gameObject, 20f, bat.position.y);
+            float x = bat.position.x;
+            Host.Run(1f);
+            Assert.InRange(bat.position.x - x, 1.9f, 2.1f); // half its fly speed of 4
+            Place(Hero.gameObject, bat.position.x + 5f, bat.position.y);
+            x = bat.position.x;
+            Host.Run(0.5f);
+            Assert.InRange(bat.position.x - x, 2.8f, 3.1f); // one and a half times it
+        }
+
+        [Fact]
         public void TheBatSpitsWithItsSecondWeaponAndScreechesWithItsThird()
         {
             Load("Village");
@@ -67,8 +82,8 @@ namespace ClunkyHero.Tests
             Assert.Equal("Hover", StateOf(bat));
             Assert.Equal(0.5f, fly.MovementSpeedMultiplier);
 
-            // the distance counts in both directions: 2 up and 2 across is about 2.8
-            Place(Hero.gameObject, -8f, 6f);
+            // the distance counts in both directions: 4 up and under 2 across is over 4
+            Place(Hero.gameObject, -8f, 8f);
             Host.Run(0.1f);
             Assert.Equal("Spit", StateOf(bat));
             Assert.Equal(1.5f, fly.MovementSpeedMultiplier);

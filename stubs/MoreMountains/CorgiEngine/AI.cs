@@ -42,6 +42,34 @@ namespace MoreMountains.CorgiEngine
         }
     }
 
+    // Flies the character (CharacterFly) straight towards the brain's target until within MinimumDistance of it.
+    public class AIActionFlyTowardsTarget : AIAction
+    {
+        public float MinimumDistance = 1f;
+
+        protected CharacterFly _characterFly;
+
+        protected override void Initialization() { _characterFly = GetComponent<CharacterFly>(); }
+
+        public override void PerformAction()
+        {
+            Vector3 offset = _brain.Target != null ? _brain.Target.position - transform.position : Vector3.zero;
+            Fly(offset.magnitude > MinimumDistance ? offset.normalized : Vector3.zero);
+        }
+
+        public override void OnExitState()
+        {
+            base.OnExitState();
+            Fly(Vector3.zero);
+        }
+
+        protected void Fly(Vector3 direction)
+        {
+            _characterFly.SetHorizontalMove(direction.x);
+            _characterFly.SetVerticalMove(direction.y);
+        }
+    }
+
     // True (and the brain targets it) when a collider on TargetLayer is within Radius.
     public class AIDecisionDetectTargetRadius : AIDecision
     {

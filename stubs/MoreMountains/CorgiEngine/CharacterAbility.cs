@@ -205,18 +205,23 @@ namespace MoreMountains.CorgiEngine
         }
     }
 
-    // Flight without gravity. Only AI characters fly here, and they read no input, so the character hovers
-    // where it is (FlySpeed and MovementSpeedMultiplier are kept for the scripts that set them).
+    // Flight without gravity at FlySpeed × MovementSpeedMultiplier, in the direction its AI action sets (only AI
+    // characters fly here, and they read no input).
     public class CharacterFly : CharacterAbility
     {
         public float FlySpeed = 6f;
         public float MovementSpeedMultiplier { get; set; } = 1f;
 
+        protected Vector2 _movement;
+
+        public virtual void SetHorizontalMove(float value) { _movement.x = value; }
+        public virtual void SetVerticalMove(float value) { _movement.y = value; }
+
         public override void ProcessAbility()
         {
             if (!AbilityAuthorized || _controller == null) return;
             _controller.GravityActive(false);
-            _controller.SetForce(Vector2.zero);
+            _controller.SetForce(_movement * FlySpeed * MovementSpeedMultiplier);
             _character.MovementState.ChangeState(CharacterStates.MovementStates.Flying);
         }
     }
