@@ -88,6 +88,22 @@ namespace ClunkyHero.Tests
         }
 
         [Fact]
+        public void TheLanguageChosenOnTheFirstRunIsTheLanguageOfTheNext()
+        {
+            Load("Disclaimer");
+            Click("ButRUS", 1f);
+            // a new run of the program on the same data folder, in the default language
+            Host.Reset();
+            I2.Loc.LocalizationManager.CurrentLanguageCode = "en";
+            Host.SetDataPath(DataPath);
+            Scenes.RegisterAll();
+            Load("Disclaimer", 1f);
+            Assert.Equal("MainMenu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            Assert.Equal("ru", I2.Loc.LocalizationManager.CurrentLanguageCode);
+            Assert.All(Named("MainMenuCanvas").GetComponentsInChildren<Text>(), t => Assert.Equal("RussianFontForMordred", t.font.name));
+        }
+
+        [Fact]
         public void FontsKeepTheirStyleAcrossLanguages()
         {
             LoadLevel();

@@ -1,8 +1,10 @@
 // Stand-in for the Pixel Crushers Dialogue System (DialogueManager, DialogueSystemController), not that library.
 // No dialogue UI: a conversation plays its entries in order (Lua script run, sequence played until its commands
-// stop), then ends.
+// stop), then ends. The language set is kept in a small file under the persistent data path and applied again
+// when the dialogue manager starts.
 using System;
 using System.Collections;
+using System.IO;
 using UnityEngine;
 
 namespace PixelCrushers.DialogueSystem
@@ -29,9 +31,12 @@ namespace PixelCrushers.DialogueSystem
             return string.IsNullOrEmpty(translation) ? s : translation;
         }
 
+        internal static string LanguageFile => Path.Combine(Application.persistentDataPath, "DialogueSystemLanguage.txt");
+
         public static void SetLanguage(string language)
         {
             I2.Loc.LocalizationManager.CurrentLanguageCode = language;
+            File.WriteAllText(LanguageFile, language);
             SendUpdateTracker();
         }
 
@@ -106,6 +111,7 @@ namespace PixelCrushers.DialogueSystem
             }
             DialogueManager._instance = this;
             DontDestroyOnLoad(gameObject);
+            if (File.Exists(DialogueManager.LanguageFile)) I2.Loc.LocalizationManager.CurrentLanguageCode = File.ReadAllText(DialogueManager.LanguageFile);
             Lua.ResetTables();
         }
 
