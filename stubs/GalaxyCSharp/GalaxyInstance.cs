@@ -1,5 +1,5 @@
 // Stand-in for the GOG Galaxy SDK (GalaxyCSharp), not that library: a sign-in and achievement
-// service that records the achievements set, and nothing more.
+// service that records the achievements set and logs each one the first time, as the overlay shows it.
 using System;
 using System.Collections.Generic;
 
@@ -65,7 +65,9 @@ namespace GalaxyCSharp
         {
             GalaxyInstance.RequireSignIn();
             if (string.IsNullOrEmpty(name)) throw new GalaxyInstance.Error("Achievement name empty");
-            if (!_unlocked.ContainsKey(name)) _unlocked[name] = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            if (_unlocked.ContainsKey(name)) return;
+            _unlocked[name] = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            UnityEngine.Debug.Log("achievement unlocked: " + name);
         }
 
         public void GetAchievement(string name, ref bool unlocked, ref uint unlockTime)
