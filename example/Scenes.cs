@@ -250,7 +250,7 @@ namespace ClunkyHero.Example
             return g;
         }
 
-        /// "ClunkyHero_DialogueManager": the Dialogue System's manager, with the Inventory Engine's Lua functions.
+        /// "ClunkyHero_DialogueManager": the Dialogue System's manager, with the Inventory Engine's quantity lookup.
         public static GameObject DialogueManager()
         {
             GameObject g = Obj("ClunkyHero_DialogueManager");

@@ -8,12 +8,9 @@ namespace UnityEngine.EventSystems
     public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
     public interface IDeselectHandler : IEventSystemHandler { void OnDeselect(BaseEventData eventData); }
     public interface ISubmitHandler : IEventSystemHandler { void OnSubmit(BaseEventData eventData); }
-    public interface ICancelHandler : IEventSystemHandler { void OnCancel(BaseEventData eventData); }
     public interface IMoveHandler : IEventSystemHandler { void OnMove(AxisEventData eventData); }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-    public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
-    public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 
     public enum MoveDirection { Left, Up, Right, Down, None }
@@ -114,10 +111,10 @@ namespace UnityEngine.EventSystems
         public abstract void Process();
     }
 
-    // Submit/Cancel buttons and Horizontal/Vertical axes go to the selected object, as the standalone module does.
+    // The Submit button and the Horizontal/Vertical axes go to the selected object, as the standalone module does.
     public class StandaloneInputModule : BaseInputModule
     {
-        public string horizontalAxis = "Horizontal", verticalAxis = "Vertical", submitButton = "Submit", cancelButton = "Cancel";
+        public string horizontalAxis = "Horizontal", verticalAxis = "Vertical", submitButton = "Submit";
         Vector2 _lastMove;
 
         public override void Process()
@@ -139,8 +136,6 @@ namespace UnityEngine.EventSystems
             if (sel == null) return;
             if (Input.GetButtonDown(submitButton))
                 ExecuteEvents.Execute<ISubmitHandler>(sel, new BaseEventData(es), (h, d) => h.OnSubmit(d));
-            if (Input.GetButtonDown(cancelButton))
-                ExecuteEvents.Execute<ICancelHandler>(sel, new BaseEventData(es), (h, d) => h.OnCancel(d));
         }
     }
 }

@@ -62,8 +62,7 @@ namespace UnityEngine.UI
         public static Navigation defaultNavigation => new Navigation { mode = Mode.Automatic };
     }
 
-    public class Selectable : UIBehaviour, IMoveHandler, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler,
-        IPointerExitHandler, ISelectHandler, IDeselectHandler
+    public class Selectable : UIBehaviour, IMoveHandler, IPointerDownHandler, IPointerUpHandler, ISelectHandler, IDeselectHandler
     {
         static readonly List<Selectable> s_Selectables = new List<Selectable>();
         public static Selectable[] allSelectablesArray { get { s_Selectables.RemoveAll(x => x == null); return s_Selectables.ToArray(); } }
@@ -141,8 +140,6 @@ namespace UnityEngine.UI
                 EventSystem.current.SetSelectedGameObject(gameObject, eventData);
         }
         public virtual void OnPointerUp(PointerEventData eventData) { }
-        public virtual void OnPointerEnter(PointerEventData eventData) { }
-        public virtual void OnPointerExit(PointerEventData eventData) { }
         public virtual void OnSelect(BaseEventData eventData) { }
         public virtual void OnDeselect(BaseEventData eventData) { }
     }
@@ -202,7 +199,6 @@ namespace UnityEngine.UI
         public class OptionData
         {
             public string text;
-            public Sprite image;
             public OptionData() { }
             public OptionData(string text) { this.text = text; }
         }
@@ -210,10 +206,8 @@ namespace UnityEngine.UI
 
         [SerializeField] List<OptionData> m_Options = new List<OptionData>();
         [SerializeField] int m_Value;
-        public Text captionText;
-        public Image captionImage;
         public DropdownEvent onValueChanged = new DropdownEvent();
-        public List<OptionData> options { get => m_Options; set { m_Options = value; RefreshShownValue(); } }
+        public List<OptionData> options { get => m_Options; set => m_Options = value; }
         public int value { get => m_Value; set => Set(value); }
 
         // As Unity: ignored when unchanged or while there are no options; clamped to the options.
@@ -221,17 +215,12 @@ namespace UnityEngine.UI
         {
             if (input == m_Value || m_Options.Count == 0) return;
             m_Value = Mathf.Clamp(input, 0, m_Options.Count - 1);
-            RefreshShownValue();
             onValueChanged.Invoke(m_Value);
         }
 
-        public void RefreshShownValue()
-        {
-            OptionData data = m_Options.Count > 0 ? m_Options[Mathf.Clamp(m_Value, 0, m_Options.Count - 1)] : null;
-            if (captionText != null) captionText.text = data != null && data.text != null ? data.text : "";
-            if (captionImage != null) captionImage.sprite = data?.image;
-        }
-        public void AddOptions(List<string> opts) { foreach (var s in opts) m_Options.Add(new OptionData(s)); RefreshShownValue(); }
-        public void ClearOptions() { m_Options.Clear(); m_Value = 0; RefreshShownValue(); }
+        // Nothing is drawn: no caption to refresh.
+        public void RefreshShownValue() { }
+        public void AddOptions(List<string> opts) { foreach (var s in opts) m_Options.Add(new OptionData(s)); }
+        public void ClearOptions() { m_Options.Clear(); m_Value = 0; }
     }
 }

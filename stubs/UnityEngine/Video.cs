@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.Video (VideoPlayer, VideoClip); shows nothing, keeps the timing: a non-looping video
-// ends after its length and then raises loopPointReached; playOnAwake starts it at the next frame. Not the Unity engine.
+// Stand-in for UnityEngine.Video (VideoPlayer, VideoClip); shows nothing, keeps the timing: a video ends after
+// its length and then raises loopPointReached; playOnAwake starts it at the next frame. Not the Unity engine.
 namespace UnityEngine.Video
 {
     public sealed class VideoClip : Object
@@ -12,9 +12,7 @@ namespace UnityEngine.Video
         public delegate void EventHandler(VideoPlayer source);
         public event EventHandler loopPointReached;
         public VideoClip clip;
-        public bool isLooping;
         public bool playOnAwake = true;
-        public float playbackSpeed = 1f;
         bool _playing;
         double _start;
 
@@ -32,9 +30,8 @@ namespace UnityEngine.Video
         internal void Tick()
         {
             if (!_playing || length <= 0.0) return;
-            double span = length / (playbackSpeed <= 0f ? 1e-6 : playbackSpeed);
-            if (Now - _start < span) return;
-            if (isLooping) _start += span; else _playing = false;
+            if (Now - _start < length) return;
+            _playing = false;
             loopPointReached?.Invoke(this);
         }
     }

@@ -131,7 +131,7 @@ namespace ClunkyHero.Tests
 
             var hidden = new GameObject("Hidden");
             hidden.SetActive(false);
-            Host.Build(() => new GameObject("Enabler").AddComponent<EnableObjectOnAwake>().ObjectToActivate = hidden);
+            Object.Instantiate(Host.Prefab("Enabler", g => g.AddComponent<EnableObjectOnAwake>().ObjectToActivate = hidden));
             Assert.True(hidden.activeSelf);
         }
     }

@@ -137,7 +137,8 @@ namespace MoreMountains.CorgiEngine
         }
     }
 
-    // Shoots ProjectilesPerShot projectiles taken from its object pooler, spread over Spread (degrees).
+    // Shoots ProjectilesPerShot projectiles taken from its object pooler, straight ahead (the Spread fields are
+    // read by the project's ProjectileManaWeapon, which spreads its own shots).
     public class ProjectileWeapon : Weapon
     {
         public Vector3 ProjectileSpawnOffset = Vector3.zero;
@@ -176,23 +177,7 @@ namespace MoreMountains.CorgiEngine
                 if (Owner != null) projectile.SetOwner(Owner.gameObject);
             }
             nextGameObject.SetActive(true);
-            if (projectile != null)
-            {
-                if (RandomSpread)
-                {
-                    _randomSpreadDirection = new Vector3(Random.Range(-Spread.x, Spread.x), Random.Range(-Spread.y, Spread.y), Random.Range(-Spread.z, Spread.z));
-                }
-                else if (totalProjectiles > 1)
-                {
-                    _randomSpreadDirection.x = MMMaths.Remap(projectileIndex, 0, totalProjectiles - 1, -Spread.x, Spread.x);
-                    _randomSpreadDirection.y = MMMaths.Remap(projectileIndex, 0, totalProjectiles - 1, -Spread.y, Spread.y);
-                    _randomSpreadDirection.z = MMMaths.Remap(projectileIndex, 0, totalProjectiles - 1, -Spread.z, Spread.z);
-                }
-                else _randomSpreadDirection = Vector3.zero;
-                Quaternion spread = Quaternion.Euler(_randomSpreadDirection);
-                projectile.SetDirection(spread * transform.right * (Flipped ? -1f : 1f), transform.rotation, Owner == null || Owner.IsFacingRight);
-                if (RotateWeaponOnSpread) transform.rotation = transform.rotation * spread;
-            }
+            if (projectile != null) projectile.SetDirection(transform.right * (Flipped ? -1f : 1f), transform.rotation, Owner == null || Owner.IsFacingRight);
             if (triggerObjectActivation)
             {
                 MMPoolableObject poolable = nextGameObject.GetComponent<MMPoolableObject>();

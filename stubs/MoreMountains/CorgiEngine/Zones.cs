@@ -138,32 +138,10 @@ namespace MoreMountains.CorgiEngine
         }
     }
 
-    // Loops through PathElements (offsets from its start position); a ScriptActivated one waits for AuthorizeMovement.
+    // A platform that moves once authorized; no scene holds one, so only the call DoorsOpener makes is here.
     public class MovingPlatform : MonoBehaviour
     {
-        public List<Vector3> PathElements = new List<Vector3>();
-        public float MovementSpeed = 3f;
-        public bool ScriptActivated = false;
-
-        protected bool _canMove;
-        protected Vector3 _origin;
-        protected int _target;
-
-        protected virtual void Start()
-        {
-            _origin = transform.position;
-            _canMove |= !ScriptActivated;
-        }
-
-        public virtual void AuthorizeMovement() { _canMove = true; }
-
-        protected virtual void Update()
-        {
-            if (!_canMove || PathElements.Count == 0) return;
-            Vector3 goal = _origin + PathElements[_target];
-            transform.position = Vector3.MoveTowards(transform.position, goal, MovementSpeed * Time.deltaTime);
-            if ((transform.position - goal).sqrMagnitude < 1e-6f) _target = (_target + 1) % PathElements.Count;
-        }
+        public virtual void AuthorizeMovement() { }
     }
 
     // On a virtual camera, sets that camera's Follow to the first player's camera target at Start while

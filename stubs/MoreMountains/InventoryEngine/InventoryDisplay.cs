@@ -55,7 +55,6 @@ namespace MoreMountains.InventoryEngine
     {
         public string TargetInventoryName = "MainInventory";
         public int NumberOfColumns = 1;
-        public float SlotSpacing = 100f;
         public bool EnableNavigation = true;
         public InventoryDisplay PreviousInventory;
         public InventoryDisplay NextInventory;
@@ -78,12 +77,10 @@ namespace MoreMountains.InventoryEngine
                 Destroy(SlotContainer[SlotContainer.Count - 1].gameObject);
                 SlotContainer.RemoveAt(SlotContainer.Count - 1);
             }
-            int columns = Mathf.Max(1, NumberOfColumns);
             for (int i = SlotContainer.Count; i < inventory.Content.Length; i++)
             {
                 GameObject slotObject = new GameObject("Slot" + i);
                 slotObject.transform.SetParent(transform, false);
-                slotObject.transform.localPosition = new Vector3(i % columns * SlotSpacing, -(i / columns) * SlotSpacing, 0f);
                 slotObject.AddComponent<Image>();
                 InventorySlot slot = slotObject.AddComponent<InventorySlot>();
                 slot.Index = i;

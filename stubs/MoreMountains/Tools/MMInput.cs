@@ -7,14 +7,11 @@ namespace MoreMountains.Tools
     public static class MMInput
     {
         public enum ButtonStates { Off, ButtonDown, ButtonPressed, ButtonUp }
-        public enum AxisTypes { Positive }
 
         // Reads an axis as a button: crossing the threshold gives ButtonDown, then ButtonPressed while held, ButtonUp on release, then Off.
-        public static ButtonStates ProcessAxisAsButton(string axisName, float threshold, ButtonStates currentState, AxisTypes AxisType = AxisTypes.Positive)
+        public static ButtonStates ProcessAxisAsButton(string axisName, float threshold, ButtonStates currentState)
         {
-            float axisValue = Input.GetAxis(axisName);
-            bool pressed = AxisType == AxisTypes.Positive ? axisValue > threshold : axisValue < -threshold;
-            if (pressed)
+            if (Input.GetAxis(axisName) > threshold)
             {
                 return (currentState == ButtonStates.Off || currentState == ButtonStates.ButtonUp) ? ButtonStates.ButtonDown : ButtonStates.ButtonPressed;
             }

@@ -73,13 +73,6 @@ namespace UnityEngine
             finally { _makingAsset = was; }
         }
 
-        public static void Build(Action build)
-        {
-            _defer++;
-            try { build(); }
-            finally { EndDefer(); }
-        }
-
         public static void PressButton(string name) { SetHeld("b:" + name, true); Input._release.Add("b:" + name); }
         public static void SetKey(KeyCode key, bool down) => SetHeld(Input.K(key), down);
         public static void PressKey(KeyCode key) { SetHeld(Input.K(key), true); Input._release.Add(Input.K(key)); }
@@ -558,8 +551,6 @@ namespace UnityEngine
                 bool ready;
                 switch (c._wait)
                 {
-                    case WaitForEndOfFrame _: ready = phase == Phase.EndOfFrame; break;
-                    case WaitForFixedUpdate _: ready = phase == Phase.Fixed; break;
                     case WaitForSeconds _: ready = phase == Phase.Update && Time._frameCount > c._waitFrame && Time._time + 1e-5f >= c._waitUntil; break;
                     case Coroutine co: ready = co._done; break;
                     case AsyncOperation op: ready = op._isDone; break;

@@ -49,31 +49,15 @@ namespace UnityEngine
             if (n.Length == 1 && n[0] >= 'a' && n[0] <= 'z') return KeyCode.A + (n[0] - 'a');
             if (n.Length == 1 && n[0] >= '0' && n[0] <= '9') return KeyCode.Alpha0 + (n[0] - '0');
             if (n.StartsWith("joystick button ") && int.TryParse(n.Substring(16), out int jb)) return KeyCode.JoystickButton0 + jb;
-            if (n.StartsWith("mouse ") && int.TryParse(n.Substring(6), out int mb)) return KeyCode.Mouse0 + mb;
-            if (n.Length > 1 && n[0] == 'f' && int.TryParse(n.Substring(1), out int f)) return KeyCode.F1 + (f - 1);
             switch (n)
             {
-                case "backspace": return KeyCode.Backspace;
-                case "tab": return KeyCode.Tab;
-                case "return": case "enter": return KeyCode.Return;
                 case "escape": return KeyCode.Escape;
                 case "space": return KeyCode.Space;
-                case "delete": return KeyCode.Delete;
                 case "+": return KeyCode.Plus;
                 case "-": return KeyCode.Minus;
                 case "insert": return KeyCode.Insert;
                 case "page up": return KeyCode.PageUp;
                 case "page down": return KeyCode.PageDown;
-                case "up": return KeyCode.UpArrow;
-                case "down": return KeyCode.DownArrow;
-                case "left": return KeyCode.LeftArrow;
-                case "right": return KeyCode.RightArrow;
-                case "left shift": return KeyCode.LeftShift;
-                case "right shift": return KeyCode.RightShift;
-                case "left ctrl": return KeyCode.LeftControl;
-                case "right ctrl": return KeyCode.RightControl;
-                case "left alt": return KeyCode.LeftAlt;
-                case "right alt": return KeyCode.RightAlt;
             }
             if (n.Length > 0) Debug.LogError("Input Key named: " + name + " is unknown");
             return KeyCode.None;
