@@ -52,11 +52,6 @@ namespace UnityEngine
         public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
         public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
-        public static Vector3 MoveTowards(Vector3 c, Vector3 target, float maxDelta)
-        {
-            Vector3 d = target - c; float m = d.magnitude;
-            return m <= maxDelta || m == 0f ? target : c + d / m * maxDelta;
-        }
         public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
@@ -155,7 +150,6 @@ namespace UnityEngine
         public static float Log10(float f) => (float)Math.Log10(f);
         public static float Sin(float f) => (float)Math.Sin(f);
         public static float Cos(float f) => (float)Math.Cos(f);
-        public static float Round(float f) => (float)Math.Round(f, MidpointRounding.ToEven);
         public static bool Approximately(float a, float b) => Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f);
         public static float SmoothStep(float from, float to, float t) { t = Clamp01(t); t = -2f * t * t * t + 3f * t * t; return to * t + from * (1f - t); }
     }
@@ -170,19 +164,16 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        static readonly List<string> _names = new List<string>(new string[32]) { [0] = "Default", [1] = "TransparentFX", [2] = "Ignore Raycast", [4] = "Water", [5] = "UI" };
+        // Unity's built-in layers; the host declares the project's own (8-31) with Host.DeclareLayer.
+        static readonly string[] _builtIn = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI" };
+        internal static readonly string[] _names = new string[32];
+        static LayerMask() { ResetNames(); }
         int _mask;
         public int value { get => _mask; set => _mask = value; }
         public static implicit operator LayerMask(int i) => new LayerMask { _mask = i };
-        // Names the built-in list lacks get the next free slot from 8 on, so every layer name a scene uses is defined.
-        public static int NameToLayer(string name)
-        {
-            if (string.IsNullOrEmpty(name)) return -1;
-            int i = _names.IndexOf(name);
-            if (i >= 0) return i;
-            for (i = 8; i < 32; i++) if (_names[i] == null) { _names[i] = name; return i; }
-            return -1;
-        }
+        internal static void ResetNames() { Array.Clear(_names, 0, 32); _builtIn.CopyTo(_names, 0); }
+        // -1 for a name no layer has.
+        public static int NameToLayer(string name) => string.IsNullOrEmpty(name) ? -1 : Array.IndexOf(_names, name);
         public static int GetMask(params string[] names)
         {
             int m = 0;

@@ -47,7 +47,7 @@ namespace UnityEngine
             Input._held.Clear(); Input._prev.Clear(); Input._release.Clear(); Input._axes.Clear(); Input._joysticks = new string[0]; Input._mouse = Vector3.zero;
             SceneManager.ClearEvents();
             Time.Reset();
-            Screen.ResetState(); QualitySettings.ResetState(); Cursor.visible = true; Cursor.lockState = CursorLockMode.None;
+            Screen.ResetState(); QualitySettings.ResetState(); LayerMask.ResetNames(); Cursor.visible = true; Cursor.lockState = CursorLockMode.None;
             EngineHooks.Reset();
             Random.InitState(0);
             _fixedAcc = 0f; _defer = 0; _inFrame = false; _loading = false; _makingAsset = false; _building = null; QuitRequested = false;
@@ -56,6 +56,10 @@ namespace UnityEngine
         }
 
         public static void RegisterScene(string name, Action build) => _builders[name] = build;
+
+        // The project's settings: a named user layer (8-31), and the quality levels (the last one is the default).
+        public static void DeclareLayer(int layer, string name) => LayerMask._names[layer] = name;
+        public static void DeclareQualityLevels(params string[] names) => QualitySettings.Declare(names);
 
         public static void RegisterResource(string path, Object asset) => Resources._assets[path] = asset;
         public static void SetDataPath(string path) => Application._persistentDataPath = path;
@@ -67,13 +71,6 @@ namespace UnityEngine
             _makingAsset = true;
             try { var g = new GameObject(name); setup?.Invoke(g); return g; }
             finally { _makingAsset = was; }
-        }
-
-        public static void Build(Action build)
-        {
-            _defer++;
-            try { build(); }
-            finally { EndDefer(); }
         }
 
         public static void PressButton(string name) { SetHeld("b:" + name, true); Input._release.Add("b:" + name); }
@@ -138,6 +135,7 @@ namespace UnityEngine
         public static void Trigger(GameObject a, GameObject b, bool enter = true)
         {
             _touching.RemoveAll(p => (p.Key == a && p.Value == b) || (p.Key == b && p.Value == a));
+            if (Off(a) || Off(b)) return;
             if (enter) _touching.Add(new KeyValuePair<GameObject, GameObject>(a, b));
             string msg = enter ? "OnTriggerEnter2D" : "OnTriggerExit2D";
             Deliver(a, msg, ColliderOf(b));
@@ -148,7 +146,7 @@ namespace UnityEngine
         {
             _touching.RemoveAll(p => !p.Key || !p.Value);
             foreach (var p in _touching.ToArray())
-                if (p.Key.activeInHierarchy && p.Value.activeInHierarchy)
+                if (p.Key.activeInHierarchy && p.Value.activeInHierarchy && !Off(p.Key) && !Off(p.Value))
                 {
                     Deliver(p.Key, "OnTriggerStay2D", ColliderOf(p.Value));
                     Deliver(p.Value, "OnTriggerStay2D", ColliderOf(p.Key));
@@ -162,6 +160,13 @@ namespace UnityEngine
         }
 
         static Collider2D ColliderOf(GameObject g) => g ? g.GetComponent<Collider2D>() : null;
+
+        // Colliders all disabled: such an object takes part in no trigger, as in Unity.
+        static bool Off(GameObject g)
+        {
+            var colliders = g ? g.GetComponents<Collider2D>() : new Collider2D[0];
+            return colliders.Length > 0 && Array.TrueForAll(colliders, c => !c.enabled);
+        }
 
         internal static void Deliver(GameObject g, string msg, object arg)
         {
@@ -546,8 +551,6 @@ namespace UnityEngine
                 bool ready;
                 switch (c._wait)
                 {
-                    case WaitForEndOfFrame _: ready = phase == Phase.EndOfFrame; break;
-                    case WaitForFixedUpdate _: ready = phase == Phase.Fixed; break;
                     case WaitForSeconds _: ready = phase == Phase.Update && Time._frameCount > c._waitFrame && Time._time + 1e-5f >= c._waitUntil; break;
                     case Coroutine co: ready = co._done; break;
                     case AsyncOperation op: ready = op._isDone; break;
