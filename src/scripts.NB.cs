@@ -21,8 +21,8 @@ using UnityEngine.EventSystems;
 public class SpriteFader : TagMaskEvent
 {
     /// <summary>
-    /// Fades this sprite's alpha while a tagged object or an object on the enemies or projectiles layer
-    /// (12 and 13 by default) is inside its trigger. It restores the original alpha only when both kinds have left.
+    /// Fades this sprite's alpha while a tagged object or an object on layer 12 or 13 is inside its
+    /// trigger. It restores the original alpha only when both kinds have left.
     /// </summary>
     public float FadeDuration = 0.2f;
     public float OpacityIntensity = 0.5f;
@@ -52,15 +52,15 @@ public class SpriteFader : TagMaskEvent
     private void OnTriggerEnter2D(Collider2D other)
     {
         if (IsInTagMask(other.tag)){ StartCoroutine(FadeSpriteOutPlayer()); }
-        // Objects on the enemies or projectiles layer share the single enemy flag. The flags are booleans, not
+        // Objects on layer 12 or 13 share the single enemy flag. The flags are booleans, not
         // counters, so with two such objects inside, the first to leave clears EnemyIsThere.
-        if (other.gameObject.layer == EnemiesLayerInt || other.gameObject.layer == ProjectilesLayerInt){ StartCoroutine(FadeSpriteOutEnemy()); }
+        if (other.gameObject.layer == 12 || other.gameObject.layer == 13){ StartCoroutine(FadeSpriteOutEnemy()); }
     }
 
     private void OnTriggerExit2D(Collider2D other)
     {
         if (IsInTagMask(other.tag)){ StartCoroutine(FadeSpriteInPlayer()); }
-        if (other.gameObject.layer == EnemiesLayerInt || other.gameObject.layer == ProjectilesLayerInt){ StartCoroutine(FadeSpriteInEnemy()); }
+        if (other.gameObject.layer == 12 || other.gameObject.layer == 13){ StartCoroutine(FadeSpriteInEnemy()); }
     }
 
 

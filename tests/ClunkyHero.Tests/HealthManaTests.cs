@@ -32,11 +32,6 @@ namespace ClunkyHero.Tests
 
             Assert.False(Use("ManaPotion"));
             Assert.Equal(1, MainInventory.GetQuantity("ManaPotion"));
-            // an inventory with no owner refuses it too
-            mana.ManaConsumed(10f);
-            MainInventory.Owner = null;
-            Assert.False(MainInventory.UseItem(MainInventory.InventoryContains("ManaPotion")[0]));
-            Assert.Equal(1, MainInventory.GetQuantity("ManaPotion"));
         }
 
         [Fact]

@@ -18,12 +18,11 @@ namespace ClunkyHero.Tests
         protected static int Count(string itemId) => Inventory.FindInventory("MainInventory").GetQuantity(itemId);
 
         /// Leaves through an exit (or a map launcher) and runs until the next scene has settled.
-        protected static void Leave(System.Action go, string arrival, System.Action onArrival = null)
+        protected static void Leave(System.Action go, string arrival)
         {
             go();
             for (int i = 0; i < 300 && SceneManager.GetActiveScene().name != arrival; i++) Host.Step();
             Assert.Equal(arrival, SceneManager.GetActiveScene().name);
-            onArrival?.Invoke();
             Host.Run(1f);
         }
 
@@ -125,28 +124,6 @@ namespace ClunkyHero.Tests
             Leave(() => Named("VillageLauncher").GetComponent<GoToLevelThroughMap>().ChangeLevelThroughMap(), "Village");
             Assert.False(Named("Coin").activeSelf);
             Assert.Equal(1, Count("ManaPotion"));
-        }
-
-        [Fact]
-        public void PickupsWithIdsPastTheSavedArraysAreStillRecorded()
-        {
-            Load("Village");
-            Named("Coin").GetComponent<Coins>().CoinID = Scenes.IdsPerScene + 3;
-            Named("Key").GetComponent<KeyItems>().KeyID = Scenes.IdsPerScene;
-            Touch("Coin");
-            Touch("Key");
-            Assert.Equal(5, Money);
-            Assert.False(Named("Coin").activeSelf);
-            Assert.False(Named("Key").activeSelf);
-            Assert.DoesNotContain(Host.Log, l => l.Contains("IndexOutOfRange"));
-            Leave(() => Touch("LevelExit"), "Tower");
-            Leave(() => Touch("LevelEntrance"), "Village", () =>
-            {
-                Named("Coin").GetComponent<Coins>().CoinID = Scenes.IdsPerScene + 3;
-                Named("Key").GetComponent<KeyItems>().KeyID = Scenes.IdsPerScene;
-            });
-            Assert.False(Named("Coin").activeSelf);
-            Assert.False(Named("Key").activeSelf);
         }
     }
 

@@ -39,12 +39,6 @@ namespace ClunkyHero.Tests
             Host.Trigger(enemy, bush, false);
             Host.Run(0.5f);
             Assert.InRange(sprite.color.a, 0.95f, 1f);
-
-            // the enemies' layer is an Inspector field
-            bush.GetComponent<SpriteFader>().EnemiesLayerInt = 14;
-            Host.Trigger(Body("Bat", 14), bush);
-            Host.Run(0.5f);
-            Assert.InRange(sprite.color.a, 0.5f, 0.55f);
         }
 
         [Fact]

@@ -379,8 +379,8 @@ namespace MoreMountains.CorgiEngine
 		}
 
 		/// <summary>
-		/// An ID past the end of the scene's Coins array grows it. An event for a scene missing from
-		/// Scenes changes nothing. The counter rises on every event, even when that flag was already true.
+		/// The ID must be within the scene's Coins array. An event for a scene missing from Scenes
+		/// changes nothing. The counter rises on every event, even when that flag was already true.
 		/// </summary>
 		public virtual void OnMMEvent(CorgiEngineCoinEvent corgiCoinEvent)
 		{
@@ -390,7 +390,6 @@ namespace MoreMountains.CorgiEngine
 				{
 					// The flag persists through Scenes into both save files. The counter does not
 					// persist; it is rebuilt by InitializeCoins.
-					if (cs.Coins.Length <= corgiCoinEvent.CoinID) System.Array.Resize(ref cs.Coins, corgiCoinEvent.CoinID + 1);
 					cs.Coins[corgiCoinEvent.CoinID] = true;
 					CurrentCoins++;
 				}				
@@ -418,7 +417,7 @@ namespace MoreMountains.CorgiEngine
 
 
 		/// <summary>
-		/// Same rules as coins, applied to Keys: each event adds one.
+		/// Same rules as coins: the ID must be within Keys, and each event adds one.
 		/// </summary>
 		public virtual void OnMMEvent(CorgiEngineKeyEvent corgiKeyEvent)
 		{
@@ -426,7 +425,6 @@ namespace MoreMountains.CorgiEngine
 			{
 				if (cs.SceneName == corgiKeyEvent.SceneName)
 				{
-					if (cs.Keys.Length <= corgiKeyEvent.KeyID) System.Array.Resize(ref cs.Keys, corgiKeyEvent.KeyID + 1);
 					cs.Keys[corgiKeyEvent.KeyID] = true;
 					CurrentKeys++;
 				}				
@@ -461,7 +459,6 @@ namespace MoreMountains.CorgiEngine
 			{
 				if (cs.SceneName == corgiGenericItemEvent.SceneName)
 				{
-					if (cs.GenericItems.Length <= corgiGenericItemEvent.GenericItemID) System.Array.Resize(ref cs.GenericItems, corgiGenericItemEvent.GenericItemID + 1);
 					cs.GenericItems[corgiGenericItemEvent.GenericItemID] = true;
 					CurrentGenericItems++;
 				}				
@@ -496,7 +493,6 @@ namespace MoreMountains.CorgiEngine
 			{
 				if (cs.SceneName == corgiQuestItemEvent.SceneName)
 				{
-					if (cs.QuestItems.Length <= corgiQuestItemEvent.QuestItemID) System.Array.Resize(ref cs.QuestItems, corgiQuestItemEvent.QuestItemID + 1);
 					cs.QuestItems[corgiQuestItemEvent.QuestItemID] = true;
 					CurrentQuestItems++;
 				}				
@@ -531,7 +527,6 @@ namespace MoreMountains.CorgiEngine
 			{
 				if (cs.SceneName == corgiNonSpawningEnemyEvent.SceneName)
 				{
-					if (cs.NonRespawningEnemies.Length <= corgiNonSpawningEnemyEvent.NonSpawningEnemyID) System.Array.Resize(ref cs.NonRespawningEnemies, corgiNonSpawningEnemyEvent.NonSpawningEnemyID + 1);
 					cs.NonRespawningEnemies[corgiNonSpawningEnemyEvent.NonSpawningEnemyID] = true;
 					CurrentNonRespawningEnemies++;
 				}				
@@ -566,7 +561,6 @@ namespace MoreMountains.CorgiEngine
 			{
 				if (cs.SceneName == corgiChestEvent.SceneName)
 				{
-					if (cs.Chests.Length <= corgiChestEvent.ChestID) System.Array.Resize(ref cs.Chests, corgiChestEvent.ChestID + 1);
 					cs.Chests[corgiChestEvent.ChestID] = true;
 					CurrentChests++;
 				}				
@@ -601,7 +595,6 @@ namespace MoreMountains.CorgiEngine
 			{
 				if (cs.SceneName == corgiDoorEvent.SceneName)
 				{
-					if (cs.Doors.Length <= corgiDoorEvent.DoorID) System.Array.Resize(ref cs.Doors, corgiDoorEvent.DoorID + 1);
 					cs.Doors[corgiDoorEvent.DoorID] = true;
 					CurrentDoors++;
 				}				

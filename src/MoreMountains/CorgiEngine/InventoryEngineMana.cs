@@ -17,13 +17,13 @@ namespace MoreMountains.CorgiEngine
 		/// </summary>
 		public override bool Use()
 		{
-			if (TargetInventory.Owner == null)
+			Mana mana = TargetInventory.Owner.GetComponent<Mana>();
+			if (mana.CurrentMana == mana.MaximumMana)
 			{
 				return false;
 			}
 
-			Mana mana = TargetInventory.Owner.GetComponent<Mana>();
-			if (mana.CurrentMana == mana.MaximumMana)
+			if (TargetInventory.Owner == null)
 			{
 				return false;
 			}

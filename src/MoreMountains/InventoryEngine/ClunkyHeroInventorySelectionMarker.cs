@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
 
 namespace MoreMountains.InventoryEngine
 {
@@ -12,23 +11,10 @@ namespace MoreMountains.InventoryEngine
         public virtual void SelectSlotInInventory(InventoryDisplay inventoryDisplay, int index)
         {
             if (inventoryDisplay == null) { return; }
-            if (inventoryDisplay.SlotContainer.Count == 0) { inventoryDisplay.SetupInventoryDisplay(); }
             if (index < 0 || index >= inventoryDisplay.SlotContainer.Count || inventoryDisplay.SlotContainer[index] == null) { return; }
             InventorySlot slot = inventoryDisplay.SlotContainer[index];
             slot.Select();
             transform.position = slot.transform.position;
-        }
-
-        /// <summary>
-        /// Follows the selection when it moves to another slot.
-        /// </summary>
-        protected virtual void LateUpdate()
-        {
-            GameObject selected = EventSystem.current != null ? EventSystem.current.currentSelectedGameObject : null;
-            if (selected != null && selected.GetComponent<InventorySlot>() != null)
-            {
-                transform.position = selected.transform.position;
-            }
         }
     }
 }
