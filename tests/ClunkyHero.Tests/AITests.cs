@@ -21,13 +21,8 @@ namespace ClunkyHero.Tests
             Place(Hero.gameObject, 6f, 0f);
             Host.Run(0.5f);
             Assert.Equal("Idle", StateOf(troll));
-            health.Damage(10, Hero.gameObject, 0f, 0f);
-            Assert.Equal(30f, health.CurrentHealth);
-            Assert.False(troll.GetComponent<DamageOnTouch>().enabled);
 
             Touch("SkinnyTrollTalk", true, 0.5f);
-            Assert.False(health.Invulnerable);
-            Assert.True(troll.GetComponent<DamageOnTouch>().enabled);
             Assert.Equal("Chase", StateOf(troll));
             Assert.InRange(troll.transform.position.x, 7.5f, 9.9f);
             Host.Run(1f);

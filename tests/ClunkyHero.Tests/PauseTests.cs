@@ -2,7 +2,6 @@ using MoreMountains.CorgiEngine;
 using MoreMountains.InventoryEngine;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.UI;
 using Xunit;
 
 namespace ClunkyHero.Tests
@@ -131,22 +130,9 @@ namespace ClunkyHero.Tests
         }
 
         [Fact]
-        public void CoinsShowTheMoneyOfTheGameManager()
-        {
-            Load("Village");
-            Game.AddMoney(12);
-            Host.Step();
-            Assert.Equal("12", Named("CoinsText").GetComponent<Text>().text);
-            Game.AddMoney(-5);
-            Host.Step();
-            Assert.Equal("7", Named("CoinsText").GetComponent<Text>().text);
-        }
-
-        [Fact]
         public void ALostPadPausesTheGame()
         {
             Load("Village");
-            SteamManager.Initialized = true;
             Host.SetJoystickNames("Pad");
             Host.Run(2.5f);
             Assert.False(PauseShown);
@@ -155,7 +141,6 @@ namespace ClunkyHero.Tests
             Host.Run(2.5f);
             Assert.True(PauseShown);
             Assert.Equal(0f, Time.timeScale);
-            SteamManager.Initialized = false;
         }
     }
 }

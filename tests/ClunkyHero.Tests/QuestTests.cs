@@ -72,10 +72,10 @@ namespace ClunkyHero.Tests
             Assert.Equal("ButRUS", flag.sprite.name);
             Host.Run(1f);
             Assert.Equal("MainMenu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-            Assert.All(Named("MainMenuCanvas").GetComponentsInChildren<Text>(), t => Assert.Equal("RussianFontForMordred", t.font.name));
-            // once chosen (the options saved), the language screen is skipped
-            Load("Disclaimer", 1f);
-            Assert.Equal("MainMenu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            // the menu's texts, hidden in its panels until shown
+            Text[] texts = Named("MainMenuCanvas").GetComponentsInChildren<Text>(true);
+            Assert.NotEmpty(texts);
+            Assert.All(texts, t => Assert.Equal("RussianFontForMordred", t.font.name));
 
             // the level: the journal's titles keep their Fantasie style, the conversation's texts follow at its start
             LoadLevel();

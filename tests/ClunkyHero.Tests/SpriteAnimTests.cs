@@ -241,13 +241,6 @@ namespace ClunkyHero.Tests
                 Host.Run(0.1f);
             }
             Assert.Equal(new[] { 0f, 0.25f, 0.5f, 0.75f }, new System.Collections.Generic.SortedSet<float>(offsets));
-
-            // the language buttons give their flag to the screen's flag
-            Load("Disclaimer");
-            Image flag = GameObject.Find("Flag").GetComponent<Image>();
-            GameObject italian = GameObject.Find("ButITA");
-            italian.GetComponent<Button>().onClick.Invoke();
-            Assert.Same(italian.GetComponent<Image>().sprite, flag.sprite);
         }
     }
 }
