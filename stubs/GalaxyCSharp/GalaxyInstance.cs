@@ -28,6 +28,8 @@ namespace GalaxyCSharp
             _user._signedIn = false;
         }
 
+        internal static void ResetState() { Shutdown(); _stats._unlocked.Clear(); }
+
         public static IUser User() => _initialized ? _user : throw new Error("Galaxy Peer not initialized");
 
         public static IStats Stats() => _initialized ? _stats : throw new Error("Galaxy Peer not initialized");
@@ -59,7 +61,7 @@ namespace GalaxyCSharp
 
     public class IStats
     {
-        private readonly Dictionary<string, uint> _unlocked = new Dictionary<string, uint>();
+        internal readonly Dictionary<string, uint> _unlocked = new Dictionary<string, uint>();
 
         public void SetAchievement(string name)
         {

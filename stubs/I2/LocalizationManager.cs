@@ -16,6 +16,8 @@ namespace I2.Loc
             translations[languageCode] = translation;
         }
 
+        internal static void ResetState() { _terms.Clear(); CurrentLanguageCode = "en"; }
+
         public static string GetTermTranslation(string Term)
         {
             if (Term != null && _terms.TryGetValue(Term, out var translations) && CurrentLanguageCode != null

@@ -20,7 +20,6 @@ namespace ClunkyHero.Tests
         protected GameTest()
         {
             Host.Reset();
-            I2.Loc.LocalizationManager.CurrentLanguageCode = "en";
             DataPath = Path.Combine(Path.GetTempPath(), "clunky-tests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(DataPath);
             Host.SetDataPath(DataPath);

@@ -41,11 +41,7 @@ namespace ClunkyHero.Tests
             return unlocked;
         }
 
-        protected static void LoadLevel(string level = "Village")
-        {
-            Load(level);
-            GalaxyInstance.Stats().ResetStatsAndAchievements();
-        }
+        protected static void LoadLevel(string level = "Village") => Load(level);
 
         protected static void Click(string button)
         {

@@ -48,7 +48,7 @@ namespace UnityEngine
             SceneManager.ClearEvents();
             Time.Reset();
             Screen.ResetState(); QualitySettings.ResetState(); Cursor.visible = true; Cursor.lockState = CursorLockMode.None;
-            EngineHooks.Reset();
+            EngineHooks.Reset(); I2.Loc.LocalizationManager.ResetState(); GalaxyCSharp.GalaxyInstance.ResetState();
             Random.InitState(0);
             _fixedAcc = 0f; _defer = 0; _inFrame = false; _loading = false; _makingAsset = false; _building = null; QuitRequested = false;
             _active = new SceneData { name = "", isLoaded = true };
