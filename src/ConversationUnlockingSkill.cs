@@ -37,6 +37,7 @@ public class ConversationUnlockingSkill : MonoBehaviour
 				DialogueLua.SetVariable("SkillArmpitShot", true);
 				Skill02.transform.Find("Locked").gameObject.SetActive(false);
 				Skill02.transform.Find("SkillArmpitShot").gameObject.SetActive(true);
+				LevelManager.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeaponClunky>().AbilityPermitted = true;
 				SkillUI.MenuOn();
 				SkillUI.transform.Find("BlurBackground").gameObject.SetActive(true);
 				SkillUI.transform.Find("ArmpitShot").gameObject.SetActive(true);
@@ -48,6 +49,7 @@ public class ConversationUnlockingSkill : MonoBehaviour
 				DialogueLua.SetVariable("SkillBlastAttack", true);
 				Skill05.transform.Find("Locked").gameObject.SetActive(false);
 				Skill05.transform.Find("SkillBlastAttack").gameObject.SetActive(true);
+				LevelManager.Instance.Players[0].GetComponent<CharacterHandleTertiaryWeaponClunky>().AbilityPermitted = true;
 				SkillUI.MenuOn();
 				SkillUI.transform.Find("BlurBackground").gameObject.SetActive(true);
 				SkillUI.transform.Find("BlastAttack").gameObject.SetActive(true);

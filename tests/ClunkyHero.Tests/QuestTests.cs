@@ -340,6 +340,10 @@ namespace ClunkyHero.Tests
 
             Click("SkillsCanvasCloseButton");
             Host.Run(1f);
+            // the next tertiary shoot spends mana (the Lua path left the ability refused until a reload)
+            Host.PressButton("Player1_TertiaryShoot");
+            Host.Run(0.1f);
+            Assert.Equal(70f, Hero.GetComponent<Mana>().CurrentMana);
             Use("DoubleJumpTeacher");
             Assert.Equal(2, Hero.GetComponent<CharacterJump>().NumberOfJumps);
         }
