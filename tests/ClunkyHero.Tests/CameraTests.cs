@@ -64,6 +64,7 @@ namespace ClunkyHero.Tests
             Assert.Same(Named("ZoomTarget").transform, Vcam.m_Follow);
 
             Zoom(false, 130);
+            Assert.Equal(5f, Lens, 3);
             Assert.Same(Hero.transform, Vcam.m_Follow);
             Near(0f, 0f, Vcam.transform.position);
         }

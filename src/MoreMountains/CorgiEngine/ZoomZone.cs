@@ -39,8 +39,10 @@ namespace MoreMountains.CorgiEngine
             if (!enableZoomZone)
                 return;
             
-            // ZoomIn and ZoomOut advance the same lerpTime, one step per call, so they are meant
-            // to run every frame. With zoomSpeed 0.5 a full blend takes 2 seconds.
+            // ZoomIn and ZoomOut advance lerpTime, one step per call, so they are meant to run
+            // every frame; it restarts when the direction changes. With zoomSpeed 0.5 a full blend
+            // takes 2 seconds.
+            if (zoomOut) { zoomOut = false; lerpTime = 0f; }
             if (lerpTime < 1f)
             {
                 lerpTime += Time.deltaTime * zoomSpeed;
@@ -58,6 +60,7 @@ namespace MoreMountains.CorgiEngine
             if (!enableZoomZone)
                 return;
             
+            if (!zoomOut) { zoomOut = true; lerpTime = 0f; }
             if (lerpTime < 1f)
             {
                 lerpTime += Time.deltaTime * zoomSpeed;
