@@ -14,7 +14,9 @@ public class ClunkyHeroQuestsRefresher : MonoBehaviour
     /// </summary>
     private void OnConversationEnd(Transform actor)
     {
-        FindObjectOfType<ClunkyHeroQuestManager>().RefreshQuestsUI();
+        // A hidden journal is not found; it refreshes itself when shown.
+        ClunkyHeroQuestManager questManager = FindObjectOfType<ClunkyHeroQuestManager>();
+        if (questManager != null) questManager.RefreshQuestsUI();
 
     }
 }

@@ -151,6 +151,17 @@ namespace ClunkyHero.Tests
         }
 
         [Fact]
+        public void AConversationEndingWhileTheJournalIsHiddenLeavesItToRefreshWhenShown()
+        {
+            LoadLevel();
+            Named("QuestsPanel").SetActive(false);
+            Use("Luna");
+            Assert.DoesNotContain(Host.Log, l => l.StartsWith("[exception]"));
+            Named("QuestsPanel").SetActive(true);
+            AssertPanel(5, "RegularBackground", "FindTheSkullOfLunasHusband");
+        }
+
+        [Fact]
         public void HalfwayFlagsSuccessAndTheObjectsTheyHideOrShow()
         {
             LoadLevel();
