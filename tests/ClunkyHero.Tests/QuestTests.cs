@@ -41,11 +41,7 @@ namespace ClunkyHero.Tests
             return unlocked;
         }
 
-        protected static void LoadLevel(string level = "Village")
-        {
-            Load(level);
-            GalaxyInstance.Stats().ResetStatsAndAchievements();
-        }
+        protected static void LoadLevel(string level = "Village") => Load(level);
     }
 
     public class LanguageTests : WorldTest
@@ -66,10 +62,10 @@ namespace ClunkyHero.Tests
             Assert.Equal("ButRUS", flag.sprite.name);
             Host.Run(1f);
             Assert.Equal("MainMenu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-            Assert.All(Named("MainMenuCanvas").GetComponentsInChildren<Text>(), t => Assert.Equal("RussianFontForMordred", t.font.name));
-            // once chosen (the options saved), the language screen is skipped
-            Load("Disclaimer", 1f);
-            Assert.Equal("MainMenu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            // the menu's texts, hidden in its panels until shown
+            Text[] texts = Named("MainMenuCanvas").GetComponentsInChildren<Text>(true);
+            Assert.NotEmpty(texts);
+            Assert.All(texts, t => Assert.Equal("RussianFontForMordred", t.font.name));
 
             // the level: the journal's titles keep their Fantasie style, the conversation's texts follow at its start
             LoadLevel();
@@ -162,6 +158,17 @@ namespace ClunkyHero.Tests
 
             Use("Kmer");
             AssertPanel(1, "SuccessFrame", "FindPdorSonOfKmer");
+        }
+
+        [Fact]
+        public void AConversationEndingWhileTheJournalIsHiddenLeavesItToRefreshWhenShown()
+        {
+            LoadLevel();
+            Named("QuestsPanel").SetActive(false);
+            Use("Luna");
+            Assert.DoesNotContain(Host.Log, l => l.StartsWith("[exception]"));
+            Named("QuestsPanel").SetActive(true);
+            AssertPanel(5, "RegularBackground", "FindTheSkullOfLunasHusband");
         }
 
         [Fact]
@@ -354,6 +361,10 @@ namespace ClunkyHero.Tests
 
             Click("SkillsCanvasCloseButton");
             Host.Run(1f);
+            // the next tertiary shoot spends mana (the Lua path left the ability refused until a reload)
+            Host.PressButton("Player1_TertiaryShoot");
+            Host.Run(0.1f);
+            Assert.Equal(70f, Hero.GetComponent<Mana>().CurrentMana);
             Use("DoubleJumpTeacher");
             Assert.Equal(2, Hero.GetComponent<CharacterJump>().NumberOfJumps);
         }

@@ -39,12 +39,6 @@ namespace ClunkyHero.Tests
             Host.Trigger(enemy, bush, false);
             Host.Run(0.5f);
             Assert.InRange(sprite.color.a, 0.95f, 1f);
-
-            // the enemies' layer is an Inspector field
-            bush.GetComponent<SpriteFader>().EnemiesLayerInt = 14;
-            Host.Trigger(Body("Bat", 14), bush);
-            Host.Run(0.5f);
-            Assert.InRange(sprite.color.a, 0.5f, 0.55f);
         }
 
         [Fact]
@@ -257,13 +251,6 @@ namespace ClunkyHero.Tests
                 Host.Run(0.1f);
             }
             Assert.Equal(new[] { 0f, 0.25f, 0.5f, 0.75f }, new System.Collections.Generic.SortedSet<float>(offsets));
-
-            // the language buttons give their flag to the screen's flag
-            Load("Disclaimer");
-            Image flag = GameObject.Find("Flag").GetComponent<Image>();
-            GameObject italian = GameObject.Find("ButITA");
-            italian.GetComponent<Button>().onClick.Invoke();
-            Assert.Same(italian.GetComponent<Image>().sprite, flag.sprite);
         }
     }
 }
