@@ -266,12 +266,13 @@ namespace ClunkyHero.Example
             return zone;
         }
 
-        /// An enemy that stays peaceful (invulnerable, harmless, its brain off) until EnterFightMode, as its conversation ends.
+        /// An enemy that stays peaceful (invulnerable, its touch on the hero off, its brain off) until EnterFightMode, as its conversation ends.
         static EnemyActiveAfterConversation Peaceful(GameObject enemy)
         {
             Health health = enemy.AddComponent<Health>();
             health.Invulnerable = true;
             DamageOnTouch touch = enemy.AddComponent<DamageOnTouch>();
+            touch.TargetLayerMask = LayerMask.GetMask("Player");
             touch.enabled = false;
             AIBrain brain = enemy.AddComponent<AIBrain>();
             brain.BrainActive = false;

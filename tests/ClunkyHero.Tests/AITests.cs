@@ -55,6 +55,20 @@ namespace ClunkyHero.Tests
         }
 
         [Fact]
+        public void TheFightingTrollHurtsTheHeroOnTouchToDeathAndTheGameOverMenu()
+        {
+            Load("Village");
+            Health health = Hero.GetComponent<Health>();
+            Touch("SkinnyTroll", true, 1f);
+            Assert.Equal(100f, health.CurrentHealth);
+            Touch("SkinnyTrollTalk", true, 0.3f);
+            Assert.Equal(90f, health.CurrentHealth);
+            Host.Run(7f);
+            Assert.Equal(0f, health.CurrentHealth);
+            Assert.True(Named("GameOverPanel").activeSelf);
+        }
+
+        [Fact]
         public void TheBatFliesTowardsTheHeroSlowlyAndFasterWhileItSpits()
         {
             Load("Village");
