@@ -134,11 +134,12 @@ namespace ClunkyHero.Example
             GameObject.Find("DoubleJumpTeacher").AddComponent<SkillScriptActivator>();
             GameObject boss = GameObject.Find("Abomination");
             boss.layer = LayerMask.NameToLayer("Enemies");
-            Peaceful(boss);
+            Health bossHealth = Peaceful(boss).EnemyHealth;
             EnemiesKillCounter kills = boss.AddComponent<EnemiesKillCounter>();
             kills.BossEnemy = true;
             kills.AchievementVar = "achievement.abomination";
             kills.AchievementID = "AbominationKilled";
+            bossHealth.OnDeath += kills.KillCounter;
 
             // quest objects: Donpiero's candle, the bird's cage, the signal switch
             ClunkyHeroQuestsState questsState = Obj("QuestsState").AddComponent<ClunkyHeroQuestsState>();

@@ -1,6 +1,6 @@
 // The level objects that the progress save records and restores (one of each, ID 0; the skill pickup takes quest
 // item ID 1): a coin, a key, a generic item, a quest item, a skill pickup, a chest, a key-locked door, a one-time
-// enemy, the level's boss, and the two exits: "LevelExit" completes the level towards the next one in Levels,
+// enemy and the level's boss (both hurt on touch; their deaths are recorded), and the two exits: "LevelExit" completes the level towards the next one in Levels,
 // "LevelEntrance" goes back to the previous one. Also the level's post-processing, whose bloom follows the quality.
 using System;
 using MoreMountains.CorgiEngine;
@@ -44,10 +44,12 @@ namespace ClunkyHero.Example
             doorLock.KeyID = "HolyMatch";
             doorLock.KeyAction = Actions(door.Opened, () => blocker.SetActive(false));
 
-            Enemy("OneTimeEnemy").AddComponent<NonSpawnableEnemiesTrigger>();
+            NonSpawnableEnemiesTrigger once = Enemy("OneTimeEnemy").AddComponent<NonSpawnableEnemiesTrigger>();
+            once.GetComponent<Health>().OnDeath += once.Defeated;
             SceneBossHandler boss = Obj("BossHandler").AddComponent<SceneBossHandler>();
             boss.LuaVariableToCheck = level + "BossDefeated";
             boss.BossGameObject = Enemy("Boss");
+            boss.BossGameObject.GetComponent<Health>().OnDeath += boss.SetLuaVariableOnDefeating;
             boss.GameObjectsActiveIfBossAlive = new[] { Obj("BossArenaWall") };
             boss.GameObjectsInactiveIfBossAlive = new[] { Obj("BossReward", null, null, false) };
 
@@ -83,6 +85,7 @@ namespace ClunkyHero.Example
             g.AddComponent<CorgiController>();
             g.AddComponent<AIBrain>();
             g.AddComponent<Health>();
+            g.AddComponent<DamageOnTouch>().TargetLayerMask = LayerMask.GetMask("Player");
             Obj(name + "Model", g.transform).AddComponent<Animator>().SetBool("Alive", true);
             return g;
         }

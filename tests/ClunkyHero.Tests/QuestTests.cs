@@ -412,7 +412,7 @@ namespace ClunkyHero.Tests
             Assert.True(Achieved("Achievement45"));
 
             // a boss at its first kill
-            Named("Abomination").GetComponent<EnemiesKillCounter>().KillCounter();
+            Named("Abomination").GetComponent<Health>().Kill();
             Assert.True(Achieved("AbominationKilled"));
         }
     }

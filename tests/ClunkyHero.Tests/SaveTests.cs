@@ -52,8 +52,8 @@ namespace ClunkyHero.Tests
             Click("SkillsCanvasCloseButton");
             Interact("Chest");
             Interact("DoorLock");
-            Named("OneTimeEnemy").GetComponent<NonSpawnableEnemies>().Defeated();
-            Named("BossHandler").GetComponent<SceneBossHandler>().SetLuaVariableOnDefeating();
+            Named("OneTimeEnemy").GetComponent<Health>().Kill();
+            Named("Boss").GetComponent<Health>().Kill();
             Assert.Equal(0, Count("HolyMatch"));
 
             Leave(() => Touch("LevelExit"), "Tower");
