@@ -1,7 +1,7 @@
 // The level's objects of the item jobs: the loot pools (items that jump out when spawned), the chest's loot, the bird
 // that restores health and mana, and an enemy (layer "Enemies") with a weak spot and a gun that shoots from random
-// points around it (its bullets on the "Projectiles" layer). The hero is on the "Player" layer, which the enemies'
-// damage aims at.
+// points around it while it sees the hero (its bullets on the "Projectiles" layer), with an invisibility potion on the
+// way to it. The hero is on the "Player" layer, which the enemies' damage and sight aim at.
 using System.Collections.Generic;
 using MoreMountains.CorgiEngine;
 using MoreMountains.Tools;
@@ -41,6 +41,7 @@ namespace ClunkyHero.Example
             int enemies = LayerMask.NameToLayer("Enemies");
             GameObject enemy = Obj("Enemy");
             enemy.layer = enemies;
+            enemy.transform.position = new Vector3(-8f, 1f, 0f);
             enemy.AddComponent<BoxCollider2D>();
             enemy.AddComponent<CorgiController>();
             enemy.AddComponent<Character>().CharacterType = Character.CharacterTypes.AI;
@@ -51,6 +52,19 @@ namespace ClunkyHero.Example
             weakSpot.AddComponent<DamageParentHealth>();
             CharacterHandleWeapon gun = enemy.AddComponent<CharacterHandleWeapon>();
             gun.InitialWeapon = EnemyGunPrefab();
+            // it shoots while it sees the hero within 5 units (the invisibility potion blinds that detection)
+            AIBrain brain = enemy.AddComponent<AIBrain>();
+            AIDecisionDetectTargetRadius sees = enemy.AddComponent<AIDecisionDetectTargetRadius>();
+            sees.Radius = 5f;
+            sees.TargetLayer = LayerMask.GetMask("Player");
+            brain.States.Add(AiState("Watch", sees, "Shoot"));
+            AIState shoot = AiState("Shoot", sees, null, enemy.AddComponent<AIActionShoot>());
+            shoot.Transitions[0].FalseState = "Watch";
+            brain.States.Add(shoot);
+            // and, a few steps before it, an invisibility potion
+            GenericItemsPicker invisibility = Pickup<GenericItemsPicker>("InvisibilityPotion", "UnauthorizedPotion");
+            invisibility.GenericItemID = IdsPerScene - 1;
+            invisibility.transform.position = new Vector3(-2f, 1f, 0f);
         }
 
         static GameObject LootPrefab(string id) => Host.Prefab(id + "Loot", g =>
@@ -66,6 +80,7 @@ namespace ClunkyHero.Example
             GameObject bullet = Host.Prefab("EnemyBullet", g =>
             {
                 g.layer = LayerMask.NameToLayer("Projectiles");
+                g.AddComponent<SpriteRenderer>().sprite = Placeholder("EnemyBullet");
                 g.AddComponent<BoxCollider2D>().isTrigger = true;
                 g.AddComponent<Projectile>();
                 g.AddComponent<ClunkyDamageOnTouch>().TargetLayerMask = LayerMask.GetMask("Player");
@@ -75,6 +90,7 @@ namespace ClunkyHero.Example
             {
                 weapon = g.AddComponent<ProjectileWeaponRandomAttachment>();
                 weapon.WeaponName = "EnemyGun";
+                weapon.TriggerMode = Weapon.TriggerModes.Auto;
                 MMSimpleObjectPooler pool = g.AddComponent<MMSimpleObjectPooler>();
                 pool.GameObjectToPool = bullet;
                 pool.PoolSize = 3;

@@ -81,6 +81,19 @@ namespace ClunkyHero.Tests
         }
 
         [Fact]
+        public void TheEnemyDoesNotSeeTheHeroWhileTheInvisibilityPotionRuns()
+        {
+            Load("Village", 1f);
+            Transform enemy = Named("Enemy").transform;
+            Use("UnauthorizedPotion");
+            Hero.transform.position = enemy.position + new Vector3(3f, 0f, 0f);
+            Host.Run(19f);
+            Assert.False(Named("EnemyBullet-0").activeSelf);
+            Host.Run(1.5f);
+            Assert.True(Named("EnemyBullet-0").activeSelf);
+        }
+
+        [Fact]
         public void ALanternThatHasEndedIsNotRenewedByTheNextScene()
         {
             Load("Village", 1f);

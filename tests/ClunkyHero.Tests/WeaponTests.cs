@@ -91,14 +91,13 @@ namespace ClunkyHero.Tests
         }
 
         [Fact]
-        public void TheEnemyGunShootsFromARandomPointWithTheDamageItsChangerSets()
+        public void TheEnemyShootsTheHeroItSeesFromARandomPointWithTheDamageItsChangerSets()
         {
             Load("Village", 1f);
             GameObject enemy = GameObject.Find("Enemy");
             enemy.transform.position = new Vector3(10f, 0f, 0f);
-            Host.Step();
-            enemy.GetComponent<CharacterHandleWeapon>().ShootStart();
-            Host.Step();
+            Hero.transform.position = new Vector3(14f, 0f, 0f);
+            Host.Run(0.1f);
             Projectile bullet = Object.FindObjectsOfType<Projectile>().Single(p => p.name.StartsWith("EnemyBullet"));
             Assert.InRange(bullet.transform.position.x, 7.9f, 12.1f);
             Assert.Equal(5, bullet.GetComponent<ClunkyDamageOnTouch>().DamageCaused);

@@ -10,10 +10,16 @@ namespace MoreMountains.CorgiEngine
     {
         public bool FaceTarget = true;
 
-        // set by the subclasses' Initialization (AIActionShootSecondary and AIActionShootThird pick their handler)
         protected Character _character;
         protected CharacterHandleWeapon _characterHandleWeapon;
         protected int _numberOfShoots;
+
+        // the character's weapon handler (AIActionShootSecondary and AIActionShootThird pick theirs instead)
+        protected override void Initialization()
+        {
+            _character = GetComponent<Character>();
+            _characterHandleWeapon = GetComponent<CharacterHandleWeapon>();
+        }
 
         public override void PerformAction()
         {
