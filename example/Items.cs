@@ -129,7 +129,8 @@ namespace ClunkyHero.Example
             ClunkyMeleeWeapon weapon = null;
             Host.Prefab(name, g =>
             {
-                weapon = g.AddComponent<ClunkyMeleeWeapon>();
+                // the priest's staff strikes with the hero's mana
+                weapon = name.StartsWith("WeaponStaff") ? g.AddComponent<ClunkyMeleeManaWeapon>() : g.AddComponent<ClunkyMeleeWeapon>();
                 weapon.WeaponName = name;
                 weapon.TargetLayerMask = LayerMask.GetMask("Enemies");
             });

@@ -54,6 +54,10 @@ namespace ClunkyHero.Example
             ClunkyInventory main = inventory.AddComponent<ClunkyInventory>();
             main.Content = new InventoryItem[MainInventorySize];
             main.Owner = hero.gameObject;
+            // beside it the weapon adder, its weapon item for this inventory (its Start looks for the inventories' save folder)
+            WeaponAdder adder = inventory.AddComponent<WeaponAdder>();
+            adder.item = Items[WeaponIds[0]];
+            adder.inventory = main;
 
             Pools();
             Gui(name, save, stats);

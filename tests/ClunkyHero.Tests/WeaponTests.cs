@@ -91,6 +91,16 @@ namespace ClunkyHero.Tests
         }
 
         [Fact]
+        public void TheStaffStrikesWithTheHerosMana()
+        {
+            Load("Village", 1f);
+            Hero.GetComponent<SwitchWeapon>().SwitchRufusWeapon("WeaponStaff");
+            Host.PressButton("Player1_Shoot");
+            Host.Run(0.1f);
+            Assert.Equal(90f, HeroMana.CurrentMana);
+        }
+
+        [Fact]
         public void TheEnemyShootsTheHeroItSeesFromARandomPointWithTheDamageItsChangerSets()
         {
             Load("Village", 1f);
