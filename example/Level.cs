@@ -92,7 +92,7 @@ namespace ClunkyHero.Example
             Transform attachment = Obj("WeaponAttachment", p.transform).transform;
 
             p.AddComponent<BoxCollider2D>();
-            p.AddComponent<CorgiController>();
+            p.AddComponent<CorgiController>().DefaultParameters.Gravity = -20f; // the gravity the spell book's end restores
             Character character = p.AddComponent<Character>();
             character.CharacterType = Character.CharacterTypes.Player;
             character.PlayerID = "Player1";

@@ -33,6 +33,7 @@ namespace ClunkyHero.Tests
         public void EachConsumableShowsOnTheHudAndEndsAfterItsTime()
         {
             Load("Village", 1f);
+            float gravity = Hero.GetComponent<CorgiController>().Parameters.Gravity;
             // the first through the inventory screen: open it (slot 0 gets selected), Use
             GameObject.FindWithTag("MainInventory").GetComponent<Inventory>().AddItem(Scenes.Items["MagicBaguette"], 1);
             Host.PressKey(KeyCode.I);
@@ -58,7 +59,7 @@ namespace ClunkyHero.Tests
             Assert.All(Icons(Hud), Assert.False);
             Assert.False(HeroHealth.Invulnerable);
             Assert.Equal(4.5f, Hero.GetComponent<CharacterHorizontalMovement>().WalkSpeed);
-            Assert.Equal(-20f, Hero.GetComponent<CorgiController>().Parameters.Gravity);
+            Assert.Equal(gravity, Hero.GetComponent<CorgiController>().Parameters.Gravity);
             Assert.Equal(15, Hero.GetComponent<CharacterHandleSecondaryWeaponClunky>().CurrentWeapon.GetComponent<ProjectileManaWeapon>()._damage);
         }
 
