@@ -54,6 +54,10 @@ namespace ClunkyHero.Example
             ClunkyInventory main = inventory.AddComponent<ClunkyInventory>();
             main.Content = new InventoryItem[MainInventorySize];
             main.Owner = hero.gameObject;
+            // beside it the weapon adder, its weapon item for this inventory (its Start looks for the inventories' save folder)
+            WeaponAdder adder = inventory.AddComponent<WeaponAdder>();
+            adder.item = Items[WeaponIds[0]];
+            adder.inventory = main;
 
             Pools();
             Gui(name, save, stats);
@@ -88,7 +92,7 @@ namespace ClunkyHero.Example
             Transform attachment = Obj("WeaponAttachment", p.transform).transform;
 
             p.AddComponent<BoxCollider2D>();
-            p.AddComponent<CorgiController>();
+            p.AddComponent<CorgiController>().DefaultParameters.Gravity = -20f; // the gravity the spell book's end restores
             Character character = p.AddComponent<Character>();
             character.CharacterType = Character.CharacterTypes.Player;
             character.PlayerID = "Player1";

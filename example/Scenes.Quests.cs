@@ -134,11 +134,12 @@ namespace ClunkyHero.Example
             GameObject.Find("DoubleJumpTeacher").AddComponent<SkillScriptActivator>();
             GameObject boss = GameObject.Find("Abomination");
             boss.layer = LayerMask.NameToLayer("Enemies");
-            Peaceful(boss);
+            Health bossHealth = Peaceful(boss).EnemyHealth;
             EnemiesKillCounter kills = boss.AddComponent<EnemiesKillCounter>();
             kills.BossEnemy = true;
             kills.AchievementVar = "achievement.abomination";
             kills.AchievementID = "AbominationKilled";
+            bossHealth.OnDeath += kills.KillCounter;
 
             // quest objects: Donpiero's candle, the bird's cage, the signal switch
             ClunkyHeroQuestsState questsState = Obj("QuestsState").AddComponent<ClunkyHeroQuestsState>();
@@ -266,12 +267,13 @@ namespace ClunkyHero.Example
             return zone;
         }
 
-        /// An enemy that stays peaceful (invulnerable, harmless, its brain off) until EnterFightMode, as its conversation ends.
+        /// An enemy that stays peaceful (invulnerable, its touch on the hero off, its brain off) until EnterFightMode, as its conversation ends.
         static EnemyActiveAfterConversation Peaceful(GameObject enemy)
         {
             Health health = enemy.AddComponent<Health>();
             health.Invulnerable = true;
             DamageOnTouch touch = enemy.AddComponent<DamageOnTouch>();
+            touch.TargetLayerMask = LayerMask.GetMask("Player");
             touch.enabled = false;
             AIBrain brain = enemy.AddComponent<AIBrain>();
             brain.BrainActive = false;
