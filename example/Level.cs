@@ -2,6 +2,8 @@
 // the HUD, the inventory screen (inventory, map, quests, skills, bonus panels), the menus and popups that the
 // scripts find by name, the mole's underground travel, and the object pools.
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using Cinemachine;
 using MoreMountains.CorgiEngine;
 using MoreMountains.Feedbacks;
@@ -226,7 +228,8 @@ namespace ClunkyHero.Example
             picked.ItemPickTemplate = template;
             picked.VerticalGroupContainer = UI("ItemsPickedList", picked.transform).transform;
             picked.TimeToDisappear = 3f;
-            Fill(UI("TreasuresMaps", gui).AddComponent<TreasuresMaps>());
+            TreasuresMaps treasures = Fill(UI("TreasuresMaps", gui).AddComponent<TreasuresMaps>());
+            foreach (FieldInfo f in typeof(TreasuresMaps).GetFields()) Picture(((MenuFade)f.GetValue(treasures)).ObjectToActivate);
 
             ClunkyHeroInventoryInputManager input = InventoryScreen(gui, hud.transform);
             InGameMap inGameMap = UI("InGameMap", gui).AddComponent<InGameMap>();
@@ -286,7 +289,8 @@ namespace ClunkyHero.Example
 
             // panel 2: the world map (MapEntireWorld) over the area maps
             GameObject mapPanel = MapCanvas("MapPanel", container.transform).gameObject;
-            Fill(UI("WorldMap", mapPanel.transform).AddComponent<MapEntireWorld>());
+            MapEntireWorld world = Fill(UI("WorldMap", mapPanel.transform).AddComponent<MapEntireWorld>());
+            foreach (FieldInfo f in typeof(MapEntireWorld).GetFields()) Picture((GameObject)f.GetValue(world));
             mapPanel.SetActive(false); // PanelsSlider shows it; MapEntireWorld redraws the world map on each showing
 
             // panel 3: the quest journal
@@ -355,12 +359,12 @@ namespace ClunkyHero.Example
             return input;
         }
 
-        /// A map canvas: "MapUnavailable" shown, a hidden "Map_<area>" for each area.
+        /// A map canvas: "MapUnavailable" shown, a hidden "Map_<area>" for each area, each its picture.
         static CanvasGroup MapCanvas(string name, Transform parent)
         {
             GameObject canvas = UI(name, parent);
-            UI("MapUnavailable", canvas.transform);
-            foreach (string area in MapAreas) UI("Map_" + area, canvas.transform, false);
+            Picture(UI("MapUnavailable", canvas.transform));
+            foreach (string area in MapAreas) Picture(UI("Map_" + area, canvas.transform, false));
             return canvas.AddComponent<CanvasGroup>();
         }
 

@@ -21,6 +21,9 @@ namespace ClunkyHero.Example
             coin.PickFeedback = coin.gameObject.AddComponent<MMFeedbacks>();
             Pickup<KeyItemsPicker>("Key", "HolyMatch");
             Pickup<GenericItemsPicker>("GenericItem", "ManaPotion");
+            string areaMap = level.Replace("_", "") + "Map";
+            if (Items.ContainsKey(areaMap)) Pickup<GenericItemsPicker>("MapItem", areaMap).GenericItemID = 1;
+            Pickup<GenericItemsPicker>("WeaponItem", "WeaponHoe").GenericItemID = 2;
             Pickup<QuestItemsPicker>("QuestItem", "MotherPendant");
             SkillItemsPicker skill = Zone("SkillItem").AddComponent<SkillItemsPicker>();
             skill.QuestItemID = 1;

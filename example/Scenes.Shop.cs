@@ -12,11 +12,12 @@ namespace ClunkyHero.Example
         public const int VendorInventorySize = 10, StorageInventorySize = 10;
 
         /// The shop's stock (ItemID, quantity) and the list prices (ItemID, price): what the shop sells and buys.
-        static readonly (string, int)[] VendorStock = { ("ManaPotion", 5), ("FartingCider", 3), ("MaxHealthUp", 1), ("BonusSlotUnlocker", 1) };
+        static readonly (string, int)[] VendorStock =
+            { ("ManaPotion", 5), ("FartingCider", 3), ("MaxHealthUp", 1), ("MaxManaUp", 1), ("BonusSlotUnlocker", 1), ("HeavyMetalTalisman", 1) };
         static readonly (string, int)[] Prices =
         {
             ("ManaPotion", 10), ("FartingCider", 15), ("PsyloShroom", 15), ("SaltyPretzel", 15), ("MaxHealthUp", 60), ("MaxManaUp", 60),
-            ("BonusSlotUnlocker", 100), ("WeaponHoe", 40), ("WeaponStaff", 60),
+            ("BonusSlotUnlocker", 100), ("HeavyMetalTalisman", 80), ("WeaponHoe", 40), ("WeaponStaff", 60),
         };
 
         static void ShopLevel(string level, Character hero, ClunkyInventory main)

@@ -281,12 +281,19 @@ namespace ClunkyHero.Example
             return table;
         }
 
-        /// "TemporaryEffects": the timed consumables' icons (hidden) and their timer images.
+        /// "TemporaryEffects": the timed consumables' icons (hidden), each with its timer image under it.
         static TemporaryEffectsSwitcher TemporaryEffects(Transform parent)
         {
             TemporaryEffectsSwitcher switcher = Fill(UI("TemporaryEffects", parent).AddComponent<TemporaryEffectsSwitcher>());
             foreach (FieldInfo f in typeof(TemporaryEffectsSwitcher).GetFields())
-                if (f.FieldType == typeof(GameObject)) ((GameObject)f.GetValue(switcher)).SetActive(false);
+            {
+                if (f.FieldType != typeof(GameObject)) continue;
+                GameObject icon = (GameObject)f.GetValue(switcher);
+                Picture(icon);
+                Image timer = (Image)typeof(TemporaryEffectsSwitcher).GetField(f.Name.Replace("UI", "Timer")).GetValue(switcher);
+                timer.transform.SetParent(icon.transform, false);
+                icon.SetActive(false);
+            }
             return switcher;
         }
 
@@ -387,6 +394,14 @@ namespace ClunkyHero.Example
         public static Sprite Placeholder(string name)
         {
             return new Sprite { name = name };
+        }
+
+        /// An Image on g showing a placeholder sprite named after g.
+        static Image Picture(GameObject g)
+        {
+            Image image = g.AddComponent<Image>();
+            image.sprite = Placeholder(g.name);
+            return image;
         }
 
         public static AudioClip Clip(string name) => AudioClip.Create(name, 44100, 1, 44100, false);

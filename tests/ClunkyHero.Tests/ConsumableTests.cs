@@ -33,6 +33,7 @@ namespace ClunkyHero.Tests
         public void EachConsumableShowsOnTheHudAndEndsAfterItsTime()
         {
             Load("Village", 1f);
+            Assert.False(Hud.SpellBookTimer.gameObject.activeInHierarchy);
             // the first through the inventory screen: open it (slot 0 gets selected), Use
             GameObject.FindWithTag("MainInventory").GetComponent<Inventory>().AddItem(Scenes.Items["MagicBaguette"], 1);
             Host.PressKey(KeyCode.I);
@@ -53,9 +54,11 @@ namespace ClunkyHero.Tests
             Assert.Equal(2f, Hero.GetComponent<CharacterHandleWeaponUp>().CurrentWeapon.GetComponentInChildren<ClunkyDamageOnTouch>().DamageMultiplier);
             Assert.Equal(20, Hero.GetComponent<CharacterHandleSecondaryWeaponClunky>().CurrentWeapon.GetComponent<ProjectileManaWeapon>()._damage);
             Assert.InRange(Hud.SpellBookTimer.fillAmount, 0.85f, 0.95f);
+            Assert.True(Hud.SpellBookTimer.gameObject.activeInHierarchy);
 
             Host.Run(60f);
             Assert.All(Icons(Hud), Assert.False);
+            Assert.False(Hud.SpellBookTimer.gameObject.activeInHierarchy);
             Assert.False(HeroHealth.Invulnerable);
             Assert.Equal(4.5f, Hero.GetComponent<CharacterHorizontalMovement>().WalkSpeed);
             Assert.Equal(-20f, Hero.GetComponent<CorgiController>().Parameters.Gravity);

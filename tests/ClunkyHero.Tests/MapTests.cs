@@ -13,9 +13,8 @@ namespace ClunkyHero.Tests
         static bool Shown(Transform parent, string child) => parent.Find(child).gameObject.activeInHierarchy;
 
         /// Opens the inventory (I), uses the item of the first slot (Space), runs a little.
-        static void UseFromInventory(string itemId)
+        static void UseFirstItem()
         {
-            Inventory.FindInventory("MainInventory").AddItem(Scenes.Items[itemId], 1);
             Host.PressKey(KeyCode.I); Host.Run(0.5f);
             Host.PressKey(KeyCode.Space); Host.Run(0.3f);
         }
@@ -29,7 +28,8 @@ namespace ClunkyHero.Tests
         public void AnAreaMapUnlocksTheInGameMapAndTheWorldMapPlacesTheHero()
         {
             Load("Village");
-            UseFromInventory("VillageMap");
+            Touch("MapItem");
+            UseFirstItem();
             Assert.True(DialogueLua.GetVariable("VillageMap").asBool);
             Assert.Equal("You have unlocked the VillageMap", GameObject.Find("WarningMapUnlocked").GetComponentInChildren<Text>().text);
 
@@ -74,7 +74,8 @@ namespace ClunkyHero.Tests
         public void ATreasureMapShowsItsTreasureAndStaysInTheInventory()
         {
             Load("Village");
-            UseFromInventory("TreasureMapWeaponGold");
+            Inventory.FindInventory("MainInventory").AddItem(Scenes.Items["TreasureMapWeaponGold"], 1);
+            UseFirstItem();
             Transform treasures = Named("TreasuresMaps").transform;
             Assert.True(treasures.Find("TreasureWeaponGold/TreasureWeaponGoldPanel").gameObject.activeInHierarchy);
             Assert.False(treasures.Find("TreasureWeaponCool/TreasureWeaponCoolPanel").gameObject.activeSelf);

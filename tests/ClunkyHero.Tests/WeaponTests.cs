@@ -19,7 +19,7 @@ namespace ClunkyHero.Tests
         {
             Load("Village", 1f);
             Inventory inventory = GameObject.FindWithTag("MainInventory").GetComponent<Inventory>();
-            inventory.AddItem(Scenes.Items["WeaponHoe"], 1);
+            Touch("WeaponItem");
             Host.PressKey(KeyCode.I);
             Host.Run(0.5f);
             Host.PressKey(KeyCode.Space);
