@@ -33,19 +33,20 @@ namespace ClunkyHero.Example
             "SkillDive", "SkillDash", "SkillBlastAttack", "SkillCling",
         };
 
-        static readonly string[] Counters = { "MoneyToAdd", "achievement.sidequests", "achievement.bonusitems", "achievement.secretareas" };
+        static readonly string[] Counters = { "MoneyToAdd", "achievement.sidequests", "achievement.bonusitems", "achievement.secretrooms" };
 
-        /// Conversations: title (also its NPC's name), Lua script, sequence.
+        /// Conversations: title (also its NPC's name), Lua script, sequence. A reward's script acts only while its quest is
+        /// not yet a success, so it is paid once.
         static readonly string[,] Conversations =
         {
             { "Luna", "SetQuestState(\"FindTheSkullOfLunasHusband\", \"active\")", "" },
-            { "Kmer", "SetQuestState(\"FindPdorSonOfKmer\", \"success\"); Variable[\"MoneyToAdd\"] = 100; "
-                + "Variable[\"achievement.sidequests\"] = Variable[\"achievement.sidequests\"] + 1; ShowRewardUI(\"RewardKmer\")", "CheckQuestsAchievement()" },
-            { "Priscilla", "SetQuestState(\"FindAFlowerForPriscilla\", \"success\"); "
-                + "Variable[\"achievement.sidequests\"] = Variable[\"achievement.sidequests\"] + 1", "ShowRewardUI(RewardPriscilla); CheckQuestsAchievement()" },
+            { "Kmer", "if Item[\"FindPdorSonOfKmer\"].State ~= \"success\" then SetQuestState(\"FindPdorSonOfKmer\", \"success\"); Variable[\"MoneyToAdd\"] = 100; "
+                + "Variable[\"achievement.sidequests\"] = Variable[\"achievement.sidequests\"] + 1; ShowRewardUI(\"RewardKmer\") end", "CheckQuestsAchievement()" },
+            { "Priscilla", "if Item[\"FindAFlowerForPriscilla\"].State ~= \"success\" then SetQuestState(\"FindAFlowerForPriscilla\", \"success\"); "
+                + "Variable[\"achievement.sidequests\"] = Variable[\"achievement.sidequests\"] + 1 end", "ShowRewardUI(RewardPriscilla); CheckQuestsAchievement()" },
             { "ArmpitShotTeacher", "", "ShowSkillUI(ArmpitShot)" },
             { "BlastAttackTeacher", "ShowSkillUI(\"BlastAttack\")", "" },
-            { "DoubleJumpTeacher", "", "SendMessage(ActivateDoubleJump,,DoubleJumpTeacher)" },
+            { "DoubleJumpTeacher", "Variable[\"SkillDoubleJump\"] = true", "SendMessage(ActivateDoubleJump,,DoubleJumpTeacher)" },
             { "Abomination", "", "SendMessage(EnterFightMode,,Abomination)" },
         };
 
@@ -205,7 +206,7 @@ namespace ClunkyHero.Example
 
             AchievementsCounter secret = Zone("SecretArea").AddComponent<AchievementsCounter>();
             secret.IsColliding = true;
-            secret.AchievementVar = "achievement.secretareas";
+            secret.AchievementVar = "achievement.secretrooms";
             secret.OptionalAchievementBool = level + "SecretArea";
             secret.AmountToAdd = 1;
             secret.HasHalfWayAchievement = true;

@@ -356,6 +356,8 @@ namespace ClunkyHero.Tests
             Host.Run(1f);
             Use("DoubleJumpTeacher");
             Assert.Equal(2, Hero.GetComponent<CharacterJump>().NumberOfJumps);
+            Load("Tower");
+            Assert.Equal(2, Hero.GetComponent<CharacterJump>().NumberOfJumps);
         }
 
         [Fact]
@@ -381,14 +383,14 @@ namespace ClunkyHero.Tests
         {
             LoadLevel();
             // the secret area counts once, the half at exactly 5, the full at exactly 10
-            DialogueLua.SetVariable("achievement.secretareas", 4);
+            DialogueLua.SetVariable("achievement.secretrooms", 4);
             Enter("SecretArea");
             Enter("SecretArea", false);
             Enter("SecretArea");
-            Assert.Equal(5, DialogueLua.GetVariable("achievement.secretareas").asInt);
+            Assert.Equal(5, DialogueLua.GetVariable("achievement.secretrooms").asInt);
             Assert.True(Achieved("SecretAreasHalf"));
             Assert.False(Achieved("SecretAreasFull"));
-            DialogueLua.SetVariable("achievement.secretareas", 9);
+            DialogueLua.SetVariable("achievement.secretrooms", 9);
             Load("Tower");
             Enter("SecretArea");
             Assert.True(Achieved("SecretAreasFull"));

@@ -193,6 +193,7 @@ namespace ClunkyHero.Tests
             ClunkyTimePlayed.SetTimePlayed(3725f);
             DialogueLua.SetVariable("percentage.completion", 42);
             DialogueLua.SetVariable("achievement.sidequests", 3);
+            Touch("SecretArea");
             Leave(() => Touch("LevelExit"), "Tower");
 
             Restart("MainMenu");
@@ -203,6 +204,7 @@ namespace ClunkyHero.Tests
             Assert.StartsWith("01h:02m:0", Named("TimePlayedData").GetComponent<Text>().text);
             Assert.Equal("42%", Named("GameCompletionData").GetComponent<Text>().text);
             Assert.Equal("3/14", Named("SideQuestsCompletedData").GetComponent<Text>().text);
+            Assert.Equal("1/26", Named("SecretRoomsDiscoveredData").GetComponent<Text>().text);
         }
     }
 }
