@@ -210,16 +210,19 @@ namespace ClunkyHero.Example
             loadSaved.MenuButton = Btn("GameOverMainMenuButton", gameOverPanel, () => SceneManager.LoadScene("MainMenu"));
 
             // popups the conversations and items show
-            Message("HPandMPrestored", gui);
-            Message("QuestItemCollected", gui);
+            Message("HPandMPrestored", gui, "Health and mana restored!");
+            Message("QuestItemCollected", gui, "Quest item collected!");
             MenuFade skills = Fade("SkillsCanvas", gui, false);
             foreach (string child in new[] { "BlurBackground", "ArmpitShot", "BlastAttack", "DoubleJump", "Dive", "Dash", "Cling" }) UI(child, skills.transform, false);
             Btn("SkillsCanvasCloseButton", skills.ObjectToActivate.transform, skills.MenuOff, skills.UnfreezePlayer);
             UI("SkillsCanvasFeedback", gui).AddComponent<MMFeedbacks>();
             MenuFade rewards = Fade("QuestsRewardsCanvas", gui, false);
-            UI("BlurBackground", rewards.transform, false);
-            foreach (string reward in Rewards) UI(reward, rewards.transform, false);
-            Btn("QuestsRewardsCloseButton", rewards.ObjectToActivate.transform, rewards.MenuOff, rewards.UnfreezePlayer);
+            Button closeRewards = Btn("QuestsRewardsCloseButton", rewards.ObjectToActivate.transform, rewards.MenuOff, rewards.UnfreezePlayer);
+            foreach (string child in new[] { "BlurBackground" }.Concat(Rewards))
+            {
+                GameObject shown = Picture(UI(child, rewards.transform, false)).gameObject;
+                closeRewards.onClick.AddListener(() => shown.SetActive(false)); // the reward shown and its blur hide with the canvas
+            }
             UI("QuestsCanvasFeedback", gui).AddComponent<MMFeedbacks>();
             ItemsPickedUi picked = UI("ItemsPickedUi", gui).AddComponent<ItemsPickedUi>();
             GameObject template = UI("ItemPickTemplate", picked.transform, false);
@@ -356,6 +359,9 @@ namespace ClunkyHero.Example
             slider._vendorDisplay = vendorDisplay;
             input.panelSliderScript = slider;
             Fill(input);
+            // as the map panel: hidden until the slider shows them (the journal refreshes on each showing); the skills
+            // panel stays active, for ConversationUnlockingSkill finds its slots with GameObject.Find
+            foreach (GameObject panel in new[] { questsPanel, bonusPanel }) panel.SetActive(false);
             return input;
         }
 
@@ -437,6 +443,8 @@ namespace ClunkyHero.Example
             travel.VillageButton = stationButtons[0];
             travel.animDuration = 1f;
             Fill(travel);
+            Txt("Text", travel.warningNoMoney.ObjectToActivate.transform).text = "You don't have enough money for this trip.";
+            Txt("Text", travel.warningAlreadyHere.ObjectToActivate.transform).text = "You are already here.";
             Btn("CloseUndergroundMapButton", panel.transform, fade.MenuOff, hidden.EnableObjects, moleLauncher.CloseUndergroundMap);
 
             MenuFade animFade = Fade("UndergroundMapAnim", gui, false);

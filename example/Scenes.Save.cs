@@ -1,7 +1,9 @@
 // The level objects that the progress save records and restores (one of each, ID 0; the skill pickup takes quest
 // item ID 1): a coin, a key, a generic item, a quest item, a skill pickup, a chest, a key-locked door, a one-time
-// enemy, the level's boss, and the two exits: "LevelExit" completes the level towards the next one in Levels,
-// "LevelEntrance" goes back to the previous one. Also the level's post-processing, whose bloom follows the quality.
+// enemy, the level's boss, and the two exits: "LevelExit" completes the level towards the next one in Levels (the
+// last one's towards the credits), "LevelEntrance" goes back to the previous one. Two more generic items: the level's
+// own area map, where it has one ("MapItem", ID 1), and a weapon ("WeaponItem", ID 2). Also the level's
+// post-processing, whose bloom follows the quality.
 using System;
 using MoreMountains.CorgiEngine;
 using MoreMountains.Feedbacks;
@@ -55,7 +57,7 @@ namespace ClunkyHero.Example
             boss.GameObjectsInactiveIfBossAlive = new[] { Obj("BossReward", null, null, false) };
 
             int i = Array.IndexOf(Levels, level);
-            Exit<ClunkyHeroFinishLevel>("LevelExit", Levels[(i + 1) % Levels.Length]);
+            Exit<ClunkyHeroFinishLevel>("LevelExit", i + 1 < Levels.Length ? Levels[i + 1] : "Credits");
             Exit<GoToLevelEntryPointWithDelay>("LevelEntrance", Levels[(i + Levels.Length - 1) % Levels.Length]);
 
             PostProcessVolume volume = Obj("PostProcessVolume").AddComponent<PostProcessVolume>();

@@ -378,15 +378,15 @@ namespace ClunkyHero.Example
             return fade;
         }
 
-        /// A hidden-until-shown message: CanvasFadeNoPause (+ ShowAndHideMessage) over a text.
-        static GameObject Message(string name, Transform parent)
+        /// A hidden-until-shown message: CanvasFadeNoPause (+ ShowAndHideMessage) over a text with its words.
+        static GameObject Message(string name, Transform parent, string words)
         {
             GameObject g = UI(name, parent);
             CanvasGroup group = g.AddComponent<CanvasGroup>();
             group.alpha = 0f;
             g.AddComponent<CanvasFadeNoPause>().canvGroup = group;
             g.AddComponent<ShowAndHideMessage>();
-            Txt("Text", g.transform);
+            Txt("Text", g.transform).text = words;
             return g;
         }
 

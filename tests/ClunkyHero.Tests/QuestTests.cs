@@ -142,25 +142,33 @@ namespace ClunkyHero.Tests
             Assert.Equal(title, Panel(i).QuestTitle.text);
         }
 
-        static void Reopen()
+        /// Opens the inventory, goes to the journal (its showing refreshes it), closes the inventory.
+        static void ReadJournal()
         {
-            Named("QuestsPanel").SetActive(false);
-            Named("QuestsPanel").SetActive(true);
+            Host.PressKey(KeyCode.I);
+            Host.Run(0.5f);
+            Click("ArrowNext", 0.3f);
+            Click("ArrowNext", 0.3f);
+            Host.PressKey(KeyCode.I);
+            Host.Run(0.5f);
         }
 
         [Fact]
         public void JournalFollowsQuestsGivenAndEndedInConversationsAndTheQuestItem()
         {
             LoadLevel();
+            ReadJournal();
             for (int i = 0; i < 16; i++) AssertPanel(i, "LockedQuest", " ");
 
             Use("Luna");
+            ReadJournal();
             AssertPanel(5, "RegularBackground", "FindTheSkullOfLunasHusband");
             Give("HusbandSkull");
-            Reopen();
+            ReadJournal();
             AssertPanel(5, "HalfWayFrame", "FindTheSkullOfLunasHusband");
 
             Use("Kmer");
+            ReadJournal();
             AssertPanel(1, "SuccessFrame", "FindPdorSonOfKmer");
         }
 
@@ -175,7 +183,7 @@ namespace ClunkyHero.Tests
 
             Use("DonpieroCandle");
             Use("BirdCage");
-            Reopen();
+            ReadJournal();
             AssertPanel(4, "HalfWayFrame", "LightACandleForDonpiero");
             AssertPanel(8, "SuccessFrame", "FreeTheBird");
 
@@ -190,6 +198,7 @@ namespace ClunkyHero.Tests
             LoadLevel();
             Assert.False(Shown("UnlitCandle"));
             Assert.False(Shown("CandleFlame"));
+            ReadJournal();
             AssertPanel(4, "SuccessFrame", "LightACandleForDonpiero");
         }
     }
@@ -323,10 +332,16 @@ namespace ClunkyHero.Tests
             Host.Run(1f);
             Assert.False(Frozen);
             Assert.False(Shown("QuestsRewardsCanvasPanel"));
+            Assert.False(Shown("RewardKmer"));
+            // paid once
+            Use("Kmer");
+            Assert.Equal(100, Money);
+            Assert.False(Shown("QuestsRewardsCanvasPanel"));
 
-            // the sequencer's reward shows for three seconds
+            // the sequencer's reward shows alone, for three seconds
             Use("Priscilla", 1f);
             Assert.True(Shown("RewardPriscilla"));
+            Assert.False(Shown("RewardKmer"));
             Assert.True(Shown("QuestsRewardsCanvasPanel"));
             Host.Run(3f);
             Assert.False(Shown("QuestsRewardsCanvasPanel"));

@@ -1,3 +1,4 @@
+using ClunkyHero.Example;
 using MoreMountains.CorgiEngine;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -38,10 +39,13 @@ namespace ClunkyHero.Tests
         }
 
         [Fact]
-        public void TheCreditsReturnToTheMainMenuAndQuitEndsTheProgram()
+        public void TheLastLevelsExitLeadsToTheCreditsThenTheMainMenuAndQuitEndsTheProgram()
         {
-            Load("Credits");
-            Host.Run(84f, 0.25f);
+            Load(Scenes.Levels[Scenes.Levels.Length - 1]);
+            Touch("LevelExit");
+            for (int i = 0; i < 600 && Active != "Credits"; i++) Host.Step();
+            Assert.Equal("Credits", Active);
+            Host.Run(84.5f, 0.25f);
             Assert.Equal("Credits", Active);
             Host.Run(1f, 0.25f);
             Assert.Equal("MainMenu", Active);
