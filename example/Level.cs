@@ -2,6 +2,8 @@
 // the HUD, the inventory screen (inventory, map, quests, skills, bonus panels), the menus and popups that the
 // scripts find by name, the mole's underground travel, and the object pools.
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using Cinemachine;
 using MoreMountains.CorgiEngine;
 using MoreMountains.Feedbacks;
@@ -212,16 +214,19 @@ namespace ClunkyHero.Example
             loadSaved.MenuButton = Btn("GameOverMainMenuButton", gameOverPanel, () => SceneManager.LoadScene("MainMenu"));
 
             // popups the conversations and items show
-            Message("HPandMPrestored", gui);
-            Message("QuestItemCollected", gui);
+            Message("HPandMPrestored", gui, "Health and mana restored!");
+            Message("QuestItemCollected", gui, "Quest item collected!");
             MenuFade skills = Fade("SkillsCanvas", gui, false);
             foreach (string child in new[] { "BlurBackground", "ArmpitShot", "BlastAttack", "DoubleJump", "Dive", "Dash", "Cling" }) UI(child, skills.transform, false);
             Btn("SkillsCanvasCloseButton", skills.ObjectToActivate.transform, skills.MenuOff, skills.UnfreezePlayer);
             UI("SkillsCanvasFeedback", gui).AddComponent<MMFeedbacks>();
             MenuFade rewards = Fade("QuestsRewardsCanvas", gui, false);
-            UI("BlurBackground", rewards.transform, false);
-            foreach (string reward in Rewards) UI(reward, rewards.transform, false);
-            Btn("QuestsRewardsCloseButton", rewards.ObjectToActivate.transform, rewards.MenuOff, rewards.UnfreezePlayer);
+            Button closeRewards = Btn("QuestsRewardsCloseButton", rewards.ObjectToActivate.transform, rewards.MenuOff, rewards.UnfreezePlayer);
+            foreach (string child in new[] { "BlurBackground" }.Concat(Rewards))
+            {
+                GameObject shown = Picture(UI(child, rewards.transform, false)).gameObject;
+                closeRewards.onClick.AddListener(() => shown.SetActive(false)); // the reward shown and its blur hide with the canvas
+            }
             UI("QuestsCanvasFeedback", gui).AddComponent<MMFeedbacks>();
             ItemsPickedUi picked = UI("ItemsPickedUi", gui).AddComponent<ItemsPickedUi>();
             GameObject template = UI("ItemPickTemplate", picked.transform, false);
@@ -230,7 +235,8 @@ namespace ClunkyHero.Example
             picked.ItemPickTemplate = template;
             picked.VerticalGroupContainer = UI("ItemsPickedList", picked.transform).transform;
             picked.TimeToDisappear = 3f;
-            Fill(UI("TreasuresMaps", gui).AddComponent<TreasuresMaps>());
+            TreasuresMaps treasures = Fill(UI("TreasuresMaps", gui).AddComponent<TreasuresMaps>());
+            foreach (FieldInfo f in typeof(TreasuresMaps).GetFields()) Picture(((MenuFade)f.GetValue(treasures)).ObjectToActivate);
 
             ClunkyHeroInventoryInputManager input = InventoryScreen(gui, hud.transform);
             InGameMap inGameMap = UI("InGameMap", gui).AddComponent<InGameMap>();
@@ -290,7 +296,8 @@ namespace ClunkyHero.Example
 
             // panel 2: the world map (MapEntireWorld) over the area maps
             GameObject mapPanel = MapCanvas("MapPanel", container.transform).gameObject;
-            Fill(UI("WorldMap", mapPanel.transform).AddComponent<MapEntireWorld>());
+            MapEntireWorld world = Fill(UI("WorldMap", mapPanel.transform).AddComponent<MapEntireWorld>());
+            foreach (FieldInfo f in typeof(MapEntireWorld).GetFields()) Picture((GameObject)f.GetValue(world));
             mapPanel.SetActive(false); // PanelsSlider shows it; MapEntireWorld redraws the world map on each showing
 
             // panel 3: the quest journal
@@ -356,15 +363,18 @@ namespace ClunkyHero.Example
             slider._vendorDisplay = vendorDisplay;
             input.panelSliderScript = slider;
             Fill(input);
+            // as the map panel: hidden until the slider shows them (the journal refreshes on each showing); the skills
+            // panel stays active, for ConversationUnlockingSkill finds its slots with GameObject.Find
+            foreach (GameObject panel in new[] { questsPanel, bonusPanel }) panel.SetActive(false);
             return input;
         }
 
-        /// A map canvas: "MapUnavailable" shown, a hidden "Map_<area>" for each area.
+        /// A map canvas: "MapUnavailable" shown, a hidden "Map_<area>" for each area, each its picture.
         static CanvasGroup MapCanvas(string name, Transform parent)
         {
             GameObject canvas = UI(name, parent);
-            UI("MapUnavailable", canvas.transform);
-            foreach (string area in MapAreas) UI("Map_" + area, canvas.transform, false);
+            Picture(UI("MapUnavailable", canvas.transform));
+            foreach (string area in MapAreas) Picture(UI("Map_" + area, canvas.transform, false));
             return canvas.AddComponent<CanvasGroup>();
         }
 
@@ -437,6 +447,8 @@ namespace ClunkyHero.Example
             travel.VillageButton = stationButtons[0];
             travel.animDuration = 1f;
             Fill(travel);
+            Txt("Text", travel.warningNoMoney.ObjectToActivate.transform).text = "You don't have enough money for this trip.";
+            Txt("Text", travel.warningAlreadyHere.ObjectToActivate.transform).text = "You are already here.";
             Btn("CloseUndergroundMapButton", panel.transform, fade.MenuOff, hidden.EnableObjects, moleLauncher.CloseUndergroundMap);
 
             MenuFade animFade = Fade("UndergroundMapAnim", gui, false);
