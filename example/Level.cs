@@ -363,9 +363,8 @@ namespace ClunkyHero.Example
             slider._vendorDisplay = vendorDisplay;
             input.panelSliderScript = slider;
             Fill(input);
-            // as the map panel: hidden until the slider shows them (the journal refreshes on each showing); the skills
-            // panel stays active, for ConversationUnlockingSkill finds its slots with GameObject.Find
-            foreach (GameObject panel in new[] { questsPanel, bonusPanel }) panel.SetActive(false);
+            // as the map panel: hidden until the slider shows them (the journal refreshes on each showing)
+            foreach (GameObject panel in new[] { questsPanel, skillsPanel, bonusPanel }) panel.SetActive(false);
             return input;
         }
 

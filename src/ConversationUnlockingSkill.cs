@@ -2,6 +2,7 @@ using UnityEngine;
 using MoreMountains.Tools;
 using MoreMountains.Feedbacks;
 using MoreMountains.CorgiEngine;
+using MoreMountains.InventoryEngine;
 using PixelCrushers.DialogueSystem;
 
 
@@ -26,11 +27,12 @@ public class ConversationUnlockingSkill : MonoBehaviour
 
         public void ShowSkillUI(string Skill)
 	{
-		// GameObject.Find only sees active objects, so if any of these four is missing or
-		// inactive, the call throws before anything is unlocked.
+		// GameObject.Find only sees active objects, so if either canvas is missing or inactive,
+		// the call throws before anything is unlocked. The skill slots are taken from the panels
+		// slider, since the skills panel is inactive whenever it is not shown.
 		MenuFade SkillUI = GameObject.Find("SkillsCanvas").GetComponent<MenuFade>();
-		CanvasGroup Skill02 = GameObject.Find("Skill02").GetComponent<CanvasGroup>();
-		CanvasGroup Skill05 = GameObject.Find("Skill05").GetComponent<CanvasGroup>();
+		CanvasGroup Skill02 = FindObjectOfType<PanelsSlider>().Skill02;
+		CanvasGroup Skill05 = FindObjectOfType<PanelsSlider>().Skill05;
 		MMFeedbacks Feedback = GameObject.Find("SkillsCanvasFeedback").GetComponent<MMFeedbacks>();
         if (Skill == "ArmpitShot")
             {

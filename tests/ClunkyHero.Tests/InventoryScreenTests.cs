@@ -61,8 +61,7 @@ namespace ClunkyHero.Tests
 
             Key(KeyCode.I);
             Assert.True(Screen.InventoryOpen);
-            Assert.False(Named("QuestsPanel").activeSelf);
-            Assert.False(Named("BonusPanel").activeSelf);
+            Assert.All(new[] { "QuestsPanel", "SkillsPanel", "BonusPanel" }, panel => Assert.False(Named(panel).activeSelf));
             Assert.Equal(CharacterStates.CharacterConditions.Frozen, hero.ConditionState.CurrentState);
             Assert.Equal(0f, hero.CharacterAnimator.speed);
             Assert.False(hero.GetComponent<CharacterButtonActivation>().enabled);

@@ -172,7 +172,6 @@ namespace ClunkyHero.Tests
         public void AConversationEndingWhileTheJournalIsHiddenLeavesItToRefreshWhenShown()
         {
             LoadLevel();
-            Named("QuestsPanel").SetActive(false);
             Use("Luna");
             Assert.DoesNotContain(Host.Log, l => l.StartsWith("[exception]"));
             Named("QuestsPanel").SetActive(true);
