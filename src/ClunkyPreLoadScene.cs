@@ -22,6 +22,9 @@ public class ClunkyPreLoadScene : MonoBehaviour
 
     public void ActivateScene(string SceneObjToActivate)
     {
-        GameObject.Find(SceneObjToActivate).SetActive(true);
+        // GameObject.Find sees only active objects, so the hidden part is looked up among the loaded scenes' roots.
+        for (int i = 0; i < SceneManager.sceneCount; i++)
+            foreach (GameObject root in SceneManager.GetSceneAt(i).GetRootGameObjects())
+                if (root.name == SceneObjToActivate) root.SetActive(true);
     }
 }
