@@ -1,4 +1,4 @@
-// Stand-in for MoreMountains.Feedbacks (MMFeedbacks and its inspector attribute), not that library.
+// Stand-in for MoreMountains.Feedbacks (MMFeedbacks, its feedbacks and its inspector attribute), not that library.
 using System;
 using UnityEngine;
 
@@ -25,6 +25,26 @@ namespace MoreMountains.Feedbacks
             if (!isActiveAndEnabled) return;
             _startTime = Time.unscaledTime;
             _playing = true;
+            foreach (MMFeedback feedback in GetComponents<MMFeedback>()) if (feedback.enabled) feedback.Play(position, feedbacksIntensity);
+        }
+    }
+
+    // One feedback of the MMFeedbacks on its object, played with them.
+    public abstract class MMFeedback : MonoBehaviour
+    {
+        public abstract void Play(Vector3 position, float feedbacksIntensity);
+    }
+
+    // Sends a camera zoom event (to the zoom components listening on Channel).
+    public class MMFeedbackCameraZoom : MMFeedback
+    {
+        public int Channel;
+        public MMCameraZoomModes ZoomMode;
+        public float ZoomOrtoSize, ZoomTransitionDuration, ZoomDuration;
+
+        public override void Play(Vector3 position, float feedbacksIntensity)
+        {
+            MMCameraZoomEvent.Trigger(ZoomMode, ZoomOrtoSize, ZoomTransitionDuration, ZoomDuration, Channel);
         }
     }
 
