@@ -1,8 +1,9 @@
-// The parts of the scenes for the pause, the enemy AI, the camera and the audio (jobs 20, 22, 23, 24): in the main
-// menu its music and button clicks; in the level the pause watchers and the pause overlay, the camera rig (the
-// Corgi camera controller, zooms, a cave camera and its zone, the background and a parallax layer, a light that
-// follows the hero), the music, the ambience and the footsteps, and two enemies: "SkinnyTroll", who fights once
-// his conversation ends, and "FatBat", who spits and screeches at the hero.
+// The parts of the scenes for the pause, the scene flow, the enemy AI, the camera and the audio (jobs 20 to 24): in
+// the main menu its music and button clicks; in the level the pause watchers and the pause overlay, the camera rig
+// (the Corgi camera controller, a zoom zone, a cave camera and its zone, the background and a parallax layer, a light
+// that follows the hero), the music, the ambience and the footsteps, a bell whose ring zooms the camera, the house
+// whose interior is an additive scene ("House"), the exit's preloading, and two enemies: "SkinnyTroll", who fights
+// once his conversation ends, and "FatBat", who spits and screeches at the hero.
 using Cinemachine;
 using MoreMountains.CorgiEngine;
 using MoreMountains.Feedbacks;
@@ -11,6 +12,7 @@ using MoreMountains.Tools;
 using PixelCrushers.DialogueSystem;
 using PixelCrushers.DialogueSystem.CorgiEngineSupport;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 using UnityStandardAssets.Utility;
 
@@ -18,14 +20,22 @@ namespace ClunkyHero.Example
 {
     public static partial class Scenes
     {
-        public const string TrollConversation = "SkinnyTroll";
+        public const string TrollConversation = "SkinnyTroll", HouseScene = "House";
 
-        /// The troll's conversation: at its end he fights, and the music turns to the fight theme.
+        /// The troll's conversation: at its end he fights and roars, the hero is scared, and the music turns to the
+        /// fight theme.
         static void FlowConversations(DialogueDatabase database)
         {
             var talk = new Conversation { Title = TrollConversation };
-            talk.dialogueEntries.Add(new DialogueEntry { Sequence = "SendMessage(EnterFightMode,,SkinnyTroll); SendMessage(StartCrossFadeTo2,,Music)" });
+            talk.dialogueEntries.Add(new DialogueEntry { Sequence = "SendMessage(EnterFightMode,,SkinnyTroll); SendMessage(StartCrossFadeTo2,,Music); "
+                + "SendMessage(PlayAnimTrigger,,SkinnyTroll); SendMessage(SetAnimatorParameterTrue,Scared,SkinnyTroll)" });
             database.conversations.Add(talk);
+        }
+
+        /// The house's interior, an additive part of the levels: its root stays hidden until the house's door shows it.
+        public static void House()
+        {
+            Obj("HouseInterior", null, null, false).AddComponent<SpriteRenderer>().sprite = Placeholder("HouseInterior");
         }
 
         /// The menu's music, and a click sound on every button.
@@ -68,6 +78,15 @@ namespace ClunkyHero.Example
             zoom.changeCameraTarget = true;
             zoom.newTarget = Obj("ZoomTarget").transform;
             zoom.newTarget.position = new Vector3(20f, 3f, 0f);
+            // the zoom zone: while the hero is in it the view widens towards the target, a step each frame (ZoomIn),
+            // and once he has left it narrows back (ZoomOut)
+            ButtonActivated zoomZone = Zone("ZoomZone").AddComponent<ButtonActivated>();
+            zoomZone.transform.position = new Vector3(20f, 0f, 0f);
+            zoomZone.AutoActivation = true;
+            GameObject zoomingIn = StayCounter("ZoomingIn", zoomZone.transform, false, 1, zoom.ZoomIn).gameObject;
+            GameObject zoomingOut = StayCounter("ZoomingOut", zoomZone.transform, false, 1, zoom.ZoomOut).gameObject;
+            zoomZone.OnActivation = Actions(() => zoomingOut.SetActive(false), () => zoomingIn.SetActive(true));
+            zoomZone.OnExit = Actions(() => zoomingIn.SetActive(false), () => zoomingOut.SetActive(true));
             CinemachineVirtualCamera caveCamera = Obj("CM vcamCave").AddComponent<CinemachineVirtualCamera>();
             caveCamera.Priority = 0;
             caveCamera.transform.position = new Vector3(-30f, -5f, -10f);
@@ -112,6 +131,12 @@ namespace ClunkyHero.Example
             bell.MustBePlayer = true;
             bell.FeedbackToPlay = Obj("BellFeedback", bell.transform).AddComponent<MMFeedbacks>();
             bell.FeedbackToPlay.Duration = 1f;
+            // its ring zooms the camera in for a moment (MMCinemachineZoomOrto on the virtual camera)
+            MMFeedbackCameraZoom ringZoom = bell.FeedbackToPlay.gameObject.AddComponent<MMFeedbackCameraZoom>();
+            ringZoom.ZoomMode = MMCameraZoomModes.For;
+            ringZoom.ZoomOrtoSize = 4f;
+            ringZoom.ZoomTransitionDuration = 0.2f;
+            ringZoom.ZoomDuration = 0.5f;
 
             // the cave: its own camera, not following the hero, and the river fading out while the hero is in there
             ButtonActivated cave = Zone("CaveCameraZone").AddComponent<ButtonActivated>();
@@ -125,8 +150,41 @@ namespace ClunkyHero.Example
             cave.OnActivation = Actions(change.GoingIn, riverFader.StartFadeOut);
             cave.OnExit = Actions(change.GoingOut, riverFader.StartFadeIn);
 
+            // the house: its interior is loaded when the hero comes into the yard, shown a moment after he opens the
+            // door (which holds him meanwhile), and removed when he leaves the yard
+            ButtonActivated yard = Zone("HouseYard").AddComponent<ButtonActivated>();
+            yard.AutoActivation = true;
+            ClunkyPreLoadScene interior = yard.gameObject.AddComponent<ClunkyPreLoadScene>();
+            yard.OnActivation = Actions(() => interior.LoadAdditiveScene(HouseScene));
+            yard.OnExit = Actions(() => interior.RemoveAdditiveScene("HouseInterior"));
+            ButtonActivated door = Zone("HouseDoor", yard.transform).AddComponent<ButtonActivated>();
+            ClunkyHeroDisableInputDetection hold = door.gameObject.AddComponent<ClunkyHeroDisableInputDetection>();
+            ClunkyHeroLateEvent opened = door.gameObject.AddComponent<ClunkyHeroLateEvent>();
+            opened.DelayForTheEvent = 1f;
+            opened.EventToStart = Actions(() => interior.ActivateScene("HouseInterior"), hold.EnableInputDetection);
+            door.OnActivation = Actions(hold.DisableInputDetection, opened.StartTheEvent);
+
+            // the exit, with preloading on; the level has other ways out, so it preloads nothing at the start
+            // (MultiplePreload): a load held back for this exit would stop every other scene change
+            GoToLevelEntryPointWithDelay exit = FindAny("LevelExit").GetComponent<GoToLevelEntryPointWithDelay>();
+            exit.PreloadActive = exit.MultiplePreload = true;
+
             Troll(hero);
             Bat(hero);
+            AnimCharacters(); // once the gun enemy is placed
+        }
+
+        /// A counter on a new object that counts to 1: while the object is active and the count reached, its stay
+        /// actions run the action every frame.
+        static CounterTrigger StayCounter(string name, Transform parent, bool active, int startingCount, UnityAction action)
+        {
+            CounterTrigger counter = Obj(name, parent, null, active).AddComponent<CounterTrigger>();
+            counter.StartingCount = startingCount;
+            counter.CountToActivate = 1;
+            counter.ActivateActions = new UnityEvent();
+            counter.DeactivateActions = new UnityEvent();
+            counter.StayActions = Actions(action);
+            return counter;
         }
 
         /// The troll: harmless and still until his conversation ends (EnemyActiveAfterConversation); then he runs
@@ -148,6 +206,10 @@ namespace ClunkyHero.Example
             brain.States.Add(AiState("Idle", AiDistance(troll, AIDecisionDistanceToTargetBetween.ComparisonModes.LowerThan, 6f), "Chase", calm));
             brain.States.Add(AiState("Chase", AiDistance(troll, AIDecisionDistanceToTargetBetween.ComparisonModes.GreatherThan, 8f), "Idle",
                 troll.gameObject.AddComponent<AIActionRunTowardsTarget>(), alert));
+            ClunkyHeroPlayAnimTrigger roar = troll.gameObject.AddComponent<ClunkyHeroPlayAnimTrigger>();
+            roar.Animator = troll.CharacterAnimator;
+            roar.AnimTrigger = "Roar";
+            troll.gameObject.AddComponent<ClunkyTriggerPlayerAnimParameter>();
             NonSpawnableEnemies once = troll.gameObject.AddComponent<NonSpawnableEnemies>();
             once.NonSpawningEnemyID = 1;
             health.OnDeath += once.Defeated;

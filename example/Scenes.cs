@@ -85,6 +85,7 @@ namespace ClunkyHero.Example
                 Host.RegisterScene(name, () => Level(name));
             }
             Host.RegisterScene("Credits", Credits);
+            Host.RegisterScene(HouseScene, House);
         }
 
         // ------------------------------------------------------------------ scenes without the hero
