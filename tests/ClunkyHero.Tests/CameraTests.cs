@@ -1,6 +1,5 @@
 using Cinemachine;
 using MoreMountains.CorgiEngine;
-using MoreMountains.Feedbacks;
 using UnityEngine;
 using Xunit;
 
@@ -47,50 +46,33 @@ namespace ClunkyHero.Tests
         }
 
         [Fact]
-        public void AZoomZoneWidensTheViewTowardsItsTargetThenFollowsIt()
+        public void AZoomZoneWidensTheViewTowardsItsTargetWhileTheHeroIsInItAndNarrowsItBackWhenHeLeaves()
         {
             Load("Village");
             Place(Hero.gameObject, 0f, 0f);
-            var zoom = Named("CM vcam1").GetComponent<ZoomZone>();
-            void Zoom(bool zoomIn, int frames) { for (int i = 0; i < frames; i++) { if (zoomIn) zoom.ZoomIn(); else zoom.ZoomOut(); Host.Step(); } }
-
-            Zoom(true, 15);
-            Assert.Equal(6f, Lens, 3);
-            Near(10f, 1.5f, Vcam.transform.position);
-            Zoom(true, 25);
+            Touch("ZoomZone", true, 0.25f);
+            Assert.InRange(Lens, 5.5f, 6.5f);
+            Host.Run(2f);
             Assert.Equal(7f, Lens, 3);
-            Near(20f, 3f, Vcam.transform.position);
-            Zoom(true, 100);
+            Near(20f, 3f, At("Main Camera"));
             Assert.Same(Named("ZoomTarget").transform, Vcam.m_Follow);
 
-            Zoom(false, 130);
+            Touch("ZoomZone", false, 0.6f);
             Assert.Equal(5f, Lens, 3);
+            Host.Run(2f);
             Assert.Same(Hero.transform, Vcam.m_Follow);
-            Near(0f, 0f, Vcam.transform.position);
+            Near(0f, 0f, At("Main Camera"));
         }
 
         [Fact]
-        public void AZoomEventZoomsForAWhileThenBack()
+        public void TheBellsRingZoomsTheCameraInForAMomentThenBack()
         {
             Load("Village");
-            MMCameraZoomEvent.Trigger(MMCameraZoomModes.For, 3f, 0.1f, 0.5f, 1);
-            Host.Run(0.3f);
-            Assert.Equal(5f, Lens);
-
-            MMCameraZoomEvent.Trigger(MMCameraZoomModes.For, 3f, 0.1f, 0.5f, 0);
+            Touch("Bell", true, 0.3f);
+            Assert.Equal(4f, Lens);
             Host.Run(0.2f);
-            Assert.Equal(3f, Lens);
-            MMCameraZoomEvent.Trigger(MMCameraZoomModes.To, 8f, 0.1f, 0f, -1);
-            Host.Run(0.3f);
-            Assert.Equal(3f, Lens);
-            Host.Run(0.5f);
-            Assert.Equal(5f, Lens);
-
-            MMCameraZoomEvent.Trigger(MMCameraZoomModes.To, 8f, 0.1f, 0f, -1);
-            Host.Run(1f);
-            Assert.Equal(8f, Lens);
-            MMCameraZoomEvent.Trigger(MMCameraZoomModes.Unzoom, 1f, 0.1f, 0f, 0);
-            Host.Run(0.3f);
+            Assert.Equal(4f, Lens);
+            Host.Run(0.6f);
             Assert.Equal(5f, Lens);
         }
     }

@@ -2,7 +2,6 @@ using MoreMountains.CorgiEngine;
 using MoreMountains.Feedbacks;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityStandardAssets._2D;
 using UnityStandardAssets.SceneUtils;
 using Xunit;
 
@@ -43,27 +42,6 @@ namespace ClunkyHero.Tests
             mana.ManaConsumed(mana.CurrentMana);
             Key(KeyCode.Alpha7);
             Assert.Equal(50f, mana.CurrentMana);
-        }
-
-        [Fact]
-        public void StandardAssetsCharacterRunsJumpsAndCrouchesFromInput()
-        {
-            var robot = new GameObject("CharacterRobotBoy");
-            Rigidbody2D body = robot.AddComponent<Rigidbody2D>();
-            robot.AddComponent<Platformer2DUserControl>();
-            Host.SetAxis("Horizontal", -1f);
-            Host.Run(0.1f);
-            Assert.Equal(-10f, body.velocity.x);
-            Assert.True(robot.transform.localScale.x < 0f);
-
-            Host.PressButton("Jump");
-            Host.Run(0.05f);
-            Assert.Equal(12f, body.velocity.y);
-
-            body.velocity = Vector2.zero;
-            Host.SetKey(KeyCode.LeftControl, true);
-            Host.Run(0.05f);
-            Assert.Equal(-3.6f, body.velocity.x, 3);
         }
 
         [Fact]

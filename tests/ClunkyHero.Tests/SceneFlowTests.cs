@@ -1,4 +1,4 @@
-using MoreMountains.CorgiEngine;
+using ClunkyHero.Example;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -52,22 +52,22 @@ namespace ClunkyHero.Tests
         }
 
         [Fact]
-        public void AnAdditiveSceneIsLoadedOnceAndItsObjectsComeAndGo()
+        public void TheHousesInteriorIsLoadedNearItShownThroughItsDoorAndRemovedOnLeaving()
         {
-            Host.RegisterScene("Annex", () => new GameObject("AnnexRoot"));
             Load("Village");
-            var preload = new GameObject("Preloader").AddComponent<ClunkyPreLoadScene>();
-            preload.LoadAdditiveScene("Annex");
-            preload.LoadAdditiveScene("Annex");
-            Host.Step();
+            Touch("HouseYard");
             Assert.Equal("Village", Active);
-            Assert.Single(SceneManager.GetSceneByName("Annex").GetRootGameObjects());
-            Assert.NotNull(GameObject.Find("Rufus"));
+            GameObject interior = Named("HouseInterior");
+            Assert.False(interior.activeSelf);
 
-            preload.RemoveAdditiveScene("AnnexRoot");
-            Host.Step();
-            Assert.Null(GameObject.Find("AnnexRoot"));
-            Assert.True(SceneManager.GetSceneByName("Annex").isLoaded);
+            Interact("HouseDoor", 1.3f);
+            Assert.True(interior.activeSelf);
+            Touch("HouseYard", false);
+            Assert.Null(Named("HouseInterior"));
+            // the scene itself stays loaded, so coming back loads no second interior
+            Touch("HouseYard");
+            Assert.True(SceneManager.GetSceneByName(Scenes.HouseScene).isLoaded);
+            Assert.Null(Named("HouseInterior"));
         }
     }
 }

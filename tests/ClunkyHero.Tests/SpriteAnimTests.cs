@@ -1,5 +1,4 @@
 using MoreMountains.CorgiEngine;
-using PixelCrushers.DialogueSystem.CorgiEngineSupport;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -121,35 +120,20 @@ namespace ClunkyHero.Tests
             animator.gameObject.SendMessage("UnlockDiveLoop");
             Assert.False(animator.GetBool("DiveLoopLocked"));
 
-            // events of a cutscene object
-            var cutscene = new GameObject("Cutscene");
-            ClunkyTriggerPlayerAnimParameter parameter = cutscene.AddComponent<ClunkyTriggerPlayerAnimParameter>();
-            parameter.SetAnimatorParameterTrue("Cheer");
-            Assert.True(animator.GetBool("Cheer"));
-            parameter.SetAnimatorParameterFalse("Cheer");
-            Assert.False(animator.GetBool("Cheer"));
-            ClunkyHeroPlayAnimTrigger play = cutscene.AddComponent<ClunkyHeroPlayAnimTrigger>();
-            play.Animator = animator;
-            play.AnimTrigger = "Surprised";
-            play.PlayAnimTrigger();
-            Assert.True(animator.GetBool("Surprised"));
+            // the troll's conversation: he roars and the hero is scared
+            Touch("SkinnyTrollTalk");
+            Assert.True(Named("SkinnyTrollModel").GetComponent<Animator>().GetBool("Roar"));
+            Assert.True(animator.GetBool("Scared"));
         }
 
         [Fact]
         public void CompanionsMirrorTheHerosAnimator()
         {
             Load("Village");
-            var companion = new GameObject("Companion");
-            Animator mirrored = companion.AddComponent<Animator>();
-            companion.AddComponent<FollowPlayerAnimator>();
-            FollowPlayerAnimatorNested nested = new GameObject("NestedCompanion").AddComponent<FollowPlayerAnimatorNested>();
-            nested.myAnimator = new GameObject("NestedModel").AddComponent<Animator>();
-            nested.otherAnimator = HeroAnimator;
-
             Host.SetAxis("Player1_Horizontal", 1f);
             Host.Run(0.3f);
             Assert.True(HeroAnimator.GetBool("Walking"));
-            foreach (Animator a in new[] { mirrored, nested.myAnimator })
+            foreach (Animator a in new[] { Named("HeroShadow").GetComponent<Animator>(), Named("HeroReflection").GetComponent<Animator>() })
             {
                 Assert.True(a.GetBool("Walking"));
                 Assert.Equal(HeroAnimator.GetFloat("Speed"), a.GetFloat("Speed"));
@@ -160,30 +144,25 @@ namespace ClunkyHero.Tests
         public void ChildrenFollowTheWayTheirCharacterFaces()
         {
             Load("Village");
-            ChangeAreaEffectorAngleOnFlip blast = new GameObject("FartBlast").AddComponent<ChangeAreaEffectorAngleOnFlip>();
-            blast.ObjectToCheckFlipState = HeroAnimator.gameObject;
-            blast.AreaEffectorRight = new GameObject("EffectorRight");
-            blast.AreaEffectorLeft = new GameObject("EffectorLeft");
-            var npc = new GameObject("Npc");
-            Character character = npc.AddComponent<Character>();
-            var bark = new GameObject("BarkUI");
-            bark.transform.SetParent(npc.transform, false);
-            bark.transform.localScale = new Vector3(2f, 2f, 1f);
-            bark.AddComponent<MatchCharacterDirection>();
+            GameObject right = Named("AreaEffectorRight"), left = Named("AreaEffectorLeft");
+            Transform enemy = Named("Enemy").transform, bark = Named("EnemyBarkUI").transform;
 
+            // the hero walks left past the gun enemy, which turns to him
+            Hero.transform.position = enemy.position + new Vector3(-2f, 0f, 0f);
             Host.SetAxis("Player1_Horizontal", -1f);
-            character.Face(Character.FacingDirections.Left);
             Host.Run(0.2f);
-            Assert.True(blast.AreaEffectorLeft.activeSelf);
-            Assert.False(blast.AreaEffectorRight.activeSelf);
-            Assert.Equal(-2f, bark.transform.localScale.x);
+            Assert.True(left.activeSelf);
+            Assert.False(right.activeSelf);
+            Assert.Equal(-1f, enemy.localScale.x);
+            Assert.Equal(-1f, bark.localScale.x);
 
             Host.SetAxis("Player1_Horizontal", 1f);
-            character.Face(Character.FacingDirections.Right);
             Host.Run(0.2f);
-            Assert.True(blast.AreaEffectorRight.activeSelf);
-            Assert.False(blast.AreaEffectorLeft.activeSelf);
-            Assert.Equal(2f, bark.transform.localScale.x);
+            Assert.True(right.activeSelf);
+            Assert.False(left.activeSelf);
+            Host.Run(1f);
+            Assert.Equal(1f, enemy.localScale.x);
+            Assert.Equal(1f, bark.localScale.x);
         }
 
         [Fact]
@@ -225,32 +204,33 @@ namespace ClunkyHero.Tests
         [Fact]
         public void SpriteSwapsShowTheChosenSprites()
         {
-            // pad / keyboard prompts: one sprite each, or the first for all when there are fewer sprites
-            SpritesChanger changer = new GameObject("Prompts").AddComponent<SpritesChanger>();
-            changer.ImagesToChange = new[] { new GameObject("A").AddComponent<Image>(), new GameObject("B").AddComponent<Image>() };
-            changer.SpritesA = new[] { new Sprite { name = "KeyJ" }, new Sprite { name = "KeyK" } };
-            changer.SpritesB = new[] { new Sprite { name = "PadX" } };
-            changer.SetSpritesA();
-            Assert.Equal(new[] { "KeyJ", "KeyK" }, new[] { changer.ImagesToChange[0].sprite.name, changer.ImagesToChange[1].sprite.name });
-            changer.SetSpritesB();
-            Assert.Equal(new[] { "PadX", "PadX" }, new[] { changer.ImagesToChange[0].sprite.name, changer.ImagesToChange[1].sprite.name });
+            // the pause screen's prompts, as pad buttons or keyboard keys
+            Load("Village");
+            Host.PressButton("Player1_Pause");
+            Host.Run(0.3f);
+            Click("PadPromptsButton");
+            Assert.Equal("PadShoot", Named("PromptShoot").GetComponent<Image>().sprite.name);
+            Click("KeyboardPromptsButton");
+            Assert.Equal("KeyboardShoot", Named("PromptShoot").GetComponent<Image>().sprite.name);
+            Host.PressButton("Player1_Pause");
+            Host.Run(0.3f);
 
-            // a 4x4 sheet, first row, 4 frames at 10 fps: each call shows the frame of the time
-            var sheet = new GameObject("Sheet");
-            sheet.AddComponent<SpriteRenderer>().sharedMaterial = new Material(new Shader()) { name = "Sheet" };
-            SpriteSheet animation = sheet.AddComponent<SpriteSheet>();
-            Host.Step();
-            var offsets = new System.Collections.Generic.HashSet<float>();
+            // the campfire's 4x4 sheet, first row, 4 frames at 10 fps, plays while the hero is near
+            Material fire = Named("Campfire").GetComponent<Renderer>().material;
+            Touch("Campfire");
+            var offsets = new System.Collections.Generic.SortedSet<float>();
             for (int i = 0; i < 8; i++)
             {
-                animation.StartAnimation();
-                Material material = sheet.GetComponent<Renderer>().material;
-                Assert.Equal(new Vector2(0.25f, 0.25f), material.GetTextureScale("_MainTex"));
-                Assert.Equal(0.75f, material.GetTextureOffset("_MainTex").y);
-                offsets.Add(material.GetTextureOffset("_MainTex").x);
+                Assert.Equal(new Vector2(0.25f, 0.25f), fire.GetTextureScale("_MainTex"));
+                Assert.Equal(0.75f, fire.GetTextureOffset("_MainTex").y);
+                offsets.Add(fire.GetTextureOffset("_MainTex").x);
                 Host.Run(0.1f);
             }
-            Assert.Equal(new[] { 0f, 0.25f, 0.5f, 0.75f }, new System.Collections.Generic.SortedSet<float>(offsets));
+            Assert.Equal(new[] { 0f, 0.25f, 0.5f, 0.75f }, offsets);
+            Touch("Campfire", false);
+            Vector2 left = fire.GetTextureOffset("_MainTex");
+            Host.Run(0.3f);
+            Assert.Equal(left, fire.GetTextureOffset("_MainTex"));
         }
     }
 }

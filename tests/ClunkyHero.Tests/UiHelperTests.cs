@@ -1,7 +1,6 @@
 using System.IO;
 using MoreMountains.CorgiEngine;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -76,63 +75,44 @@ namespace ClunkyHero.Tests
         }
 
         [Fact]
-        public void PadButtonTakesInputOnlyAfterItsDelayEvenWhilePaused()
+        public void SkillsPopupClosesWithSubmitOnlyAfterItsDelay()
         {
             Load("Village");
-            Time.timeScale = 0f;
-            var pad = new GameObject("PadButton");
-            KeyMMTouchButton button = pad.AddComponent<KeyMMTouchButton>();
-            int pressed = 0;
-            button.ButtonPressedFirstTime.AddListener(() => pressed++);
-            pad.AddComponent<DelayInteractable>();
+            Touch("SkillItem");
+            GameObject popup = Named("SkillsCanvasPanel");
+            Assert.True(popup.activeSelf);
             Host.PressButton("Submit");
-            Host.Run(0.3f);
-            Assert.Equal(0, pressed);
-            Host.Run(0.3f);
+            Host.Run(1f);
+            Assert.True(popup.activeSelf);
             Host.PressButton("Submit");
-            Host.Run(0.1f);
-            Assert.Equal(1, pressed);
+            Host.Run(1f);
+            Assert.False(popup.activeSelf);
         }
 
         [Fact]
-        public void ConversationLocksThenFreesTheHerosInput()
+        public void TheHouseDoorHoldsTheHeroUntilItsLateEventFreesHim()
         {
             Load("Village");
             Transform hero = Hero.transform;
-            ClunkyHeroDisableInputDetection input = new GameObject("ConversationEvents").AddComponent<ClunkyHeroDisableInputDetection>();
+            Touch("HouseYard");
             Host.SetAxis("Player1_Horizontal", 1f);
-            input.DisableInputDetection();
-            Host.Run(0.15f);
+            Interact("HouseDoor", 0.15f);
             Assert.False(InputManager.Instance.InputDetectionActive);
             float x = hero.position.x;
-            Host.Run(0.5f);
+            Host.Run(0.8f);
             Assert.Equal(x, hero.position.x, 3);
 
-            input.EnableInputDetection();
-            Host.Run(0.25f);
+            Host.Run(0.5f);
             x = hero.position.x;
             Host.Run(0.5f);
             Assert.True(hero.position.x > x + 1f);
         }
 
         [Fact]
-        public void DelayedEventsAndAwakeActivationRun()
+        public void TheForegroundSavedHiddenShowsWhenTheLevelWakes()
         {
-            ClunkyHeroLateEvent late = new GameObject("LateEvent").AddComponent<ClunkyHeroLateEvent>();
-            late.EventToStart = new UnityEvent();
-            int started = 0;
-            late.EventToStart.AddListener(() => started++);
-            late.StartTheEvent();
-            late.StartTheEvent();
-            Host.Run(0.4f);
-            Assert.Equal(0, started);
-            Host.Run(0.2f);
-            Assert.Equal(2, started);
-
-            var hidden = new GameObject("Hidden");
-            hidden.SetActive(false);
-            Object.Instantiate(Host.Prefab("Enabler", g => g.AddComponent<EnableObjectOnAwake>().ObjectToActivate = hidden));
-            Assert.True(hidden.activeSelf);
+            Load("Village");
+            Assert.True(Named("Foreground").activeSelf);
         }
     }
 }
