@@ -217,16 +217,12 @@ namespace ClunkyHero.Example
             Message("HPandMPrestored", gui, "Health and mana restored!");
             Message("QuestItemCollected", gui, "Quest item collected!");
             MenuFade skills = Fade("SkillsCanvas", gui, false);
-            foreach (string child in new[] { "BlurBackground", "ArmpitShot", "BlastAttack", "DoubleJump", "Dive", "Dash", "Cling" }) UI(child, skills.transform, false);
-            Btn("SkillsCanvasCloseButton", skills.ObjectToActivate.transform, skills.MenuOff, skills.UnfreezePlayer);
+            Button closeSkills = Btn("SkillsCanvasCloseButton", skills.ObjectToActivate.transform, skills.MenuOff, skills.UnfreezePlayer);
+            Shown(closeSkills, skills.transform, new[] { "BlurBackground", "ArmpitShot", "BlastAttack", "DoubleJump", "Dive", "Dash", "Cling" });
             UI("SkillsCanvasFeedback", gui).AddComponent<MMFeedbacks>();
             MenuFade rewards = Fade("QuestsRewardsCanvas", gui, false);
             Button closeRewards = Btn("QuestsRewardsCloseButton", rewards.ObjectToActivate.transform, rewards.MenuOff, rewards.UnfreezePlayer);
-            foreach (string child in new[] { "BlurBackground" }.Concat(Rewards))
-            {
-                GameObject shown = Picture(UI(child, rewards.transform, false)).gameObject;
-                closeRewards.onClick.AddListener(() => shown.SetActive(false)); // the reward shown and its blur hide with the canvas
-            }
+            Shown(closeRewards, rewards.transform, new[] { "BlurBackground" }.Concat(Rewards));
             UI("QuestsCanvasFeedback", gui).AddComponent<MMFeedbacks>();
             ItemsPickedUi picked = UI("ItemsPickedUi", gui).AddComponent<ItemsPickedUi>();
             GameObject template = UI("ItemPickTemplate", picked.transform, false);
@@ -244,6 +240,16 @@ namespace ClunkyHero.Example
             inGameMap.ControllerInGameMap = Fade("InGameMapFader", inGameMap.transform, false);
             inGameMap.CanvasInGameMap = MapCanvas("CanvasInGameMap", inGameMap.ControllerInGameMap.ObjectToActivate.transform);
             Underground(gui, hud, level);
+        }
+
+        /// The hidden pictures a popup shows (its blur, the skill or reward shown); its close button hides them again.
+        static void Shown(Button close, Transform popup, IEnumerable<string> pictures)
+        {
+            foreach (string name in pictures)
+            {
+                GameObject shown = Picture(UI(name, popup, false)).gameObject;
+                close.onClick.AddListener(() => shown.SetActive(false));
+            }
         }
 
         /// The inventory screen: ClunkyHeroInventoryInputManager over the five panels PanelsSlider cycles through.

@@ -368,13 +368,14 @@ namespace ClunkyHero.Tests
             Use("BlastAttackTeacher");
             Assert.True(DialogueLua.GetVariable("SkillBlastAttack").asBool);
             Assert.DoesNotContain(Host.Log, l => l.Contains("threw exception"));
-            Assert.True(Shown("BlastAttack"));
+            Assert.True(Shown("SkillsCanvas/BlastAttack"));
             Assert.False(Named("Skill05").transform.Find("Locked").gameObject.activeSelf);
             Assert.True(Named("Skill05").transform.Find("SkillBlastAttack").gameObject.activeSelf);
             Assert.True(Frozen);
 
             Click("SkillsCanvasCloseButton");
             Host.Run(1f);
+            Assert.False(Shown("SkillsCanvas/BlastAttack"));
             // the next tertiary shoot spends mana (the Lua path left the ability refused until a reload)
             Host.PressButton("Player1_TertiaryShoot");
             Host.Run(0.1f);
