@@ -110,6 +110,7 @@ namespace ClunkyHero.Example
 
             _coinPrefab = Host.Prefab("Coin", g =>
             {
+                Drawn(g);
                 g.AddComponent<BoxCollider2D>().isTrigger = true;
                 g.AddComponent<Rigidbody2D>();
                 CoinsLoot loot = g.AddComponent<CoinsLoot>();

@@ -251,6 +251,7 @@ namespace ClunkyHero.Example
         static Character EnemyCharacter(string name, Vector3 position)
         {
             GameObject g = Obj(name);
+            Drawn(g);
             g.layer = LayerMask.NameToLayer("Enemies");
             g.transform.position = position;
             g.AddComponent<BoxCollider2D>();

@@ -40,6 +40,7 @@ namespace ClunkyHero.Example
 
             int enemies = LayerMask.NameToLayer("Enemies");
             GameObject enemy = Obj("Enemy");
+            Drawn(enemy);
             enemy.layer = enemies;
             enemy.transform.position = new Vector3(-8f, 1f, 0f);
             enemy.AddComponent<BoxCollider2D>();
@@ -69,6 +70,7 @@ namespace ClunkyHero.Example
 
         static GameObject LootPrefab(string id) => Host.Prefab(id + "Loot", g =>
         {
+            g.AddComponent<SpriteRenderer>().sprite = Placeholder(id);
             g.AddComponent<BoxCollider2D>().isTrigger = true;
             g.AddComponent<Rigidbody2D>();
             g.AddComponent<ClunkyLootPickableItem>().Item = Items[id];

@@ -39,6 +39,7 @@ namespace ClunkyHero.Example
             foreach (var e in Enemies)
             {
                 GameObject enemy = Obj(e.name);
+                Drawn(enemy);
                 enemy.layer = LayerMask.NameToLayer("Enemies");
                 enemy.AddComponent<BoxCollider2D>();
                 enemy.AddComponent<CorgiController>();

@@ -128,6 +128,7 @@ namespace ClunkyHero.Example
             for (int i = 0; i < Conversations.GetLength(0); i++)
             {
                 GameObject npc = Obj(Conversations[i, 0]);
+                Drawn(npc);
                 npc.AddComponent<BoxCollider2D>().isTrigger = true;
                 npc.AddComponent<ConversationZone>().conversation = Conversations[i, 0];
                 if (i < 3) npc.AddComponent<ClunkyHeroQuestsRefresher>(); // the quest givers refresh the journal

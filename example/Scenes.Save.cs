@@ -19,6 +19,7 @@ namespace ClunkyHero.Example
         static void Progress(string level)
         {
             CoinsPicker coin = Zone("Coin").AddComponent<CoinsPicker>();
+            Drawn(coin.gameObject);
             coin.moneyToAdd = 5;
             coin.PickFeedback = coin.gameObject.AddComponent<MMFeedbacks>();
             Pickup<KeyItemsPicker>("Key", "HolyMatch");
@@ -28,6 +29,7 @@ namespace ClunkyHero.Example
             Pickup<GenericItemsPicker>("WeaponItem", "WeaponHoe").GenericItemID = 2;
             Pickup<QuestItemsPicker>("QuestItem", "MotherPendant");
             SkillItemsPicker skill = Zone("SkillItem").AddComponent<SkillItemsPicker>();
+            Drawn(skill.gameObject);
             skill.QuestItemID = 1;
             skill.Skill = "DoubleJump";
             skill.Skill01 = FindAny("Skill01").GetComponent<CanvasGroup>();
@@ -36,6 +38,7 @@ namespace ClunkyHero.Example
             // the chest opens (its "Death" animation) once, by Interact in front of it
             ChestsOpener chest = Zone("Chest").AddComponent<ChestsOpener>();
             Animator chestAnimator = Obj("ChestModel", chest.transform).AddComponent<Animator>();
+            Drawn(chestAnimator.gameObject);
             ClunkyHeroButtonActivated open = chest.gameObject.AddComponent<ClunkyHeroButtonActivated>();
             open.UnlimitedActivations = false;
             open.MaxNumberOfActivations = 1;
@@ -78,6 +81,7 @@ namespace ClunkyHero.Example
         static T Pickup<T>(string name, string item) where T : MoreMountains.InventoryEngine.InventoryPickableItem
         {
             T pickup = Zone(name).AddComponent<T>();
+            Drawn(pickup.gameObject);
             pickup.Item = Items[item];
             return pickup;
         }
@@ -85,6 +89,7 @@ namespace ClunkyHero.Example
         static GameObject Enemy(string name)
         {
             GameObject g = Obj(name);
+            Drawn(g);
             g.layer = LayerMask.NameToLayer("Enemies");
             g.AddComponent<BoxCollider2D>();
             g.AddComponent<CorgiController>();

@@ -405,6 +405,14 @@ namespace ClunkyHero.Example
             return image;
         }
 
+        /// A SpriteRenderer on g drawing a placeholder sprite named after g (what a player sees of it in the world).
+        static SpriteRenderer Drawn(GameObject g)
+        {
+            SpriteRenderer renderer = g.AddComponent<SpriteRenderer>();
+            renderer.sprite = Placeholder(g.name);
+            return renderer;
+        }
+
         public static AudioClip Clip(string name) => AudioClip.Create(name, 44100, 1, 44100, false);
 
         /// Sets every public field of c that is still null and holds a UI element, a GameObject, a MenuFade, feedbacks
