@@ -3,7 +3,8 @@
 // enemy and the level's boss (both hurt on touch; their deaths are recorded), and the two exits: "LevelExit" completes
 // the level towards the next one in Levels (the last one's towards the credits), "LevelEntrance" goes back to the
 // previous one. Two more generic items: the level's own area map, where it has one ("MapItem", ID 1), and a weapon
-// ("WeaponItem", ID 2). Also the level's post-processing, whose bloom follows the quality.
+// ("WeaponItem", ID 2: the hoe in the first level, the staff elsewhere). Also the level's post-processing, whose
+// bloom follows the quality.
 using System;
 using MoreMountains.CorgiEngine;
 using MoreMountains.Feedbacks;
@@ -26,7 +27,7 @@ namespace ClunkyHero.Example
             Pickup<GenericItemsPicker>("GenericItem", "ManaPotion");
             string areaMap = level.Replace("_", "") + "Map";
             if (Items.ContainsKey(areaMap)) Pickup<GenericItemsPicker>("MapItem", areaMap).GenericItemID = 1;
-            Pickup<GenericItemsPicker>("WeaponItem", "WeaponHoe").GenericItemID = 2;
+            Pickup<GenericItemsPicker>("WeaponItem", level == FirstLevel ? "WeaponHoe" : "WeaponStaff").GenericItemID = 2;
             Pickup<QuestItemsPicker>("QuestItem", "MotherPendant");
             SkillItemsPicker skill = Zone("SkillItem").AddComponent<SkillItemsPicker>();
             Drawn(skill.gameObject);

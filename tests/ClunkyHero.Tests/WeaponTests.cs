@@ -14,16 +14,22 @@ namespace ClunkyHero.Tests
 
         static int Active(string prefix) => Object.FindObjectsOfType<Projectile>().Count(p => p.name.StartsWith(prefix));
 
-        [Fact]
-        public void UsingAWeaponItemEquipsItOnEveryHandlerAndGivesTheOldOneBack()
+        /// In the level, picks up its weapon item, opens the inventory (slot 0 gets selected) and uses it.
+        static void UseTheWeaponItem(string level)
         {
-            Load("Village", 1f);
-            Inventory inventory = GameObject.FindWithTag("MainInventory").GetComponent<Inventory>();
+            Load(level, 1f);
             Touch("WeaponItem");
             Host.PressKey(KeyCode.I);
             Host.Run(0.5f);
             Host.PressKey(KeyCode.Space);
             Host.Run(0.1f);
+        }
+
+        [Fact]
+        public void UsingAWeaponItemEquipsItOnEveryHandlerAndGivesTheOldOneBack()
+        {
+            UseTheWeaponItem("Village");
+            Inventory inventory = GameObject.FindWithTag("MainInventory").GetComponent<Inventory>();
 
             Assert.Equal("WeaponHoe", Hero.GetComponent<CharacterHandleWeaponClunky>().CurrentWeapon.WeaponName);
             Assert.Equal("WeaponHoeUp", Hero.GetComponent<CharacterHandleWeaponUp>().CurrentWeapon.WeaponName);
@@ -93,8 +99,9 @@ namespace ClunkyHero.Tests
         [Fact]
         public void TheStaffStrikesWithTheHerosMana()
         {
-            Load("Village", 1f);
-            Hero.GetComponent<SwitchWeapon>().SwitchRufusWeapon("WeaponStaff");
+            UseTheWeaponItem("Tower");
+            Host.PressKey(KeyCode.I);
+            Host.Run(0.5f);
             Host.PressButton("Player1_Shoot");
             Host.Run(0.1f);
             Assert.Equal(90f, HeroMana.CurrentMana);
