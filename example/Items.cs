@@ -51,7 +51,13 @@ namespace ClunkyHero.Example
         static void RegisterItems()
         {
             Items.Clear();
-            foreach (string id in WeaponIds) Item<ClunkyHeroWeapon>(id, ClunkyItemClasses.Weapon);
+            for (int i = 0; i < WeaponIds.Length; i++)
+            {
+                // the details show the damage and reach of the weapon the item equips
+                ClunkyHeroWeapon weapon = Item<ClunkyHeroWeapon>(WeaponIds[i], ClunkyItemClasses.Weapon);
+                weapon.Damage = ((MeleeWeapon)_weaponNormal[i]).DamageCaused;
+                weapon.Range = ((MeleeWeapon)_weaponNormal[i]).AreaSize.x;
+            }
 
             Item<InventoryEngineFartingCider>("FartingCider", ClunkyItemClasses.TemporaryEffector, 10);
             Item<InventoryEngineShroom>("PsyloShroom", ClunkyItemClasses.TemporaryEffector, 10);

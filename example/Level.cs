@@ -216,11 +216,11 @@ namespace ClunkyHero.Example
             // popups the conversations and items show
             Message("HPandMPrestored", gui, "Health and mana restored!");
             Message("QuestItemCollected", gui, "Quest item collected!");
-            MenuFade skills = Fade("SkillsCanvas", gui, false);
+            MenuFade skills = Card("SkillsCanvas", gui);
             Button closeSkills = Btn("SkillsCanvasCloseButton", skills.ObjectToActivate.transform, skills.MenuOff, skills.UnfreezePlayer);
             Shown(closeSkills, skills.transform, new[] { "BlurBackground", "ArmpitShot", "BlastAttack", "DoubleJump", "Dive", "Dash", "Cling" });
             UI("SkillsCanvasFeedback", gui).AddComponent<MMFeedbacks>();
-            MenuFade rewards = Fade("QuestsRewardsCanvas", gui, false);
+            MenuFade rewards = Card("QuestsRewardsCanvas", gui);
             Button closeRewards = Btn("QuestsRewardsCloseButton", rewards.ObjectToActivate.transform, rewards.MenuOff, rewards.UnfreezePlayer);
             Shown(closeRewards, rewards.transform, new[] { "BlurBackground" }.Concat(Rewards));
             UI("QuestsCanvasFeedback", gui).AddComponent<MMFeedbacks>();
@@ -240,6 +240,17 @@ namespace ClunkyHero.Example
             inGameMap.ControllerInGameMap = Fade("InGameMapFader", inGameMap.transform, false);
             inGameMap.CanvasInGameMap = MapCanvas("CanvasInGameMap", inGameMap.ControllerInGameMap.ObjectToActivate.transform);
             Underground(gui, hud, level);
+        }
+
+        /// A card the conversations show, closing by itself a few seconds later: its fade turns the whole card to 0, the
+        /// blur and the skill or reward that the game shows beside its panel with it.
+        static MenuFade Card(string name, Transform gui)
+        {
+            MenuFade card = Fade(name, gui, false);
+            card.CanvasToFade.alpha = 1f;
+            card.CanvasToFade = card.gameObject.AddComponent<CanvasGroup>();
+            card.CanvasToFade.alpha = 0f;
+            return card;
         }
 
         /// The hidden pictures a popup shows (its blur, the skill or reward shown); its close button hides them again.
@@ -280,7 +291,11 @@ namespace ClunkyHero.Example
             details.disabledItems = new InventoryItem[0];
             details.DefaultTitle = details.DefaultShortDescription = details.DefaultDescription = details.DefaultQuantity = "";
             Fill(details);
-            UI("SelectionMarker", inventoryPanel.transform).AddComponent<ClunkyHeroInventorySelectionMarker>();
+            // each value under its row, hidden with it (every class but Weapon hides the rows)
+            details.DamageValue.transform.SetParent(details.Damage.transform, false);
+            details.RangeValue.transform.SetParent(details.Range.transform, false);
+            // the cursor stays active when the panels are hidden (the game finds it after the screen closes)
+            UI("SelectionMarker", screen.transform).AddComponent<ClunkyHeroInventorySelectionMarker>();
             Txt("InventoryStatus", inventoryPanel.transform).gameObject.AddComponent<InventoryStatusIndicator>();
 
             GameObject info = UI("InfoPanel", inventoryPanel.transform, false);
@@ -369,6 +384,11 @@ namespace ClunkyHero.Example
             slider._vendorDisplay = vendorDisplay;
             input.panelSliderScript = slider;
             Fill(input);
+            foreach ((MenuFade warning, string words) in new[] {
+                (input.warningNoMoney, "You don't have enough money."), (input.warningCantSell, "You can't sell this item."),
+                (input.warningNoInventorySpace, "Your inventory is full."), (input.warningNoBonusSlots, "All your bonus slots are taken."),
+                (input.warningNoBonusSlotsUnlocked, "You have no bonus slot unlocked yet."), (input.warningBonusSlotUnlocked, "A bonus slot is unlocked!") })
+                Txt("Text", warning.ObjectToActivate.transform).text = words;
             // as the map panel: hidden until the slider shows them (the journal refreshes on each showing)
             foreach (GameObject panel in new[] { questsPanel, skillsPanel, bonusPanel }) panel.SetActive(false);
             return input;

@@ -180,7 +180,10 @@ namespace ClunkyHero.Example
                 if (c.enabled)
                     Console.WriteLine("  " + c.name + " camera (" + Number(c.transform.position.x) + ", " + Number(c.transform.position.y) + ") size " + Number(c.orthographicSize));
             foreach (AudioSource a in Seen<AudioSource>(under))
-                if (a.isPlaying) Console.WriteLine("  " + a.name + " plays " + (a.clip != null ? a.clip.name : "") + " volume " + Number(a.volume));
+            {
+                AudioClip clip = Host.OneShotPlaying(a) ?? a.clip; // a one-shot playing is named, else the source's clip
+                if (a.isPlaying) Console.WriteLine("  " + a.name + " plays " + (clip != null ? clip.name : "") + " volume " + Number(a.volume));
+            }
         }
 
         /// The components of type T, in FindObjectsOfType's order, seen and at or below under (when given).

@@ -169,7 +169,7 @@ namespace ClunkyHero.Example
             GoToLevelEntryPointWithDelay exit = FindAny("LevelExit").GetComponent<GoToLevelEntryPointWithDelay>();
             exit.PreloadActive = exit.MultiplePreload = true;
 
-            Troll(hero);
+            Troll(hero, crossFade);
             Bat(hero);
             AnimCharacters(); // once the gun enemy is placed
         }
@@ -188,8 +188,9 @@ namespace ClunkyHero.Example
         }
 
         /// The troll: harmless and still until his conversation ends (EnemyActiveAfterConversation); then he runs
-        /// at the hero when within 6 units and gives up beyond 8. Once beaten he stays beaten (NonSpawnableEnemies).
-        static void Troll(Character hero)
+        /// at the hero when within 6 units and gives up beyond 8. Once beaten he stays beaten (NonSpawnableEnemies), and
+        /// the music turns back to the level theme.
+        static void Troll(Character hero, AudioSourcesCrossFade music)
         {
             Character troll = EnemyCharacter("SkinnyTroll", new Vector3(10f, 0f, 0f));
             EnemyActiveAfterConversation fight = Peaceful(troll.gameObject);
@@ -213,6 +214,7 @@ namespace ClunkyHero.Example
             NonSpawnableEnemies once = troll.gameObject.AddComponent<NonSpawnableEnemies>();
             once.NonSpawningEnemyID = 1;
             health.OnDeath += once.Defeated;
+            health.OnDeath += music.StartCrossFadeTo1;
 
             ConversationZone talk = Zone("SkinnyTrollTalk").AddComponent<ConversationZone>();
             talk.transform.position = troll.transform.position;

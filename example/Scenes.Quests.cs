@@ -35,19 +35,23 @@ namespace ClunkyHero.Example
 
         static readonly string[] Counters = { "MoneyToAdd", "achievement.sidequests", "achievement.bonusitems", "achievement.secretrooms" };
 
-        /// Conversations: title (also its NPC's name), Lua script, sequence. A reward's script acts only while its quest is
-        /// not yet a success, so it is paid once.
+        /// Conversations: title (also its NPC's name), then each entry's conditions, Lua script and sequence; the first
+        /// entry whose conditions hold plays. A reward's script acts only while its quest is not yet a success, so it is
+        /// paid once; the cards that a sequence shows have an entry for the first talk and an empty one for later talks.
         static readonly string[,] Conversations =
         {
-            { "Luna", "SetQuestState(\"FindTheSkullOfLunasHusband\", \"active\")", "" },
-            { "Kmer", "if Item[\"FindPdorSonOfKmer\"].State ~= \"success\" then SetQuestState(\"FindPdorSonOfKmer\", \"success\"); Variable[\"MoneyToAdd\"] = 100; "
+            { "Luna", "", "SetQuestState(\"FindTheSkullOfLunasHusband\", \"active\")", "" },
+            { "Kmer", "", "if Item[\"FindPdorSonOfKmer\"].State ~= \"success\" then SetQuestState(\"FindPdorSonOfKmer\", \"success\"); Variable[\"MoneyToAdd\"] = 100; "
                 + "Variable[\"achievement.sidequests\"] = Variable[\"achievement.sidequests\"] + 1; ShowRewardUI(\"RewardKmer\") end", "CheckQuestsAchievement()" },
-            { "Priscilla", "if Item[\"FindAFlowerForPriscilla\"].State ~= \"success\" then SetQuestState(\"FindAFlowerForPriscilla\", \"success\"); "
-                + "Variable[\"achievement.sidequests\"] = Variable[\"achievement.sidequests\"] + 1 end", "ShowRewardUI(RewardPriscilla); CheckQuestsAchievement()" },
-            { "ArmpitShotTeacher", "", "ShowSkillUI(ArmpitShot)" },
-            { "BlastAttackTeacher", "ShowSkillUI(\"BlastAttack\")", "" },
-            { "DoubleJumpTeacher", "Variable[\"SkillDoubleJump\"] = true", "SendMessage(ActivateDoubleJump,,DoubleJumpTeacher)" },
-            { "Abomination", "", "SendMessage(EnterFightMode,,Abomination)" },
+            { "Priscilla", "Item[\"FindAFlowerForPriscilla\"].State ~= \"success\"", "SetQuestState(\"FindAFlowerForPriscilla\", \"success\"); "
+                + "Variable[\"achievement.sidequests\"] = Variable[\"achievement.sidequests\"] + 1", "ShowRewardUI(RewardPriscilla); CheckQuestsAchievement()" },
+            { "Priscilla", "", "", "" },
+            { "ArmpitShotTeacher", "Variable[\"SkillArmpitShot\"] ~= true", "", "ShowSkillUI(ArmpitShot)" },
+            { "ArmpitShotTeacher", "", "", "" },
+            { "BlastAttackTeacher", "Variable[\"SkillBlastAttack\"] ~= true", "ShowSkillUI(\"BlastAttack\")", "" },
+            { "BlastAttackTeacher", "", "", "" },
+            { "DoubleJumpTeacher", "", "Variable[\"SkillDoubleJump\"] = true", "SendMessage(ActivateDoubleJump,,DoubleJumpTeacher)" },
+            { "Abomination", "", "", "SendMessage(EnterFightMode,,Abomination)" },
         };
 
         /// Skill pickups beside the progress' double jump ("SkillItem"), on the scene's last quest item IDs.
@@ -76,11 +80,14 @@ namespace ClunkyHero.Example
             foreach (string counter in Counters) db.variables.Add(new Variable { Name = counter, InitialValue = 0 });
             foreach (string quest in Quests) db.items.Add(new Item { Name = quest, fields = { new Field("State", "unassigned") } });
             for (int i = 0; i < Conversations.GetLength(0); i++)
-                db.conversations.Add(new Conversation
+            {
+                Conversation talk = db.conversations.Find(c => c.Title == Conversations[i, 0]);
+                if (talk == null) db.conversations.Add(talk = new Conversation { Title = Conversations[i, 0] });
+                talk.dialogueEntries.Add(new DialogueEntry
                 {
-                    Title = Conversations[i, 0],
-                    dialogueEntries = { new DialogueEntry { userScript = Conversations[i, 1], Sequence = Conversations[i, 2] } },
+                    conditionsString = Conversations[i, 1], userScript = Conversations[i, 2], Sequence = Conversations[i, 3],
                 });
+            }
             manager.AddComponent<MoneyAdder>();
             Transform canvas = Canvas("DialogueCanvas", manager.transform).transform;
             Txt("DialogueActorName", canvas);
@@ -127,6 +134,7 @@ namespace ClunkyHero.Example
 
             for (int i = 0; i < Conversations.GetLength(0); i++)
             {
+                if (i > 0 && Conversations[i, 0] == Conversations[i - 1, 0]) continue; // the NPC's later entries
                 GameObject npc = Obj(Conversations[i, 0]);
                 Drawn(npc);
                 npc.AddComponent<BoxCollider2D>().isTrigger = true;

@@ -74,8 +74,8 @@ namespace ClunkyHero.Example
             Host.DeclareLayer(13, "Projectiles");
             Host.DeclareQualityLevels(QualityLevels);
             Mixer = new AudioMixer { name = "ClunkyHeroMixer" };
+            CreateWeaponPrefabs(); // before the items: a weapon item carries its weapon's damage and range
             RegisterItems();
-            CreateWeaponPrefabs();
             Host.RegisterScene("Disclaimer", Disclaimer);
             Host.RegisterScene("MainMenu", MainMenu);
             Host.RegisterScene("Intro", Intro);

@@ -31,6 +31,10 @@ namespace UnityEngine
         float _volume = 1f;
         bool _playing;
         float _start, _oneShotEnd = float.NegativeInfinity;
+        AudioClip _oneShot;
+
+        // The clip of the one-shot playing now, else null (Unity shows it nowhere; the host's screen names it).
+        internal AudioClip OneShotPlaying => Now < _oneShotEnd ? _oneShot : null;
 
         public float volume { get => _volume; set => _volume = Mathf.Clamp01(value); }
 
@@ -60,6 +64,7 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip oneShot, float volumeScale)
         {
             if (oneShot == null) return;
+            _oneShot = oneShot;
             _oneShotEnd = Math.Max(_oneShotEnd, Now + oneShot.length);
         }
         public void Stop() { _playing = false; _oneShotEnd = float.NegativeInfinity; }

@@ -31,13 +31,18 @@ namespace ClunkyHero.Tests
         }
 
         [Fact]
-        public void TheTrollsConversationTurnsTheMusicToTheFightTheme()
+        public void TheTrollsConversationTurnsTheMusicToTheFightThemeUntilHeIsBeaten()
         {
             Load("Village");
             Touch("SkinnyTrollTalk", true, 2.2f);
             Assert.Equal(0f, Source("Music").volume);
             Assert.Equal(1f, Source("FightMusic").volume);
             Assert.True(Source("FightMusic").isPlaying);
+
+            Named("SkinnyTroll").GetComponent<Health>().Damage(30, Hero.gameObject, 0f, 0f);
+            Host.Run(2.2f);
+            Assert.Equal(1f, Source("Music").volume);
+            Assert.Equal(0f, Source("FightMusic").volume);
         }
 
         [Fact]

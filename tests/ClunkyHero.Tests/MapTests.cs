@@ -2,6 +2,7 @@ using ClunkyHero.Example;
 using MoreMountains.InventoryEngine;
 using PixelCrushers.DialogueSystem;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -50,6 +51,18 @@ namespace ClunkyHero.Tests
             Host.SetKey(KeyCode.M, false); Host.Run(0.6f);
             Assert.False(InGameMap.gameObject.activeInHierarchy);
             Assert.False(InGameMap.Find("Map_Village").gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void AfterTheMapsMessageTheUsedSlotIsSelectedAgainThoughTheArrowsWereClickedAndTheScreenClosed()
+        {
+            Load("Village");
+            Touch("MapItem");
+            UseFirstItem();
+            Click("ArrowNext", 1f);
+            Host.PressKey(KeyCode.I); Host.Run(2f);
+            Assert.DoesNotContain(Host.Log, line => line.Contains("Exception"));
+            Assert.Equal(Named("MainInventoryDisplay/Slot0"), EventSystem.current.currentSelectedGameObject);
         }
 
         [Fact]

@@ -352,6 +352,9 @@ namespace ClunkyHero.Tests
             Host.Run(3f);
             Assert.False(Shown("QuestsRewardsCanvasPanel"));
             Assert.False(DialogueManager.isConversationActive);
+            // her later talks show no card
+            Use("Priscilla", 1f);
+            Assert.False(Shown("QuestsRewardsCanvasPanel"));
         }
 
         [Fact]
@@ -362,6 +365,10 @@ namespace ClunkyHero.Tests
             Assert.True(Shown("ArmpitShot"));
             Assert.True(Hero.GetComponent<CharacterHandleSecondaryWeaponClunky>().AbilityPermitted);
             Host.Run(4f);
+            Assert.False(Shown("SkillsCanvasPanel"));
+            // the card's fade took the blur and the skill with it; a later talk shows no card
+            Assert.False(Program.Visible(Named("ArmpitShot")));
+            Use("ArmpitShotTeacher", 1f);
             Assert.False(Shown("SkillsCanvasPanel"));
 
             // regression: the blast attack's slot is Skill05 (it threw, looking for it under Skill02)

@@ -48,13 +48,15 @@ namespace MoreMountains.InventoryEngine
             HandleInventoryInput();
         }
 
-        // Follows the EventSystem's selection; the display holding the selected slot becomes the current one.
+        // Follows the EventSystem's selection when it is a slot (any other selection keeps the last slot); the display
+        // holding the selected slot becomes the current one.
         protected virtual void CheckCurrentlySelectedSlot()
         {
             GameObject selected = EventSystem.current != null ? EventSystem.current.currentSelectedGameObject : null;
-            if (selected == null) return;
-            CurrentlySelectedInventorySlot = selected.GetComponent<InventorySlot>();
-            if (CurrentlySelectedInventorySlot != null && CurrentlySelectedInventorySlot.ParentInventoryDisplay != null)
+            InventorySlot slot = selected != null ? selected.GetComponent<InventorySlot>() : null;
+            if (slot == null) return;
+            CurrentlySelectedInventorySlot = slot;
+            if (CurrentlySelectedInventorySlot.ParentInventoryDisplay != null)
             {
                 _currentInventoryDisplay = CurrentlySelectedInventorySlot.ParentInventoryDisplay;
             }

@@ -1,5 +1,6 @@
 // Stand-in for the Pixel Crushers Dialogue System's database asset, not that library.
-// The host fills it: variables with initial values, quests (items) with their fields, linear conversations.
+// The host fills it: variables with initial values, quests (items) with their fields, conversations whose entries all
+// follow their start, each with its Lua conditions.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -47,6 +48,7 @@ namespace PixelCrushers.DialogueSystem
     [Serializable]
     public class DialogueEntry
     {
+        public string conditionsString;
         public string userScript;
         public string Sequence;
     }

@@ -1,7 +1,7 @@
 // Stand-in for the Pixel Crushers Dialogue System (DialogueManager, DialogueSystemController), not that library.
-// No dialogue UI: a conversation plays its entries in order (Lua script run, sequence played until its commands
-// stop), then ends. The language set is kept in a small file under the persistent data path and applied again
-// when the dialogue manager starts.
+// No dialogue UI: a conversation plays the first of its entries whose Conditions (Lua) are empty or true (Lua script
+// run, sequence played until its commands stop), then ends. The language set is kept in a small file under the
+// persistent data path and applied again when the dialogue manager starts.
 using System;
 using System.Collections;
 using System.IO;
@@ -145,9 +145,10 @@ namespace PixelCrushers.DialogueSystem
 
         private IEnumerator Play(Conversation conversation)
         {
-            foreach (var entry in conversation.dialogueEntries)
+            var entry = conversation.dialogueEntries.Find(e =>
+                string.IsNullOrWhiteSpace(e.conditionsString) || Lua.Run("return " + e.conditionsString).asBool);
+            if (entry != null)
             {
-                if (_conversation != conversation) yield break;
                 Lua.Run(entry.userScript);
                 _sequencer = DialogueManager.PlaySequence(entry.Sequence);
                 while (_sequencer != null) yield return null;

@@ -62,6 +62,7 @@ namespace UnityEngine
         public static void DeclareQualityLevels(params string[] names) => QualitySettings.Declare(names);
 
         public static void RegisterResource(string path, Object asset) => Resources._assets[path] = asset;
+        public static AudioClip OneShotPlaying(AudioSource source) => source.OneShotPlaying;
         public static void SetDataPath(string path) => Application._persistentDataPath = path;
         public static void SetJoystickNames(params string[] names) => Input._joysticks = names ?? new string[0];
 
