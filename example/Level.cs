@@ -294,6 +294,9 @@ namespace ClunkyHero.Example
             // each value under its row, hidden with it (every class but Weapon hides the rows)
             details.DamageValue.transform.SetParent(details.Damage.transform, false);
             details.RangeValue.transform.SetParent(details.Range.transform, false);
+            // the shop's price, coin and buttons show only with the vendor UI, in a shop
+            foreach (Component c in new Component[] { details.vendorPrice, details.currencyImage, details.sellButton.transform, details.buyButton.transform })
+                c.transform.SetParent(details.vendorUI.transform, false);
             // the cursor stays active when the panels are hidden (the game finds it after the screen closes)
             UI("SelectionMarker", screen.transform).AddComponent<ClunkyHeroInventorySelectionMarker>();
             Txt("InventoryStatus", inventoryPanel.transform).gameObject.AddComponent<InventoryStatusIndicator>();
@@ -408,8 +411,11 @@ namespace ClunkyHero.Example
         static void BonusSystem(Transform gui, Transform hud, Transform panel)
         {
             EnhancementInventorySystem system = Fill(UI("BonusSystem", gui).AddComponent<EnhancementInventorySystem>());
-            foreach (Image image in new[] { system.HUD_Item1, system.HUD_Item2, system.HUD_Item3 }) image.transform.SetParent(hud, false);
+            var hudImages = new[] { system.HUD_Item1, system.HUD_Item2, system.HUD_Item3 };
+            foreach (Image image in hudImages) image.transform.SetParent(hud, false);
             var slotImages = new[] { system.Panel_Item1, system.Panel_Item2, system.Panel_Item3 };
+            // each slot starts with the lock SetHUDSlots draws while no slot is enabled (it draws only when progress loads)
+            foreach (Image image in hudImages.Concat(slotImages)) image.sprite = system.Lock;
             var slots = new[] { system.EquippedSlot1, system.EquippedSlot2, system.EquippedSlot3 };
             for (int i = 0; i < 3; i++)
             {

@@ -111,12 +111,11 @@ namespace ClunkyHero.Example
             Btn("KeyboardPromptsButton", pause, prompts.SetSpritesA);
             Btn("PadPromptsButton", pause, prompts.SetSpritesB);
 
-            // the skills popup also closes with Submit, though not in its first moment (the press that opened it)
-            MenuFade skills = FindAny("SkillsCanvas").GetComponent<MenuFade>();
-            GameObject closeKey = UI("SkillsCanvasCloseKey", skills.ObjectToActivate.transform);
+            // the skills popup also closes with Submit as with its close button, though not in its first moment (the press that opened it)
+            Button close = FindAny("SkillsCanvasCloseButton").GetComponent<Button>();
+            GameObject closeKey = UI("SkillsCanvasCloseKey", close.transform.parent);
             KeyMMTouchButton key = closeKey.AddComponent<KeyMMTouchButton>();
-            key.ButtonPressedFirstTime.AddListener(skills.MenuOff);
-            key.ButtonPressedFirstTime.AddListener(skills.UnfreezePlayer);
+            key.ButtonPressedFirstTime.AddListener(close.onClick.Invoke);
             closeKey.AddComponent<DelayInteractable>();
         }
 

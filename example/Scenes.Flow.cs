@@ -188,8 +188,8 @@ namespace ClunkyHero.Example
         }
 
         /// The troll: harmless and still until his conversation ends (EnemyActiveAfterConversation); then he runs
-        /// at the hero when within 6 units and gives up beyond 8. Once beaten he stays beaten (NonSpawnableEnemies), and
-        /// the music turns back to the level theme.
+        /// at the hero when within 6 units and gives up beyond 8. Once beaten he stays beaten (NonSpawnableEnemiesTrigger), his
+        /// conversation too, and the music turns back to the level theme.
         static void Troll(Character hero, AudioSourcesCrossFade music)
         {
             Character troll = EnemyCharacter("SkinnyTroll", new Vector3(10f, 0f, 0f));
@@ -211,13 +211,13 @@ namespace ClunkyHero.Example
             roar.Animator = troll.CharacterAnimator;
             roar.AnimTrigger = "Roar";
             troll.gameObject.AddComponent<ClunkyTriggerPlayerAnimParameter>();
-            NonSpawnableEnemies once = troll.gameObject.AddComponent<NonSpawnableEnemies>();
+            NonSpawnableEnemiesTrigger once = troll.gameObject.AddComponent<NonSpawnableEnemiesTrigger>();
             once.NonSpawningEnemyID = 1;
             health.OnDeath += once.Defeated;
             health.OnDeath += music.StartCrossFadeTo1;
 
-            ConversationZone talk = Zone("SkinnyTrollTalk").AddComponent<ConversationZone>();
-            talk.transform.position = troll.transform.position;
+            // under him, so that a beaten troll's disabled colliders include his talk zone's
+            ConversationZone talk = Zone("SkinnyTrollTalk", troll.transform).AddComponent<ConversationZone>();
             talk.conversation = TrollConversation;
             talk.AutoActivation = true;
         }

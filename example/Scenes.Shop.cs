@@ -41,7 +41,7 @@ namespace ClunkyHero.Example
             vendor.vendorInventory = Stock("VendorInventory", VendorInventorySize, hero, VendorStock);
             vendor.mainInventory = main;
             vendor.vendorInventoryDisplay = FindAny("VendorInventoryDisplay").GetComponent<VendorDisplay>();
-            vendor.vendorTitle = Txt("VendorTitle", FindAny("InventoryPanel").transform);
+            vendor.vendorTitle = Txt("VendorTitle", vendor.vendorInventoryDisplay.transform); // shown with the shop's display
 
             ButtonActivated chest = UseZone("StorageChest");
             Storage storage = chest.gameObject.AddComponent<Storage>();
