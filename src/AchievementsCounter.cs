@@ -45,15 +45,15 @@ public class AchievementsCounter : MonoBehaviour
 
         if (HasHalfWayAchievement)
 		{
-            // Equality, not at-least, so an AmountToAdd that skips past the threshold never
-            // unlocks it; e.g. count 4, add 2, half at 5.
-            if (CountNow == AmountToHalfAchievement)
+            // At-least, so an AmountToAdd that skips past the threshold still unlocks it; e.g.
+            // count 4, add 2, half at 5.
+            if (CountNow >= AmountToHalfAchievement)
             {
                 SetAchievement(AchievementHalfID);
             }
         }
 
-        if (CountNow == AmountToFullAchievement)
+        if (CountNow >= AmountToFullAchievement)
         {
             SetAchievement(AchievementFullID);
         }

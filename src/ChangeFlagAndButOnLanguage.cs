@@ -56,6 +56,18 @@ public class ChangeFlagAndButOnLanguage : MonoBehaviour
             ButFRE.GetComponent<GiveThisSpriteToAnotherOne>().ChangeTheSprite();
         }
 
+        if (I2.Loc.LocalizationManager.CurrentLanguageCode == "nl")
+        {
+            UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(ButDUT.gameObject);
+            ButDUT.GetComponent<GiveThisSpriteToAnotherOne>().ChangeTheSprite();
+        }
+
+        if (I2.Loc.LocalizationManager.CurrentLanguageCode == "bg")
+        {
+            UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(ButBUL.gameObject);
+            ButBUL.GetComponent<GiveThisSpriteToAnotherOne>().ChangeTheSprite();
+        }
+
         if (I2.Loc.LocalizationManager.CurrentLanguageCode == "ru")
         {
             UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(ButRUS.gameObject);
@@ -68,12 +80,16 @@ public class ChangeFlagAndButOnLanguage : MonoBehaviour
             ButJAP.GetComponent<GiveThisSpriteToAnotherOne>().ChangeTheSprite();
         }
 
-        // ButDUT, ButBUL and ButCHIsimp have no branch here, so choosing those languages leaves
-        // the selection unchanged.
         if (I2.Loc.LocalizationManager.CurrentLanguageCode == "zh_TW")
         {
             UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(ButCHItrad.gameObject);
             ButCHItrad.GetComponent<GiveThisSpriteToAnotherOne>().ChangeTheSprite();
+        }
+
+        if (I2.Loc.LocalizationManager.CurrentLanguageCode == "zh_CN")
+        {
+            UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(ButCHIsimp.gameObject);
+            ButCHIsimp.GetComponent<GiveThisSpriteToAnotherOne>().ChangeTheSprite();
         }
     }
 }

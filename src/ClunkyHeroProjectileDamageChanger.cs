@@ -15,8 +15,9 @@ public class ClunkyHeroProjectileDamageChanger : MonoBehaviour
 		var adf = GetComponent<MMSimpleObjectPooler>();
 		if (adf != null)
 		{
-			// A null result from the pooler would throw on the next line.
 			var obj = adf.GetPooledGameObject();
+			// With every pooled projectile in use and a pool that may not grow, there is none to stamp.
+			if (obj == null) return;
 			var dot = obj.GetComponent<ClunkyDamageOnTouch>();
 			if (dot != null)
 			{

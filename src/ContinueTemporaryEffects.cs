@@ -74,7 +74,9 @@ public class ContinueTemporaryEffects : MonoBehaviour
             rufus.Invulnerable = true;
             GameObject.FindGameObjectWithTag("RufusMainGeo").GetComponent<Renderer>().material.mainTexture =
                 cache.invulnerableRufusTexture;
-            // Triples the damage on the current main weapon.
+            // Triples the damage on the current main weapon, once the weapons are equipped (0.3 s in
+            // all, as for the melee boost below).
+            yield return new WaitForSeconds(0.15f);
             foreach (ClunkyDamageOnTouch damageMultiplier in MMSingleton<LevelManager>.Instance.Players[0]
                 .GetComponent<CharacterHandleWeapon>().CurrentWeapon.GetComponentsInChildren<ClunkyDamageOnTouch>())
             {

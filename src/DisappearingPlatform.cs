@@ -16,13 +16,12 @@ public class DisappearingPlatform : MonoBehaviour
 
     IEnumerator OnTriggerEnter2D(Collider2D other)
     {
-        ParticlesToPlay.Stop();
-        // The tag is checked only after the delay, so any collider restarts the particles even
-        // when the platform stays.
-        yield return new WaitForSeconds(TimeToDisappear);
-
+        // Only the player makes the platform go; any other collider leaves its particles playing.
         if (other.tag != "Player")
             yield break;
+
+        ParticlesToPlay.Stop();
+        yield return new WaitForSeconds(TimeToDisappear);
 
         GetComponent<SpriteRenderer>().enabled = false;
         GetComponent<BoxCollider2D>().enabled = false;

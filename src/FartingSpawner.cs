@@ -6,6 +6,7 @@ public class FartingSpawner : MonoBehaviour
 {
     private FartsPooler objectPooler;
     public string ItemTag;
+    private Dictionary<GameObject, Coroutine> fartTimers = new Dictionary<GameObject, Coroutine>();
 
     void Start()
     {
@@ -15,16 +16,17 @@ public class FartingSpawner : MonoBehaviour
 
     public void SpawnFart ()
     {
-            objectPooler.SpawnFromPool(ItemTag, transform.position, Quaternion.identity);
-            // Each fart schedules its own hide after 7 seconds. The hide targets whichever active
-            // object tagged Farts is found first, which need not be this one.
-            StartCoroutine(DestroyFart());
+            GameObject fart = objectPooler.SpawnFromPool(ItemTag, transform.position, Quaternion.identity);
+            // Each fart is hidden 7 seconds after its own spawn; a fart the pool hands out again
+            // drops the timer of its earlier spawn.
+            if (fartTimers.TryGetValue(fart, out Coroutine timer)) StopCoroutine(timer);
+            fartTimers[fart] = StartCoroutine(DestroyFart(fart));
     } 
 
-    IEnumerator DestroyFart()
+    IEnumerator DestroyFart(GameObject fart)
     {
         yield return new WaitForSeconds(7f);
-        GameObject.FindGameObjectWithTag("Farts").SetActive(false);
+        fart.SetActive(false);
     }
 
 }

@@ -49,6 +49,8 @@ public class LoadSceneAfterVideo : MonoBehaviour
 
     void LoadSceneESC()
     {
-        _asyncOperation.allowSceneActivation = true;
+        // The load starts 0.1 s after Start; a press before that has nothing to let through yet.
+        if (_asyncOperation != null)
+            _asyncOperation.allowSceneActivation = true;
     }
 }

@@ -20,12 +20,12 @@ public class SceneBossHandler : MonoBehaviour
             foreach (GameObject gameObject in GameObjectsActiveIfBossAlive)
             {
                 gameObject.SetActive(false);
-                BossGameObject.GetComponent<CorgiController>().enabled = false;
-                BossGameObject.GetComponent<AIBrain>().BrainActive = false;
-                BossGameObject.GetComponent<BoxCollider2D>().enabled = false;
-                BossGameObject.GetComponentInChildren<Animator>().SetTrigger("Death");
-                BossGameObject.GetComponentInChildren<Animator>().SetBool("Alive", false);
             }
+            BossGameObject.GetComponent<CorgiController>().enabled = false;
+            BossGameObject.GetComponent<AIBrain>().BrainActive = false;
+            BossGameObject.GetComponent<BoxCollider2D>().enabled = false;
+            BossGameObject.GetComponentInChildren<Animator>().SetTrigger("Death");
+            BossGameObject.GetComponentInChildren<Animator>().SetBool("Alive", false);
             foreach (GameObject gameObject in GameObjectsInactiveIfBossAlive)
             {
                 gameObject.SetActive(true);

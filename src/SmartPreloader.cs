@@ -20,8 +20,9 @@ public class SmartPreloader : MonoBehaviour
         if (other.tag != "Player") {
             return;
         }
-		// Unloads on every exit by the player.
-		SceneManager.UnloadSceneAsync(SceneToPreload);
+		// Unloads on an exit by the player, once the scene has been loaded.
+		if (SceneManager.GetSceneByName(SceneToPreload).isLoaded)
+			SceneManager.UnloadSceneAsync(SceneToPreload);
 	}
 	IEnumerator PreloadDelay()
 	{
@@ -30,9 +31,9 @@ public class SmartPreloader : MonoBehaviour
 	}
 	IEnumerator LoadSceneAsync(string sceneName)
 	{
-		_asyncOperation = SceneManager.LoadSceneAsync(sceneName);
-		// The scene loads but is held back from activating.
-		_asyncOperation.allowSceneActivation = false;
+		_asyncOperation = SceneManager.LoadSceneAsync(sceneName, LoadSceneMode.Additive);
+		// The scene loads beside the current one and is shown once loaded, so leaving can unload it.
+		_asyncOperation.allowSceneActivation = true;
 		while (!_asyncOperation.isDone)
 		{
 			yield return null;

@@ -36,6 +36,7 @@ public class SpriteFader : TagMaskEvent
 
     private bool PlayerIsThere = false;
     private bool EnemyIsThere = false;
+    private int EnemiesThere = 0;
 
 
     void Start()
@@ -52,15 +53,15 @@ public class SpriteFader : TagMaskEvent
     private void OnTriggerEnter2D(Collider2D other)
     {
         if (IsInTagMask(other.tag)){ StartCoroutine(FadeSpriteOutPlayer()); }
-        // Objects on layer 12 or 13 share the single enemy flag. The flags are booleans, not
-        // counters, so with two such objects inside, the first to leave clears EnemyIsThere.
-        if (other.gameObject.layer == 12 || other.gameObject.layer == 13){ StartCoroutine(FadeSpriteOutEnemy()); }
+        // Objects on layer 12 or 13 share the single enemy flag, which is cleared only when the
+        // last of them has left.
+        if (other.gameObject.layer == 12 || other.gameObject.layer == 13){ EnemiesThere++; StartCoroutine(FadeSpriteOutEnemy()); }
     }
 
     private void OnTriggerExit2D(Collider2D other)
     {
         if (IsInTagMask(other.tag)){ StartCoroutine(FadeSpriteInPlayer()); }
-        if (other.gameObject.layer == 12 || other.gameObject.layer == 13){ StartCoroutine(FadeSpriteInEnemy()); }
+        if ((other.gameObject.layer == 12 || other.gameObject.layer == 13) && --EnemiesThere == 0){ StartCoroutine(FadeSpriteInEnemy()); }
     }
 
 

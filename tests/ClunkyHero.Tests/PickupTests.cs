@@ -80,5 +80,29 @@ namespace ClunkyHero.Tests
             Host.Run(60f);
             Assert.Empty(GameObject.FindGameObjectsWithTag("Farts"));
         }
+
+        [Fact]
+        public void EachFartGoesSevenSecondsAfterItsOwnSpawnEvenWhenThePoolHandsItOutAgain()
+        {
+            Load("Village", 1f);
+            FartingSpawner spawner = Hero.GetComponentInChildren<FartingSpawner>();
+            GameObject Spawn()
+            {
+                GameObject[] before = GameObject.FindGameObjectsWithTag("Farts");
+                spawner.SpawnFart();
+                Host.Run(1f);
+                return GameObject.FindGameObjectsWithTag("Farts").Except(before).Single();
+            }
+            GameObject first = Spawn(), second = Spawn(), third = Spawn();
+            // the pool of three hands the first one out again, three seconds after its first spawn
+            spawner.SpawnFart();
+            Host.Run(5.5f);
+            Assert.True(first.activeSelf);
+            Assert.False(second.activeSelf);
+            Assert.True(third.activeSelf);
+            Host.Run(2f);
+            Assert.False(first.activeSelf);
+            Assert.False(third.activeSelf);
+        }
     }
 }

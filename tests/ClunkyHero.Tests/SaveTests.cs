@@ -73,6 +73,21 @@ namespace ClunkyHero.Tests
         }
 
         [Fact]
+        public void ABeatenBossStaysBeatenInALevelWithNothingElseToSwitch()
+        {
+            SceneManager.sceneLoaded += (scene, mode) =>
+            {
+                SceneBossHandler boss = Object.FindObjectOfType<SceneBossHandler>();
+                if (boss != null) boss.GameObjectsActiveIfBossAlive = new GameObject[0];
+            };
+            Load("Village");
+            Named("Boss").GetComponent<Health>().Kill();
+            Leave(() => Touch("LevelExit"), "Tower");
+            Leave(() => Touch("LevelEntrance"), "Village");
+            Assert.False(Named("Boss").GetComponent<AIBrain>().BrainActive);
+        }
+
+        [Fact]
         public void ASavedGameComesBackWholeThroughContinue()
         {
             Load("Village");

@@ -2,6 +2,7 @@ using System.Linq;
 using ClunkyHero.Example;
 using MoreMountains.CorgiEngine;
 using MoreMountains.InventoryEngine;
+using MoreMountains.Tools;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -121,6 +122,12 @@ namespace ClunkyHero.Tests
 
             Host.Trigger(bullet.gameObject, Hero);
             Assert.Equal(95f, Hero.GetComponent<Health>().CurrentHealth);
+
+            // a pool that may not grow: with all its bullets in flight the changer has none to stamp
+            enemy.GetComponentInChildren<MMSimpleObjectPooler>().PoolCanExpand = false;
+            Host.Run(3f);
+            Assert.Equal(3, Active("EnemyBullet"));
+            Assert.DoesNotContain(Host.Log, l => l.StartsWith("[exception]"));
         }
     }
 }
