@@ -62,6 +62,13 @@ namespace ClunkyHero.Tests
             Host.Run(2f);
             Assert.Same(Hero.transform, Vcam.m_Follow);
             Near(0f, 0f, At("Main Camera"));
+
+            // a second visit pans to the target again; the blend moves neither the hero nor the target
+            Place(Hero.gameObject, 18f, 0f);
+            Touch("ZoomZone", true, 2.25f);
+            Near(18f, 0f, Hero.transform.position);
+            Near(20f, 3f, At("ZoomTarget"));
+            Near(20f, 3f, At("Main Camera"));
         }
 
         [Fact]

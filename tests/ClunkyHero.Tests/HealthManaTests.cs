@@ -32,6 +32,13 @@ namespace ClunkyHero.Tests
 
             Assert.False(Use("ManaPotion"));
             Assert.Equal(1, MainInventory.GetQuantity("ManaPotion"));
+
+            // an inventory with no owner keeps it; an owner with no mana uses it up for nothing
+            MainInventory.Owner = null;
+            Assert.False(Use("ManaPotion"));
+            MainInventory.Owner = GameObject.Find("Enemy");
+            Assert.True(Use("ManaPotion"));
+            Assert.DoesNotContain(Host.Log, l => l.StartsWith("[exception]"));
         }
 
         [Fact]

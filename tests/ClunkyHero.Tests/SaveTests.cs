@@ -70,6 +70,8 @@ namespace ClunkyHero.Tests
             Assert.Equal(2, Hero.GetComponent<CharacterJump>().NumberOfJumps);
             Assert.Equal(5, Money);
             Assert.Equal(1, Count("ManaPotion"));
+            ClunkyHeroSaveManager save = Object.FindObjectOfType<ClunkyHeroSaveManager>();
+            Assert.Equal(new[] { 1f, 1f, 1f }, new[] { save.CurrentCoins, save.CurrentKeys, save.CurrentChests });
         }
 
         [Fact]

@@ -163,6 +163,14 @@ namespace ClunkyHero.Tests
             Host.Run(1f);
             Assert.Equal(1f, enemy.localScale.x);
             Assert.Equal(1f, bark.localScale.x);
+
+            // a character that turns by rotating: the child takes its turn and keeps its own tilt
+            Character enemyCharacter = enemy.GetComponent<Character>();
+            enemyCharacter.FlipModelOnDirectionChange = false;
+            enemyCharacter.RotateModelOnDirectionChange = true;
+            bark.localRotation = Quaternion.Euler(30f, 0f, 0f);
+            Host.Run(0.1f);
+            Assert.Equal(30f, bark.localRotation.eulerAngles.x, 3);
         }
 
         [Fact]

@@ -15,9 +15,8 @@ namespace MoreMountains.CorgiEngine
 
 		public override void Setup()
 		{
-			// Mana is read from the first player in LevelManager, not from this character's own
-			// Mana component.
-			_mana = LevelManager.Instance.Players[0].GetComponent<Mana> ();
+			// Mana is read from this character's own Mana component.
+			_mana = GetComponent<Mana> ();
 			base.Setup();
 		}
 		protected override void HandleInput()

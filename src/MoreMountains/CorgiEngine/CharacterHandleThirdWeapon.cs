@@ -15,7 +15,7 @@ namespace MoreMountains.CorgiEngine
 		protected override void HandleInput()
 		{
 			if ((_inputManager.SecondaryShootButton.State.CurrentState == MMInput.ButtonStates.ButtonDown)
-				|| (ContinuousPress && (CurrentWeapon.TriggerMode == Weapon.TriggerModes.Auto) && (_inputManager.SecondaryShootButton.State.CurrentState == MMInput.ButtonStates.ButtonPressed)))
+				|| (ContinuousPress && (CurrentWeapon != null) && (CurrentWeapon.TriggerMode == Weapon.TriggerModes.Auto) && (_inputManager.SecondaryShootButton.State.CurrentState == MMInput.ButtonStates.ButtonPressed)))
 			{
 				ShootStart();
 			}
@@ -23,7 +23,7 @@ namespace MoreMountains.CorgiEngine
 			// Button and axis are tested separately, so a frame where both start can call
 			// ShootStart twice.
 			if ((_inputManager.SecondaryShootAxis == MMInput.ButtonStates.ButtonDown)
-				|| (ContinuousPress && (CurrentWeapon.TriggerMode == Weapon.TriggerModes.Auto) && (_inputManager.SecondaryShootAxis == MMInput.ButtonStates.ButtonPressed)))
+				|| (ContinuousPress && (CurrentWeapon != null) && (CurrentWeapon.TriggerMode == Weapon.TriggerModes.Auto) && (_inputManager.SecondaryShootAxis == MMInput.ButtonStates.ButtonPressed)))
 			{
 				ShootStart();
 			}

@@ -277,6 +277,14 @@ namespace MoreMountains.CorgiEngine
 			_clunkyMana.MaximumMana = progress.clunkyMaxMana;
 			_money.Money = progress.money;
 			Scenes = progress.Scenes;
+			// The counters are taken again from the loaded flags.
+			InitializeCoins();
+			InitializeKeys();
+			InitializeGenericItems();
+			InitializeQuestItems();
+			InitializeNonSpawningEnemies();
+			InitializeChests();
+			InitializeDoors();
 			
 			// Must be assigned before the inventories load, as they read from this dictionary.
 			_inventoryDictionary = progress.InventoryDictionary;

@@ -337,6 +337,14 @@ namespace MoreMountains.CorgiEngine
 				// This replaces the whole Scenes array with the saved one. Later pickup and enemy
 				// events then write into the loaded copy.
 				Scenes = clunkyProgress.Scenes;
+				// The counters are taken again from the loaded flags.
+				InitializeCoins();
+				InitializeKeys();
+				InitializeGenericItems();
+				InitializeQuestItems();
+				InitializeNonSpawningEnemies();
+				InitializeChests();
+				InitializeDoors();
 				barAdapter.SetHudBars();
                 
 				UpdateHealthBar(true);
@@ -467,6 +475,14 @@ namespace MoreMountains.CorgiEngine
 				}
 				
 				Scenes = clunkyProgress.Scenes;
+				// The counters are taken again from the loaded flags.
+				InitializeCoins();
+				InitializeKeys();
+				InitializeGenericItems();
+				InitializeQuestItems();
+				InitializeNonSpawningEnemies();
+				InitializeChests();
+				InitializeDoors();
 				barAdapter.SetHudBars();
                 
 				UpdateHealthBar(true);

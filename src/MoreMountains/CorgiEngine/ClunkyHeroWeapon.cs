@@ -12,6 +12,8 @@ namespace MoreMountains.CorgiEngine
 			// The currently equipped weapon name is used to load its item from Resources/Items, so
 			// the asset name must match.
 			SwitchWeapon weaponSwitcher = FindObjectOfType<SwitchWeapon>();
+			// Without a weapon switcher there is no equipped weapon to give back.
+			if (weaponSwitcher == null) return null;
 			currentWeapon = weaponSwitcher.weaponName;
 			return Resources.Load<ClunkyHeroWeapon>("Items/" + currentWeapon);
 	    }

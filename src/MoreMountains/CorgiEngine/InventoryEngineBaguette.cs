@@ -6,7 +6,7 @@ using MoreMountains.Tools;
 namespace MoreMountains.CorgiEngine
 {
 	[System.Serializable]
-	[CreateAssetMenu(fileName = "InventoryEnginePretzel", menuName = "MoreMountains/CorgiEngine/InventoryEnginePretzel", order = 2)]
+	[CreateAssetMenu(fileName = "InventoryEngineBaguette", menuName = "MoreMountains/CorgiEngine/InventoryEngineBaguette", order = 2)]
 	public class InventoryEngineBaguette : InventoryItem
 	{
 		private ClunkyTemporaryItemsEffects ctie;

@@ -6,7 +6,7 @@ using MoreMountains.Tools;
 namespace MoreMountains.CorgiEngine
 {
 	[System.Serializable]
-	[CreateAssetMenu(fileName = "InventoryEnginePretzel", menuName = "MoreMountains/CorgiEngine/InventoryEnginePretzel", order = 2)]
+	[CreateAssetMenu(fileName = "InventoryEngineBloodyKnife", menuName = "MoreMountains/CorgiEngine/InventoryEngineBloodyKnife", order = 2)]
 	public class InventoryEngineBloodyKnife : InventoryItem
 	{
 		private ClunkyTemporaryItemsEffects ctie;

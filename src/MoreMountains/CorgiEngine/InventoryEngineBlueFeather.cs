@@ -6,7 +6,7 @@ using MoreMountains.Tools;
 namespace MoreMountains.CorgiEngine
 {
 	[System.Serializable]
-	[CreateAssetMenu(fileName = "InventoryEnginePretzel", menuName = "MoreMountains/CorgiEngine/InventoryEnginePretzel", order = 2)]
+	[CreateAssetMenu(fileName = "InventoryEngineBlueFeather", menuName = "MoreMountains/CorgiEngine/InventoryEngineBlueFeather", order = 2)]
 	public class InventoryEngineBlueFeather : InventoryItem
 	{
 		private ClunkyTemporaryItemsEffects ctie;

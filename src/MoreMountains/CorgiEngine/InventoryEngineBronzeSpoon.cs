@@ -6,7 +6,7 @@ using MoreMountains.Tools;
 namespace MoreMountains.CorgiEngine
 {
 	[System.Serializable]
-	[CreateAssetMenu(fileName = "InventoryEnginePretzel", menuName = "MoreMountains/CorgiEngine/InventoryEnginePretzel", order = 2)]
+	[CreateAssetMenu(fileName = "InventoryEngineBronzeSpoon", menuName = "MoreMountains/CorgiEngine/InventoryEngineBronzeSpoon", order = 2)]
 	public class InventoryEngineBronzeSpoon : InventoryItem
 	{
 		private ClunkyTemporaryItemsEffects ctie;

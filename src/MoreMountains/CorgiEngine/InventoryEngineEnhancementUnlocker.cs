@@ -14,13 +14,13 @@ namespace MoreMountains.CorgiEngine
         {
             base.Use();
 
-            // The slot message shows before the owner check, so it appears even when Use fails.
-            FindObjectOfType<ClunkyHeroInventoryInputManager>().BonusSlotUnlockedMessage();
-
             if (TargetInventory.Owner == null)
             {
                 return false;
             }
+
+            // The slot message shows only once the owner check has passed.
+            FindObjectOfType<ClunkyHeroInventoryInputManager>().BonusSlotUnlockedMessage();
 
             EnhancementInventorySystem ehis = FindObjectOfType<EnhancementInventorySystem>();
             ehis.numberOfSlotsEnabled ++;

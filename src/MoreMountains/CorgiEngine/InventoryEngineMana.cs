@@ -5,7 +5,7 @@ using MoreMountains.Tools;
 namespace MoreMountains.CorgiEngine
 {
 	[System.Serializable]
-	[CreateAssetMenu(fileName = "InventoryEngineHealth", menuName = "MoreMountains/CorgiEngine/InventoryEngineHealth", order = 1)]
+	[CreateAssetMenu(fileName = "InventoryEngineMana", menuName = "MoreMountains/CorgiEngine/InventoryEngineMana", order = 1)]
 	public class InventoryEngineMana : InventoryItem
 	{
 		[Header("Mana")]
@@ -17,8 +17,9 @@ namespace MoreMountains.CorgiEngine
 		/// </summary>
 		public override bool Use()
 		{
-			Mana mana = TargetInventory.Owner.GetComponent<Mana>();
-			if (mana.CurrentMana == mana.MaximumMana)
+			// The owner and its Mana are checked below; neither is read here while missing.
+			Mana mana = TargetInventory.Owner == null ? null : TargetInventory.Owner.GetComponent<Mana>();
+			if (mana != null && mana.CurrentMana == mana.MaximumMana)
 			{
 				return false;
 			}

@@ -5,7 +5,7 @@ using MoreMountains.Tools;
 namespace MoreMountains.CorgiEngine
 {
 	[System.Serializable]
-	[CreateAssetMenu(fileName = "InventoryEngineMaxHealth", menuName = "MoreMountains/CorgiEngine/InventoryEngineMaxHealth", order = 1)]
+	[CreateAssetMenu(fileName = "InventoryEngineMaxMana", menuName = "MoreMountains/CorgiEngine/InventoryEngineMaxMana", order = 1)]
 	public class InventoryEngineMaxMana : InventoryItem
 	{
 		[Header("Max Mana")]

@@ -6,7 +6,7 @@ using MoreMountains.Tools;
 namespace MoreMountains.CorgiEngine
 {
 	[System.Serializable]
-	[CreateAssetMenu(fileName = "InventoryEnginePretzel", menuName = "MoreMountains/CorgiEngine/InventoryEnginePretzel", order = 2)]
+	[CreateAssetMenu(fileName = "InventoryEngineShroom", menuName = "MoreMountains/CorgiEngine/InventoryEngineShroom", order = 2)]
 	public class InventoryEngineShroom : InventoryItem
 	{
 		private ClunkyTemporaryItemsEffects ctie;

@@ -6,7 +6,7 @@ using MoreMountains.Tools;
 namespace MoreMountains.CorgiEngine
 {
 	[System.Serializable]
-	[CreateAssetMenu(fileName = "InventoryEnginePretzel", menuName = "MoreMountains/CorgiEngine/InventoryEnginePretzel", order = 2)]
+	[CreateAssetMenu(fileName = "InventoryEngineSpellBook", menuName = "MoreMountains/CorgiEngine/InventoryEngineSpellBook", order = 2)]
 	public class InventoryEngineSpellBook : InventoryItem
 	{
 		private ClunkyTemporaryItemsEffects ctie;

@@ -6,7 +6,7 @@ using MoreMountains.Tools;
 namespace MoreMountains.CorgiEngine
 {
 	[System.Serializable]
-	[CreateAssetMenu(fileName = "InventoryEnginePretzel", menuName = "MoreMountains/CorgiEngine/InventoryEnginePretzel", order = 2)]
+	[CreateAssetMenu(fileName = "InventoryEngineUnauthorizedPotion", menuName = "MoreMountains/CorgiEngine/InventoryEngineUnauthorizedPotion", order = 2)]
 	public class InventoryEngineUnauthorizedPotion : InventoryItem
 	{
 		private ClunkyTemporaryItemsEffects ctie;

@@ -9,7 +9,7 @@ namespace MoreMountains.CorgiEngine
 	/// When used, it will start the lantern effect
 	/// </summary>
 	[System.Serializable]
-	[CreateAssetMenu(fileName = "InventoryEnginePretzel", menuName = "MoreMountains/CorgiEngine/InventoryEnginePretzel", order = 2)]
+	[CreateAssetMenu(fileName = "InventoryEngineWickedLantern", menuName = "MoreMountains/CorgiEngine/InventoryEngineWickedLantern", order = 2)]
 	public class InventoryEngineWickedLantern : InventoryItem
 	{
 		/// <summary>

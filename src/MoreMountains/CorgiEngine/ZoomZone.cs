@@ -40,17 +40,19 @@ namespace MoreMountains.CorgiEngine
                 return;
             
             // ZoomIn and ZoomOut advance lerpTime, one step per call, so they are meant to run
-            // every frame; it restarts when the direction changes. With zoomSpeed 0.5 a full blend
-            // takes 2 seconds.
-            if (zoomOut) { zoomOut = false; lerpTime = 0f; }
+            // every frame; it restarts, dropping the other direction's pending follow change, when the
+            // direction changes. With zoomSpeed 0.5 a full blend takes 2 seconds.
+            if (zoomOut) { zoomOut = false; lerpTime = 0f; StopAllCoroutines(); }
             if (lerpTime < 1f)
             {
                 lerpTime += Time.deltaTime * zoomSpeed;
                 // Mathf.Lerp clamps t to [0, 1], so an overshooting lerpTime still yields exactly
                 // finalZoom.
                 vcam.m_Lens.OrthographicSize = Mathf.Lerp(initialZoom, finalZoom, lerpTime);
-                // Assigning a Vector2 to position sets z to 0.
-                vcam.m_Follow.position = Vector2.Lerp(playerTarget.position, newTarget.position, lerpTime);
+                // The blend moves the camera itself, following nothing meanwhile, and keeps its depth;
+                // the player and the targets stay where they are.
+                vcam.m_Follow = null;
+                vcam.transform.position = (Vector3)Vector2.Lerp(playerTarget.position, newTarget.position, lerpTime) + Vector3.forward * vcam.transform.position.z;
             }
             StartCoroutine(FollowNewTargetDelay());
         }
@@ -60,12 +62,13 @@ namespace MoreMountains.CorgiEngine
             if (!enableZoomZone)
                 return;
             
-            if (!zoomOut) { zoomOut = true; lerpTime = 0f; }
+            if (!zoomOut) { zoomOut = true; lerpTime = 0f; StopAllCoroutines(); }
             if (lerpTime < 1f)
             {
                 lerpTime += Time.deltaTime * zoomSpeed;
                 vcam.m_Lens.OrthographicSize = Mathf.Lerp(finalZoom,initialZoom , lerpTime);
-                vcam.m_Follow.position = Vector2.Lerp(newTarget.position, playerTarget.position, lerpTime);
+                vcam.m_Follow = null;
+                vcam.transform.position = (Vector3)Vector2.Lerp(newTarget.position, playerTarget.position, lerpTime) + Vector3.forward * vcam.transform.position.z;
             }
             StartCoroutine(FollowPlayerDelay());
         }

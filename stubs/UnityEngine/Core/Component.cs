@@ -54,6 +54,7 @@ namespace UnityEngine
         }
         public void StopCoroutine(Coroutine routine) => Host.StopRoutines(this, routine, null);
         public void StopCoroutine(string methodName) => Host.StopRoutines(this, null, methodName);
+        public void StopAllCoroutines() => Host.StopRoutines(this, null, null, true);
 
 
     }

@@ -31,7 +31,7 @@ namespace PixelCrushers.DialogueSystem.CorgiEngineSupport
             }
             else if (character.RotateModelOnDirectionChange)
             {
-                transform.localRotation = Quaternion.Euler(transform.localRotation.x, character.transform.localRotation.eulerAngles.y, transform.localRotation.z);
+                transform.localRotation = Quaternion.Euler(transform.localRotation.eulerAngles.x, character.transform.localRotation.eulerAngles.y, transform.localRotation.eulerAngles.z);
             }
         }
     }
