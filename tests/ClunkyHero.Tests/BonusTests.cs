@@ -103,6 +103,15 @@ namespace ClunkyHero.Tests
                 Key(KeyCode.I);
                 Assert.True(bonus.Value.normal == bonus.Value.read(), bonus.Key + " off");
             }
+
+            // while the salty pretzel runs it keeps its own melee boost, and the other bonuses still apply
+            Main.AddItem(Item("SaltyPretzel"), 1);
+            Assert.True(Main.UseItem(Main.InventoryContains("SaltyPretzel")[0]));
+            Bonus.slot1Item = "ExpiredBeer";
+            Key(KeyCode.I);
+            Key(KeyCode.I);
+            Assert.Equal(7f, hero.GetComponent<CharacterDash>().DashDistance);
+            Assert.Equal(2f, hero.GetComponent<CharacterHandleWeaponDown>().CurrentWeapon.GetComponentInChildren<ClunkyDamageOnTouch>().DamageMultiplier);
         }
 
         [Fact]

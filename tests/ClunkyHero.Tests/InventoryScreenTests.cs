@@ -82,6 +82,13 @@ namespace ClunkyHero.Tests
             Click("ArrowPrev", 0.3f);
             Assert.Equal(5, slider.activeMenu);
             Assert.False(Screen.InputsActive);
+            // a second step by key while a slide runs is not taken
+            Key(KeyCode.Alpha3, 0.05f);
+            Key(KeyCode.Alpha2, 0.3f);
+            Assert.Equal(1, slider.activeMenu);
+            Assert.True(Named("InventoryPanel").activeSelf);
+            Assert.False(Named("SkillsPanel").activeSelf);
+            Click("ArrowPrev", 0.3f);
 
             Key(KeyCode.I);
             Assert.False(Screen.InventoryOpen);

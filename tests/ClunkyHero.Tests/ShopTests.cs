@@ -1,3 +1,4 @@
+using ClunkyHero.Example;
 using MoreMountains.InventoryEngine;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -40,6 +41,22 @@ namespace ClunkyHero.Tests
             Key(KeyCode.I);
             Assert.False(Object.FindObjectOfType<Vendor>().isOpen);
             Assert.False(Named("VendorInventoryDisplay").activeSelf);
+
+            // with a second shop in the level, the one opened is the one shown
+            Inventory secondStock = new GameObject("SecondStock").AddComponent<Inventory>();
+            secondStock.Content = new InventoryItem[Scenes.VendorInventorySize];
+            secondStock.Content[0] = Item("BlueFeather");
+            Vendor second = new GameObject("SecondShop").AddComponent<Vendor>();
+            second.vendorInventory = secondStock;
+            second.mainInventory = Main;
+            second.vendorInventoryDisplay = Named("VendorInventoryDisplay").GetComponent<VendorDisplay>();
+            second.OpenVendor();
+            Host.Run(0.5f);
+            Assert.True(second.isOpen);
+            Assert.Same(secondStock, Screen.CurrentlySelectedInventorySlot.ParentInventoryDisplay.TargetInventory);
+            Key(KeyCode.I);
+            Interact("Shop", 0.5f);
+            Assert.Same(Stock, Screen.CurrentlySelectedInventorySlot.ParentInventoryDisplay.TargetInventory);
         }
 
         [Fact]

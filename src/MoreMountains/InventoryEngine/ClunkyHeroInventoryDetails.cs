@@ -142,7 +142,6 @@ namespace MoreMountains.InventoryEngine
         protected override IEnumerator FillDetailFields(InventoryItem item, float initialDelay)
 		{
 			yield return new WaitForSeconds(initialDelay);
-            yield return new WaitForSeconds(initialDelay);
 
             if (Title != null)
             {

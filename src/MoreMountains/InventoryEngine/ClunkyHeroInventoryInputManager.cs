@@ -1003,7 +1003,9 @@ namespace MoreMountains.InventoryEngine
 			yield return new WaitForSeconds(0.05f);
             if (_inVendor)
             {
-  				Vendor openedVendor = FindObjectOfType<Vendor>();
+  				// The enabled vendor is the one opened, as in the screen's other vendor lookups.
+  				Vendor openedVendor = null;
+  				foreach (Vendor VendorItem in FindObjectsOfType<Vendor>()) { if (VendorItem.enabled) { openedVendor = VendorItem; } }
 				openedVendor.SetupVendorDisplay();
 				yield return new WaitForSeconds(0.05f);
 				SetCurrentDisplay(openedVendor.vendorInventoryDisplay);

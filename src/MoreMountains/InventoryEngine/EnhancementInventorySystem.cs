@@ -671,13 +671,11 @@ namespace MoreMountains.InventoryEngine
 			ClunkyTemporaryItemsEffects _timer = FindObjectOfType<ClunkyTemporaryItemsEffects>();
 			
 			// Melee
-			if (slot1Item == "BrunildePanties" || slot2Item == "BrunildePanties" || slot3Item == "BrunildePanties")
+			// Special Item affects this, don't touch it if it's affected: while the timer's
+			// pretzelStarted flag is set, both branches are skipped and the other effects below
+			// still apply.
+			if (!_timer.pretzelStarted && (slot1Item == "BrunildePanties" || slot2Item == "BrunildePanties" || slot3Item == "BrunildePanties"))
 			{
-				// Special Item affects this, don't touch it if it's affected
-				if (_timer.pretzelStarted) { return; }
-				// While the timer's pretzelStarted flag is set, the return in either branch above
-				// ends the whole method. In that case the armpit, dash, jump, mana, shield and
-				// damage-taken effects are not applied on this call either.
 				foreach (ClunkyDamageOnTouch tr in _melee)
 				{
 					if (tr != null) { tr.DamageMultiplier = 1.25f; }
@@ -687,10 +685,8 @@ namespace MoreMountains.InventoryEngine
 				if (_armpit != null) { _armpit.DamageMultiplier = 1.25f; }
 				if (_fart != null) { _fart.DamageMultiplier = 1.25f; }
 			}
-			else
+			else if (!_timer.pretzelStarted)
 			{
-				// Special Item affects this, don't touch it if it's affected
-				if (_timer.pretzelStarted) { return; }
 				foreach (ClunkyDamageOnTouch tr in _melee)
 				{
 					if (tr != null) { tr.DamageMultiplier = 1f; }

@@ -33,9 +33,9 @@ namespace MoreMountains.InventoryEngine
 		public virtual void SetStatus(string text)
 		{
 			StatusText.text = text;
-			// Each call starts its own timer and earlier timers are not stopped. An older timer
-			// can therefore clear a newer message before its full durationTime has passed.
-			StartCoroutine(SelfDisable());
+			// An earlier timer is stopped, so each message stays its full durationTime.
+			StopCoroutine("SelfDisable");
+			StartCoroutine("SelfDisable");
 		}
 
 		/// <summary>

@@ -75,8 +75,9 @@ namespace MoreMountains.InventoryEngine
         // Update is called once per frame
         void Update()
 		{
-      // Arrow input is ignored while the inventory is closed.
-      if(!_InputManager.InventoryOpenPublic)
+      // Arrow input is ignored while the inventory is closed, and during a slide, while the
+      // arrows are hidden.
+      if(!_InputManager.InventoryOpenPublic || !NavigationArrow.activeSelf)
         return;
 
 			// Key and axis share one path. Invoking onClick runs the button's listeners the same

@@ -49,6 +49,8 @@ namespace MoreMountains.InventoryEngine
         {
             ClunkyHeroInventoryInputManager inputManager = InputManager;
             if (inputManager == null || inputManager.InventoryOpen || inputManager.PreventInventory) { return; }
+            // The screen takes the enabled vendor for the one opened, so this one is the only one enabled.
+            foreach (Vendor vendor in FindObjectsOfType<Vendor>()) { vendor.enabled = vendor == this; }
             inputManager._inVendor = true;
             inputManager.OpenInventory();
         }
