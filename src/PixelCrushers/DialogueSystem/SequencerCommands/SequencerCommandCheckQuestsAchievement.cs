@@ -19,18 +19,18 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
 
         void SetAchievement()
         {
-            string s = "Achievement46";
-            if (s != string.Empty || s != "")
+            string achievementId = "Achievement46";
+            if (achievementId != string.Empty || achievementId != "")
             {
                 // A failing Galaxy call is logged as a warning rather than thrown, so the
                 // conversation keeps running.
                 try
                 {
-                    GogGalaxyManager.Instance.StatsAndAchievements.SetAchievement(s);
+                    GogGalaxyManager.Instance.StatsAndAchievements.SetAchievement(achievementId);
                 }
                 catch (Exception e)
                 {
-                    Debug.LogWarning("Achievement " + s + " could not be unlocked for reason: " + e);
+                    Debug.LogWarning("Achievement " + achievementId + " could not be unlocked for reason: " + e);
                 }
             }
         }
