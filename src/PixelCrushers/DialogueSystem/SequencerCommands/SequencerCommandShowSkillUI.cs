@@ -18,8 +18,8 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
             MenuFade SkillsCanvas = GameObject.Find("SkillsCanvas").GetComponent<MenuFade>();
             // GameObject.Find only returns active objects, so both canvases must be active.
             MMFeedbacks SkillsCanvasFeedbacks = GameObject.Find("SkillsCanvasFeedback").GetComponent<MMFeedbacks>();
-            CharacterHandleSecondaryWeaponClunky S1 = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeaponClunky>();
-            CharacterHandleTertiaryWeaponClunky T1 = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleTertiaryWeaponClunky>();           
+            CharacterHandleSecondaryWeaponClunky armpitShot = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeaponClunky>();
+            CharacterHandleTertiaryWeaponClunky blastAttack = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleTertiaryWeaponClunky>();           
             SkillsCanvas.transform.Find("BlurBackground").gameObject.SetActive(true);
             SkillsCanvas.MenuOn();
             SkillsCanvasFeedbacks.PlayFeedbacks();
@@ -28,14 +28,14 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
             {
                 DialogueLua.SetVariable("SkillArmpitShot", true);
                 SkillsCanvas.transform.Find("ArmpitShot").gameObject.SetActive(true);
-                S1.AbilityPermitted = true;
+                armpitShot.AbilityPermitted = true;
 
             }
             if (this.GetParameter(0) == "BlastAttack")
             {
                 DialogueLua.SetVariable("SkillBlastAttack", true);
                 SkillsCanvas.transform.Find("BlastAttack").gameObject.SetActive(true);
-                T1.AbilityPermitted = true;
+                blastAttack.AbilityPermitted = true;
             }
 
                 yield return new WaitForSeconds(4);
