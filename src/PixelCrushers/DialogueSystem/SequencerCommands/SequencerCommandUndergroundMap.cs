@@ -31,8 +31,8 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
             MMSingleton<LevelManager>.Instance.Players[0].Freeze();
             MMSingleton<LevelManager>.Instance.Players[0].CharacterAnimator.speed = 0;
 
-            var S1 = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeaponClunky>();
-            S1.AbilityPermitted = false;
+            var armpitShot = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeaponClunky>();
+            armpitShot.AbilityPermitted = false;
             // Ends the command once the freeze is in place; nothing in this class unfreezes the
             // player.
             Stop();
