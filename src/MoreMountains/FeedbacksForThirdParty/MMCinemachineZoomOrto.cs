@@ -129,7 +129,6 @@ namespace MoreMountains.FeedbacksForThirdParty
             _startOrtoSize = _virtualCamera.m_Lens.OrthographicSize;            
             _transitionDuration = transitionDuration;
             _duration = duration;
-            _transitionDuration = transitionDuration;
             _direction = 1;
             _destinationReached = false;
                         
