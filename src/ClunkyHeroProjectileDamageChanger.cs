@@ -12,13 +12,13 @@ public class ClunkyHeroProjectileDamageChanger : MonoBehaviour
 	/// </summary>
 	public void Update()
 	{
-		var adf = GetComponent<MMSimpleObjectPooler>();
-		if (adf != null)
+		var pooler = GetComponent<MMSimpleObjectPooler>();
+		if (pooler != null)
 		{
-			var obj = adf.GetPooledGameObject();
+			var projectile = pooler.GetPooledGameObject();
 			// With every pooled projectile in use and a pool that may not grow, there is none to stamp.
-			if (obj == null) return;
-			var dot = obj.GetComponent<ClunkyDamageOnTouch>();
+			if (projectile == null) return;
+			var dot = projectile.GetComponent<ClunkyDamageOnTouch>();
 			if (dot != null)
 			{
 				dot.DamageCaused = _damage;
