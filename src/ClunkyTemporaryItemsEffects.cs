@@ -358,24 +358,24 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
             // standardRufusMaterial.
             item.GetComponent<Renderer>().material = invisibleMaterial;
         }
-        object[] target;
+        object[] lineDecisions;
 
         // Enemies detect nothing through line or radius checks while this lasts. Only enemies that
         // exist now are changed, so ones spawned later can still see the player.
-        target = FindObjectsOfType(typeof(AIDecisionDetectTargetLine)) as AIDecisionDetectTargetLine[];
+        lineDecisions = FindObjectsOfType(typeof(AIDecisionDetectTargetLine)) as AIDecisionDetectTargetLine[];
 
-        foreach (AIDecisionDetectTargetLine targe in target)
+        foreach (AIDecisionDetectTargetLine lineDecision in lineDecisions)
         {
-            targe.TargetLayer = LayerMask.GetMask("Nothing");
+            lineDecision.TargetLayer = LayerMask.GetMask("Nothing");
         }
 
-        object[] targe1;
+        object[] radiusDecisions;
 
-        targe1 = FindObjectsOfType(typeof(AIDecisionDetectTargetRadius)) as AIDecisionDetectTargetRadius[];
+        radiusDecisions = FindObjectsOfType(typeof(AIDecisionDetectTargetRadius)) as AIDecisionDetectTargetRadius[];
 
-        foreach (AIDecisionDetectTargetRadius targe1s in targe1)
+        foreach (AIDecisionDetectTargetRadius radiusDecision in radiusDecisions)
         {
-            targe1s.TargetLayer = LayerMask.GetMask("Nothing");
+            radiusDecision.TargetLayer = LayerMask.GetMask("Nothing");
         }
 
         // Hit flicker is off while invisible, then turned back on when the potion ends.
@@ -396,22 +396,22 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
             {
                 item.GetComponent<Renderer>().material = standardRufusMaterial;
             }
-            object[] target;
+            object[] lineDecisions;
 
-            target = FindObjectsOfType(typeof(AIDecisionDetectTargetLine)) as AIDecisionDetectTargetLine[];
-            foreach (AIDecisionDetectTargetLine targe in target)
+            lineDecisions = FindObjectsOfType(typeof(AIDecisionDetectTargetLine)) as AIDecisionDetectTargetLine[];
+            foreach (AIDecisionDetectTargetLine lineDecision in lineDecisions)
             {
                 // This resets detection to the Player layer for every such decision, whatever
                 // layer each had before.
-                targe.TargetLayer = LayerMask.GetMask("Player");
+                lineDecision.TargetLayer = LayerMask.GetMask("Player");
             }
 
-            object[] targe1;
+            object[] radiusDecisions;
 
-            targe1 = FindObjectsOfType(typeof(AIDecisionDetectTargetRadius)) as AIDecisionDetectTargetRadius[];
-            foreach (AIDecisionDetectTargetRadius targe1s in targe1)
+            radiusDecisions = FindObjectsOfType(typeof(AIDecisionDetectTargetRadius)) as AIDecisionDetectTargetRadius[];
+            foreach (AIDecisionDetectTargetRadius radiusDecision in radiusDecisions)
             {
-                targe1s.TargetLayer = LayerMask.GetMask("Player");
+                radiusDecision.TargetLayer = LayerMask.GetMask("Player");
             }
 
             MMSingleton<LevelManager>.Instance.Players[0].GetComponent<Health>().FlickerSpriteOnHit = true;
