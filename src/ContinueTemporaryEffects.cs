@@ -50,10 +50,10 @@ public class ContinueTemporaryEffects : MonoBehaviour
                 line.TargetLayer = LayerMask.GetMask("Nothing");
             }
 
-            foreach (AIDecisionDetectTargetRadius line in FindObjectsOfType(typeof(AIDecisionDetectTargetRadius))
+            foreach (AIDecisionDetectTargetRadius radius in FindObjectsOfType(typeof(AIDecisionDetectTargetRadius))
                 as AIDecisionDetectTargetRadius[])
             {
-                line.TargetLayer = LayerMask.GetMask("Nothing");
+                radius.TargetLayer = LayerMask.GetMask("Nothing");
             }
 
             rufus.FlickerSpriteOnHit = false;
@@ -77,10 +77,10 @@ public class ContinueTemporaryEffects : MonoBehaviour
             // Triples the damage on the current main weapon, once the weapons are equipped (0.3 s in
             // all, as for the melee boost below).
             yield return new WaitForSeconds(0.15f);
-            foreach (ClunkyDamageOnTouch damageMultiplier in MMSingleton<LevelManager>.Instance.Players[0]
+            foreach (ClunkyDamageOnTouch damageOnTouch in MMSingleton<LevelManager>.Instance.Players[0]
                 .GetComponent<CharacterHandleWeapon>().CurrentWeapon.GetComponentsInChildren<ClunkyDamageOnTouch>())
             {
-                damageMultiplier.DamageMultiplier = 3;
+                damageOnTouch.DamageMultiplier = 3;
             }
 
             GameObject.FindGameObjectWithTag("HandsParticles").GetComponent<ParticleSystem>().Play();
@@ -113,11 +113,11 @@ public class ContinueTemporaryEffects : MonoBehaviour
             .CurrentWeapon.GetComponentInChildren<ClunkyDamageOnTouch>();
         ClunkyDamageOnTouch dotdown = MMSingleton<LevelManager>.Instance.Players[0]
             .GetComponent<CharacterHandleWeaponDown>().CurrentWeapon.GetComponentInChildren<ClunkyDamageOnTouch>();
-        foreach (ClunkyDamageOnTouch i in dot)
+        foreach (ClunkyDamageOnTouch damageOnTouch in dot)
         {
-            if (i != null)
+            if (damageOnTouch != null)
             {
-                i.DamageMultiplier = 2f;
+                damageOnTouch.DamageMultiplier = 2f;
             }
         }
 
@@ -137,9 +137,9 @@ public class ContinueTemporaryEffects : MonoBehaviour
     IEnumerator ApplySecondaryWeaponDamageBoost()
     {
         yield return new WaitForSeconds(0.3f);
-        var dot1 = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeaponClunky>()
+        var manaWeapon = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeaponClunky>()
             .CurrentWeapon.GetComponentInChildren<ProjectileManaWeapon>();
         // Sets the secondary projectile damage to a fixed 20.
-        dot1._damage = 20;
+        manaWeapon._damage = 20;
     }
 }
