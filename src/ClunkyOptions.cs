@@ -65,32 +65,32 @@ public class ClunkyOptions : MonoBehaviour
 		InitResolution();
 		resolutionDropdown.RefreshShownValue();
 		
-		ClunkyStats cl = (ClunkyStats) MMSaveLoadManager.Load (typeof(ClunkyStats), _saveFileNameStats, _saveFolderStats);
+		ClunkyStats stats = (ClunkyStats) MMSaveLoadManager.Load (typeof(ClunkyStats), _saveFileNameStats, _saveFolderStats);
 		
-		if (cl != null)
+		if (stats != null)
 		{		
 			//Set Quality and Dropdown
-			SetQuality(cl._qualityIndex);
+			SetQuality(stats._qualityIndex);
 			// Each saved value is applied first and then written into its control.
-			qualityDropdown.value = cl._qualityIndex;
+			qualityDropdown.value = stats._qualityIndex;
 			//Set Resolution and Dropdown
-			SetResolution(cl._resolutionIndex);
-			resolutionDropdown.value = cl._resolutionIndex;
+			SetResolution(stats._resolutionIndex);
+			resolutionDropdown.value = stats._resolutionIndex;
 			//Set fullScreen and Toggle
-			fullscreenToggle.isOn = cl._fullScreen;
+			fullscreenToggle.isOn = stats._fullScreen;
 			SetFullscreen();
 			//Set vsync and Toggle
-			vSyncToggle.isOn = cl._vSync;
+			vSyncToggle.isOn = stats._vSync;
 			SetVSync();
 			//Set Volume music and Slider
-			SetVolumeMusic(cl._musicVolume);
-			sliderMusic.value = cl._musicVolume;
+			SetVolumeMusic(stats._musicVolume);
+			sliderMusic.value = stats._musicVolume;
 			//Set Volume sfx and Slider
-			SetVolumeSFX(cl._sfxVolume);
-			sliderSFX.value = cl._sfxVolume;
+			SetVolumeSFX(stats._sfxVolume);
+			sliderSFX.value = stats._sfxVolume;
 			//Set Volume dialogue and Slider
-			SetVolumeDialogue(cl._dialogueVolume);
-			sliderDialogue.value = cl._dialogueVolume;
+			SetVolumeDialogue(stats._dialogueVolume);
+			sliderDialogue.value = stats._dialogueVolume;
 		}	
 	}
 
@@ -222,7 +222,7 @@ public class ClunkyOptions : MonoBehaviour
 		float vmus, vsfx, vdial;
 		
 		//create new instance of main data container
-		ClunkyStats cl = new ClunkyStats
+		ClunkyStats stats = new ClunkyStats
 		{ tS = ClunkyTimePlayed.GetTimePlayed(),
 			_qualityIndex = QualitySettings.GetQualityLevel(),
 			_resolutionIndex = resolutionDropdown.value,
@@ -231,16 +231,16 @@ public class ClunkyOptions : MonoBehaviour
 		};
 		bool resultMusic = audioMixer.GetFloat("volumeMusic", out vmus);
 		// A mixer parameter that cannot be read is saved as 0.
-		cl._musicVolume = resultMusic ? vmus:0f;
+		stats._musicVolume = resultMusic ? vmus:0f;
 		bool resultSfx = audioMixer.GetFloat("volumeSFX", out vsfx);
-		cl._sfxVolume = resultSfx ? vsfx:0f;
+		stats._sfxVolume = resultSfx ? vsfx:0f;
 		bool resultDial = audioMixer.GetFloat("volumeDialogue", out vdial);
-		cl._dialogueVolume = resultDial ? vdial:0f;
+		stats._dialogueVolume = resultDial ? vdial:0f;
 		ClunkyStats stored = (ClunkyStats) MMSaveLoadManager.Load (typeof(ClunkyStats), _saveFileNameStats, _saveFolderStats);
 		// The play time and dialogue data that ClunkyHeroSaveStats stored in this file are kept.
-		if (stored != null) { cl.tS = stored.tS; cl.DialogueSystemData = stored.DialogueSystemData; }
+		if (stored != null) { stats.tS = stored.tS; stats.DialogueSystemData = stored.DialogueSystemData; }
 
-		MMSaveLoadManager.Save(cl, _saveFileNameStats, _saveFolderStats);
+		MMSaveLoadManager.Save(stats, _saveFileNameStats, _saveFolderStats);
 	}
 	
 	#endregion
