@@ -26,7 +26,7 @@ public class AchievementsCounter : MonoBehaviour
             {
                 // The dialogue flag makes each trigger count once, even across scene reloads that
                 // keep dialogue variables.
-                if (DialogueLua.GetVariable(OptionalAchievementBool).asBool == false)
+                if (!DialogueLua.GetVariable(OptionalAchievementBool).asBool)
                 {
                     DialogueLua.SetVariable(OptionalAchievementBool, true);
                     SetCounter();
@@ -64,7 +64,7 @@ public class AchievementsCounter : MonoBehaviour
 	{
         try
         {
-            if (AchievementID != string.Empty || AchievementID != "")
+            if (AchievementID != string.Empty)
             {
                 // Failures from the store are logged, not rethrown, so the counter update above
                 // still stands.

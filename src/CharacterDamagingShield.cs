@@ -13,7 +13,7 @@ public class CharacterDamagingShield : MonoBehaviour
 
     private void Awake()
     {
-        if (AbilityPermitted == true)
+        if (AbilityPermitted)
         {
             DamagingShield.SetActive(true);
         }
@@ -28,7 +28,7 @@ public class CharacterDamagingShield : MonoBehaviour
     /// </summary>
     public void StartDamagingShield()
     {
-        if (AbilityPermitted == true)
+        if (AbilityPermitted)
         {
             DamagingShield.SetActive(true);
         }

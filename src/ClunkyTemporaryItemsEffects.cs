@@ -103,7 +103,7 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
             // Timers freeze while the first player is dead or disabled. The WaitForSeconds
             // coroutines that end effects keep counting regardless.
             if (MMSingleton<LevelManager>.Instance.Players[0].GetComponent<Health>().CurrentHealth == 0) { return; }
-            if (MMSingleton<LevelManager>.Instance.Players[0].enabled == false) { return; }
+            if (!MMSingleton<LevelManager>.Instance.Players[0].enabled) { return; }
         }
         else { return; }
 
@@ -126,7 +126,7 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
         _temporaryEffectsSwitcher.FartingCiderTimer.fillAmount = Mathf.Lerp(1, 0, fartsLerp);
         // This starts a coroutine every frame. EmitFart clears fartsEnabled at once, so only one
         // waiting fart exists at a time and the extra coroutines return immediately.
-        if (fartsStarted == true)
+        if (fartsStarted)
         {
             StartCoroutine(EmitFart());
         }
@@ -139,7 +139,7 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
 
         float shroomLerp = shroomTimer / shroomDuration;
         _temporaryEffectsSwitcher.PsyloShroomTimer.fillAmount = Mathf.Lerp(1, 0, shroomLerp);
-        if (shroomStarted == true)
+        if (shroomStarted)
         {
             StartCoroutine(ShroomHP());
         }
