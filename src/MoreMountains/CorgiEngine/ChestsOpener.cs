@@ -36,7 +36,7 @@ namespace MoreMountains.CorgiEngine
 					// IDs beyond the saved array length count as not yet opened.
 					if (scene.Chests.Length > ChestID)
 					{
-						if (scene.Chests[ChestID] == true)
+						if (scene.Chests[ChestID])
 						{
 							Disable();
 						}

@@ -376,7 +376,7 @@ namespace MoreMountains.CorgiEngine
 					int count = 0;
 					foreach(bool b in cs.Coins)
 					{
-						if (b == true)
+						if (b)
 						{
 							count++;
 						}
@@ -413,7 +413,7 @@ namespace MoreMountains.CorgiEngine
 					int count = 0;
 					foreach(bool b in cs.Keys)
 					{
-						if (b == true)
+						if (b)
 						{
 							count++;
 						}
@@ -448,7 +448,7 @@ namespace MoreMountains.CorgiEngine
 					int count = 0;
 					foreach(bool b in cs.GenericItems)
 					{
-						if (b == true)
+						if (b)
 						{
 							count++;
 						}
@@ -482,7 +482,7 @@ namespace MoreMountains.CorgiEngine
 					int count = 0;
 					foreach(bool b in cs.QuestItems)
 					{
-						if (b == true)
+						if (b)
 						{
 							count++;
 						}
@@ -516,7 +516,7 @@ namespace MoreMountains.CorgiEngine
 					int count = 0;
 					foreach(bool b in cs.NonRespawningEnemies)
 					{
-						if (b == true)
+						if (b)
 						{
 							count++;
 						}
@@ -550,7 +550,7 @@ namespace MoreMountains.CorgiEngine
 					int count = 0;
 					foreach(bool b in cs.Chests)
 					{
-						if (b == true)
+						if (b)
 						{
 							count++;
 						}
@@ -584,7 +584,7 @@ namespace MoreMountains.CorgiEngine
 					int count = 0;
 					foreach(bool b in cs.Doors)
 					{
-						if (b == true)
+						if (b)
 						{
 							count++;
 						}

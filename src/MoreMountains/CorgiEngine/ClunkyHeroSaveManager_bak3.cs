@@ -246,7 +246,7 @@ namespace MoreMountains.CorgiEngine
 			// The skills are read from Dialogue System variables before the null check on the
 			// progress file. They are applied even when no progress file exists. A false or
 			// missing variable turns the ability off and sets jumps to 1.
-			if (DialogueLua.GetVariable("SkillDoubleJump").AsBool == true)
+			if (DialogueLua.GetVariable("SkillDoubleJump").AsBool)
 			{
 				_clunkyJumps.NumberOfJumps = 2;
 				_clunkyJumps.ResetNumberOfJumps();
@@ -257,7 +257,7 @@ namespace MoreMountains.CorgiEngine
 				_clunkyJumps.ResetNumberOfJumps();
 			}
 			
-			if (DialogueLua.GetVariable("SkillArmpitShot").AsBool == true)
+			if (DialogueLua.GetVariable("SkillArmpitShot").AsBool)
 			{
 				_clunkyArmpitShot.AbilityPermitted = true;
 			}
@@ -266,7 +266,7 @@ namespace MoreMountains.CorgiEngine
 				_clunkyArmpitShot.AbilityPermitted = false;
 			}
 			
-			if (DialogueLua.GetVariable("SkillDash").AsBool == true)
+			if (DialogueLua.GetVariable("SkillDash").AsBool)
 			{
 				_clunkyDash.AbilityPermitted = true;
 			}
@@ -275,7 +275,7 @@ namespace MoreMountains.CorgiEngine
 				_clunkyDash.AbilityPermitted = false;
 			}
 			
-			if (DialogueLua.GetVariable("SkillDive").AsBool == true)
+			if (DialogueLua.GetVariable("SkillDive").AsBool)
 			{
 				_clunkyDive.AbilityPermitted = true;
 			}
@@ -284,7 +284,7 @@ namespace MoreMountains.CorgiEngine
 				_clunkyDive.AbilityPermitted = false;
 			}
 			
-			if (DialogueLua.GetVariable("SkillBlastAttack").AsBool == true)
+			if (DialogueLua.GetVariable("SkillBlastAttack").AsBool)
 			{
 				_clunkyBlastAttack.AbilityPermitted = true;
 			}
@@ -293,7 +293,7 @@ namespace MoreMountains.CorgiEngine
 				_clunkyBlastAttack.AbilityPermitted = false;
 			}
 			
-			if (DialogueLua.GetVariable("SkillCling").AsBool == true)
+			if (DialogueLua.GetVariable("SkillCling").AsBool)
 			{
 				_clunkyCling.AbilityPermitted = true;
 			}
@@ -418,7 +418,7 @@ namespace MoreMountains.CorgiEngine
 				PersistentDataManager.ApplySaveData(clunkyProgress.DialogueSystemData);
 				
 			
-				if (DialogueLua.GetVariable("SkillDoubleJump").AsBool == true)
+				if (DialogueLua.GetVariable("SkillDoubleJump").AsBool)
 				{
 					_clunkyJumps.NumberOfJumps = 2;
 					_clunkyJumps.ResetNumberOfJumps();
@@ -429,7 +429,7 @@ namespace MoreMountains.CorgiEngine
 					_clunkyJumps.ResetNumberOfJumps();
 				}
 				
-				if (DialogueLua.GetVariable("SkillArmpitShot").AsBool == true)
+				if (DialogueLua.GetVariable("SkillArmpitShot").AsBool)
 				{
 					_clunkyArmpitShot.AbilityPermitted = true;
 				}
@@ -438,7 +438,7 @@ namespace MoreMountains.CorgiEngine
 					_clunkyArmpitShot.AbilityPermitted = false;
 				}
 				
-				if (DialogueLua.GetVariable("SkillDash").AsBool == true)
+				if (DialogueLua.GetVariable("SkillDash").AsBool)
 				{
 					_clunkyDash.AbilityPermitted = true;
 				}
@@ -447,7 +447,7 @@ namespace MoreMountains.CorgiEngine
 					_clunkyDash.AbilityPermitted = false;
 				}
 
-				if (DialogueLua.GetVariable("SkillDive").AsBool == true)
+				if (DialogueLua.GetVariable("SkillDive").AsBool)
 				{
 					_clunkyDive.AbilityPermitted = true;
 				}
@@ -456,7 +456,7 @@ namespace MoreMountains.CorgiEngine
 					_clunkyDive.AbilityPermitted = false;
 				}
 				
-				if (DialogueLua.GetVariable("SkillBlastAttack").AsBool == true)
+				if (DialogueLua.GetVariable("SkillBlastAttack").AsBool)
 				{
 					_clunkyBlastAttack.AbilityPermitted = true;
 				}
@@ -465,7 +465,7 @@ namespace MoreMountains.CorgiEngine
 					_clunkyBlastAttack.AbilityPermitted = false;
 				}
 				
-				if (DialogueLua.GetVariable("SkillCling").AsBool == true)
+				if (DialogueLua.GetVariable("SkillCling").AsBool)
 				{
 					_clunkyCling.AbilityPermitted = true;
 				}
@@ -926,7 +926,7 @@ namespace MoreMountains.CorgiEngine
 			
 			// The flag is raised by LoadSavedScene only after a save file loaded. This branch
 			// therefore reads the position from that file without a null check.
-			if (FindObjectOfType<GameManagerClunky>().LoadingSavedGame == true)
+			if (FindObjectOfType<GameManagerClunky>().LoadingSavedGame)
 			{
 				MenuFade _menuFade = GameObject.Find("BlackFader").GetComponent<MenuFade>();
 				// A saved game fades in over 5 seconds. A plain level start uses 0.1 seconds.

@@ -35,7 +35,7 @@ namespace MoreMountains.CorgiEngine
 					// IDs beyond the saved array length count as not yet collected.
 					if (scene.Coins.Length > CoinID)
 					{
-						if (scene.Coins[CoinID] == true)
+						if (scene.Coins[CoinID])
 						{
 							Disable();
 						}

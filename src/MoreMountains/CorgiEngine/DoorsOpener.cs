@@ -34,7 +34,7 @@ namespace MoreMountains.CorgiEngine
 					// IDs beyond the saved array length count as never used.
 					if (scene.Doors.Length > DoorID)
 					{
-						if (scene.Doors[DoorID] == true)
+						if (scene.Doors[DoorID])
 						{
 							Disable();
 						}

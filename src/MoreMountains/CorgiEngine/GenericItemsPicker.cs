@@ -35,7 +35,7 @@ namespace MoreMountains.CorgiEngine
 					// IDs beyond the saved array length count as not yet collected.
 					if (scene.GenericItems.Length > GenericItemID)
 					{
-						if (scene.GenericItems[GenericItemID] == true)
+						if (scene.GenericItems[GenericItemID])
 						{
 							Disable();
 						}
