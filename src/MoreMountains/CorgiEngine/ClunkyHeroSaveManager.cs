@@ -45,14 +45,14 @@ namespace MoreMountains.CorgiEngine
 		protected Health _clunkyHealth;
 		protected Mana _clunkyMana;
 		
-		protected Scene _sceneName;
+		protected Scene _activeScene;
 		protected InputManager _inputManager;
 		protected string _weapon;
 
 		protected int _enhancementSlots;
 		protected int _enhancementItem;
 
-		protected GameManagerClunky _money;
+		protected GameManagerClunky _gameManager;
 
 		protected bool _loadSavedGame;
 
@@ -96,7 +96,7 @@ namespace MoreMountains.CorgiEngine
 			// before any load touches them. Keep the fade delay longer than the caching delay.
 			StartCoroutine(setScene());
 			
-			_money = FindObjectOfType<GameManagerClunky>();
+			_gameManager = FindObjectOfType<GameManagerClunky>();
 			_bonusSystem = FindObjectOfType<EnhancementInventorySystem>();
 			
 			InitializeCoins();
@@ -144,7 +144,7 @@ namespace MoreMountains.CorgiEngine
 			saveProgress.clunkyMaxHealth = _clunkyHealth.MaximumHealth;
 			saveProgress.clunkyMana = (int)_clunkyMana.CurrentMana;
 			saveProgress.clunkyMaxMana = _clunkyMana.MaximumMana;
-			saveProgress.money = _money.GetMoney();
+			saveProgress.money = _gameManager.GetMoney();
 			saveProgress.DialogueSystemData = PersistentDataManager.GetSaveData();
 			// Position is taken from the first player only.
 			saveProgress.RufusX = LevelManager.Instance.Players[0].transform.position.x;
@@ -165,8 +165,8 @@ namespace MoreMountains.CorgiEngine
 			saveProgress.MerdeUnlocked = _bonusSystem.MerdeUnlocked;
 			saveProgress.CrustsUnlocked = _bonusSystem.CrustsUnlocked;
 			// The scene name is stored so that LoadSavedScene can reopen this level.
-			_sceneName = SceneManager.GetActiveScene();
-			saveProgress.currentScene = _sceneName.name;
+			_activeScene = SceneManager.GetActiveScene();
+			saveProgress.currentScene = _activeScene.name;
 
 			if (mode == "SaveGame")
 			{
@@ -275,7 +275,7 @@ namespace MoreMountains.CorgiEngine
 			_clunkyHealth.MaximumHealth = progress.clunkyMaxHealth;
 			_clunkyMana.CurrentMana = progress.clunkyMana;
 			_clunkyMana.MaximumMana = progress.clunkyMaxMana;
-			_money.Money = progress.money;
+			_gameManager.Money = progress.money;
 			Scenes = progress.Scenes;
 			// The counters are taken again from the loaded flags.
 			InitializeCoins();

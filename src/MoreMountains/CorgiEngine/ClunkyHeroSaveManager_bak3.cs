@@ -30,12 +30,12 @@ namespace MoreMountains.CorgiEngine
 		private Character _character;
 		private Health _clunkyHealth;
 		private Mana _clunkyMana;
-		private Scene _sceneName;
+		private Scene _activeScene;
 		private InputManager _inputManager;
 		private String _weapon;
 		private int _enhancementSlots;
 		private int _enhancementItem;
-		private GameManagerClunky _money;
+		private GameManagerClunky _gameManager;
 
 		private bool _loadSavedGame;
 
@@ -100,7 +100,7 @@ namespace MoreMountains.CorgiEngine
 			// loaders hit unset fields.
 			StartCoroutine(Init());
 			
-			_money = FindObjectOfType<GameManagerClunky>();
+			_gameManager = FindObjectOfType<GameManagerClunky>();
 			
 			_bonusSystem = FindObjectOfType<EnhancementInventorySystem>();
 			
@@ -143,7 +143,7 @@ namespace MoreMountains.CorgiEngine
 				clunkyMana = (int) _clunkyMana.CurrentMana,
 				clunkyMaxMana = _clunkyMana.MaximumMana,
 				
-				money = _money.GetMoney(),	
+				money = _gameManager.GetMoney(),	
 				
 				Scenes = Scenes,
 				
@@ -204,8 +204,8 @@ namespace MoreMountains.CorgiEngine
 				CrustsUnlocked = _bonusSystem.CrustsUnlocked
 			};
 			
-			_sceneName = SceneManager.GetActiveScene();
-			clunkyProgress.currentScene = _sceneName.name;
+			_activeScene = SceneManager.GetActiveScene();
+			clunkyProgress.currentScene = _activeScene.name;
 
 			// The inventory is saved by its own system alongside this file. LoadSavedGame restores
 			// it with LoadSavedGameInventory.
@@ -311,7 +311,7 @@ namespace MoreMountains.CorgiEngine
 				_clunkyMana.CurrentMana = clunkyProgress.clunkyMana;
 				_clunkyMana.MaximumMana = clunkyProgress.clunkyMaxMana;
 				
-				_money.Money = clunkyProgress.money;
+				_gameManager.Money = clunkyProgress.money;
 
 				_weapon = clunkyProgress.weapon;
 				weaponDisplay.SetWeaponImage(clunkyProgress.weapon);
