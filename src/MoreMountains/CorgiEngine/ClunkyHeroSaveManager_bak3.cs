@@ -94,9 +94,9 @@ namespace MoreMountains.CorgiEngine
 				return;
 			}
 			
-			// Init waits 0.05 s before caching the player's components, and die waits 0.1 s before
+			// Init waits 0.05 s before caching the player's components, and FadeScene waits 0.1 s before
 			// loading. That ordering makes the cached health, mana and skill references exist when
-			// the load methods use them. Shortening die's delay below Init's would have the
+			// the load methods use them. Shortening FadeScene's delay below Init's would have the
 			// loaders hit unset fields.
 			StartCoroutine(Init());
 			
@@ -117,10 +117,10 @@ namespace MoreMountains.CorgiEngine
 			_saveLoadManagerMethod = new MMSaveLoadManagerMethodBinaryEncrypted();
 			((MMSaveLoadManagerEncrypter) _saveLoadManagerMethod).Key = EncryptionKey;
 			// This sets the global method that every MMSaveLoadManager call in this class relies
-			// on. It runs before the die coroutine's first load, which waits 0.1 s.
+			// on. It runs before the FadeScene coroutine's first load, which waits 0.1 s.
 			MMSaveLoadManager.saveLoadMethod = _saveLoadManagerMethod;
 			
-			StartCoroutine(die());
+			StartCoroutine(FadeScene());
 			
 		}
 
@@ -361,7 +361,7 @@ namespace MoreMountains.CorgiEngine
 				SceneManager.LoadScene(clunkyProgress.currentScene);
 				
 				// SceneManager.LoadScene completes on a later frame. The flag is therefore set on
-				// the GameManagerClunky present now, and die reads it after the new scene starts.
+				// the GameManagerClunky present now, and FadeScene reads it after the new scene starts.
 				FindObjectOfType<GameManagerClunky>().LoadingSavedGame = true;
 			}
 
@@ -920,7 +920,7 @@ namespace MoreMountains.CorgiEngine
 		/// level progress. It expects an object named BlackFader with a MenuFade in every playable
 		/// scene.
 		/// </summary>
-		private IEnumerator die()
+		private IEnumerator FadeScene()
 		{
 			yield return new WaitForSeconds(.1f);
 			
