@@ -128,13 +128,13 @@ namespace MoreMountains.CorgiEngine
 		{
 			ClunkyProgress saveProgress;
 
-			ClunkyInventory[] _clunkyInventory;
+			ClunkyInventory[] clunkyInventories;
 			// Each inventory saves first so the dictionary stored below holds its current
 			// contents.
-			_clunkyInventory = FindObjectsOfType<ClunkyInventory>();
-			foreach (var i in _clunkyInventory)
+			clunkyInventories = FindObjectsOfType<ClunkyInventory>();
+			foreach (var inventory in clunkyInventories)
 			{
-				i.SaveInventory();
+				inventory.SaveInventory();
 			}
 			
 			saveProgress = new ClunkyProgress();
@@ -266,10 +266,10 @@ namespace MoreMountains.CorgiEngine
 		/// </summary>
 		public virtual void LoadVar(ClunkyProgress progress)
 		{
-			WeaponDisplay _weaponImage = FindObjectOfType<WeaponDisplay>();
-			SwitchWeapon _myWeapon = FindObjectOfType<SwitchWeapon>();
+			WeaponDisplay weaponDisplay = FindObjectOfType<WeaponDisplay>();
+			SwitchWeapon weaponSwitcher = FindObjectOfType<SwitchWeapon>();
 			EnhancementInventorySystem _bonusInventory = FindObjectOfType<EnhancementInventorySystem>();
-			HudBarsMaxAdapter _hudBars = FindObjectOfType<HudBarsMaxAdapter>();
+			HudBarsMaxAdapter hudBars = FindObjectOfType<HudBarsMaxAdapter>();
 			
 			_clunkyHealth.CurrentHealth = progress.clunkyHealth;
 			_clunkyHealth.MaximumHealth = progress.clunkyMaxHealth;
@@ -289,11 +289,11 @@ namespace MoreMountains.CorgiEngine
 			// Must be assigned before the inventories load, as they read from this dictionary.
 			_inventoryDictionary = progress.InventoryDictionary;
 			
-			ClunkyInventory[] _clunkyInventory;
-			_clunkyInventory = FindObjectsOfType<ClunkyInventory>();
-			foreach (var i in _clunkyInventory)
+			ClunkyInventory[] clunkyInventories;
+			clunkyInventories = FindObjectsOfType<ClunkyInventory>();
+			foreach (var inventory in clunkyInventories)
 			{
-				i.LoadSavedInventory();
+				inventory.LoadSavedInventory();
 			}
 			
 			_bonusSystem.slot1Item = progress.bonusSlot1;
@@ -313,9 +313,9 @@ namespace MoreMountains.CorgiEngine
 			_bonusSystem.InitBonus();
 			
 			_weapon = progress.weapon;
-			_weaponImage.SetWeaponImage(progress.weapon);
-			_myWeapon.SwitchRufusWeapon(progress.weapon);
-			_hudBars.SetHudBars();
+			weaponDisplay.SetWeaponImage(progress.weapon);
+			weaponSwitcher.SwitchRufusWeapon(progress.weapon);
+			hudBars.SetHudBars();
 			
 			// Bars are refreshed after the maximums change, so the HUD shows the loaded health and
 			// mana ranges.
@@ -699,12 +699,12 @@ namespace MoreMountains.CorgiEngine
 
 				// Read separately only for the position, which is applied after LoadSavedGame so
 				// nothing in the load moves the player afterwards.
-				ClunkyProgress loadStats = (ClunkyProgress)MMSaveLoadManager.Load(typeof(ClunkyProgress), _saveFileName, _saveFolderSaveGame);
+				ClunkyProgress loadProgress = (ClunkyProgress)MMSaveLoadManager.Load(typeof(ClunkyProgress), _saveFileName, _saveFolderSaveGame);
 				
 				LoadSavedGame();
 				// Cleared so later level changes take the progress path again.
 				FindObjectOfType<GameManagerClunky>().LoadingSavedGame = false;
-				LevelManager.Instance.Players[0].transform.position = new Vector3(loadStats.RufusX, loadStats.RufusY, loadStats.RufusZ);
+				LevelManager.Instance.Players[0].transform.position = new Vector3(loadProgress.RufusX, loadProgress.RufusY, loadProgress.RufusZ);
 			}
 			else
 			{

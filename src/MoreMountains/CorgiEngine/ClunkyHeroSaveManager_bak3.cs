@@ -239,7 +239,7 @@ namespace MoreMountains.CorgiEngine
 			ClunkyProgress clunkyProgress = (ClunkyProgress) MMSaveLoadManager.Load(typeof(ClunkyProgress), _saveProgressName, _saveFolderProgressName);
             
 			var weaponDisplay = FindObjectOfType<WeaponDisplay>(); 
-			var weapon = FindObjectOfType<SwitchWeapon>();
+			var weaponSwitcher = FindObjectOfType<SwitchWeapon>();
 			var bonusSystem = FindObjectOfType<EnhancementInventorySystem>();
 			var barAdapter = FindObjectOfType<HudBarsMaxAdapter>();
 			
@@ -315,7 +315,7 @@ namespace MoreMountains.CorgiEngine
 
 				_weapon = clunkyProgress.weapon;
 				weaponDisplay.SetWeaponImage(clunkyProgress.weapon);
-				weapon.SwitchRufusWeapon(clunkyProgress.weapon);
+				weaponSwitcher.SwitchRufusWeapon(clunkyProgress.weapon);
 
 				bonusSystem.slot1Item = clunkyProgress.bonusSlot1;
 				bonusSystem.slot2Item = clunkyProgress.bonusSlot2;
@@ -376,7 +376,7 @@ namespace MoreMountains.CorgiEngine
 			ClunkyProgress clunkyProgress = (ClunkyProgress) MMSaveLoadManager.Load(typeof(ClunkyProgress), _saveFileName, _saveFolderSaveGame);
 			ClunkyStats clunkyStats = (ClunkyStats) MMSaveLoadManager.Load(typeof(ClunkyStats), _saveFileNameStats, _saveFolderStats);
 			var weaponDisplay = FindObjectOfType<WeaponDisplay>(); 
-			var weapon = FindObjectOfType<SwitchWeapon>();
+			var weaponSwitcher = FindObjectOfType<SwitchWeapon>();
 			var bonusSystem = FindObjectOfType<EnhancementInventorySystem>();
 			var barAdapter = FindObjectOfType<HudBarsMaxAdapter>();
 
@@ -391,7 +391,7 @@ namespace MoreMountains.CorgiEngine
 
 				_weapon = clunkyProgress.weapon;
 				weaponDisplay.SetWeaponImage(clunkyProgress.weapon);
-				weapon.SwitchRufusWeapon(clunkyProgress.weapon);
+				weaponSwitcher.SwitchRufusWeapon(clunkyProgress.weapon);
 
 				if (clunkyStats != null) ClunkyTimePlayed.SetTimePlayed(clunkyStats.tS);
 
