@@ -268,7 +268,6 @@ namespace MoreMountains.CorgiEngine
 		{
 			WeaponDisplay weaponDisplay = FindObjectOfType<WeaponDisplay>();
 			SwitchWeapon weaponSwitcher = FindObjectOfType<SwitchWeapon>();
-			EnhancementInventorySystem _bonusInventory = FindObjectOfType<EnhancementInventorySystem>();
 			HudBarsMaxAdapter hudBars = FindObjectOfType<HudBarsMaxAdapter>();
 			
 			_clunkyHealth.CurrentHealth = progress.clunkyHealth;
