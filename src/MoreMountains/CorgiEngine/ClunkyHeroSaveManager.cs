@@ -368,12 +368,12 @@ namespace MoreMountains.CorgiEngine
 		/// </summary>
 		protected virtual void InitializeCoins()
 		{
-			foreach(ClunkyHeroScene cs in Scenes)
+			foreach(ClunkyHeroScene scene in Scenes)
 			{
-				if (cs.SceneName == SceneManager.GetActiveScene().name)
+				if (scene.SceneName == SceneManager.GetActiveScene().name)
 				{
 					int count = 0;
-					foreach(bool b in cs.Coins)
+					foreach(bool b in scene.Coins)
 					{
 						if (b)
 						{
@@ -391,13 +391,13 @@ namespace MoreMountains.CorgiEngine
 		/// </summary>
 		public virtual void OnMMEvent(CorgiEngineCoinEvent corgiCoinEvent)
 		{
-			foreach(ClunkyHeroScene cs in Scenes)
+			foreach(ClunkyHeroScene scene in Scenes)
 			{
-				if (cs.SceneName == corgiCoinEvent.SceneName)
+				if (scene.SceneName == corgiCoinEvent.SceneName)
 				{
 					// The flag persists through Scenes into both save files. The counter does not
 					// persist; it is rebuilt by InitializeCoins.
-					cs.Coins[corgiCoinEvent.CoinID] = true;
+					scene.Coins[corgiCoinEvent.CoinID] = true;
 					CurrentCoins++;
 				}				
 			}
@@ -405,12 +405,12 @@ namespace MoreMountains.CorgiEngine
 
 		protected virtual void InitializeKeys()
 		{
-			foreach(ClunkyHeroScene cs in Scenes)
+			foreach(ClunkyHeroScene scene in Scenes)
 			{
-				if (cs.SceneName == SceneManager.GetActiveScene().name)
+				if (scene.SceneName == SceneManager.GetActiveScene().name)
 				{
 					int count = 0;
-					foreach(bool b in cs.Keys)
+					foreach(bool b in scene.Keys)
 					{
 						if (b)
 						{
@@ -428,11 +428,11 @@ namespace MoreMountains.CorgiEngine
 		/// </summary>
 		public virtual void OnMMEvent(CorgiEngineKeyEvent corgiKeyEvent)
 		{
-			foreach(ClunkyHeroScene cs in Scenes)
+			foreach(ClunkyHeroScene scene in Scenes)
 			{
-				if (cs.SceneName == corgiKeyEvent.SceneName)
+				if (scene.SceneName == corgiKeyEvent.SceneName)
 				{
-					cs.Keys[corgiKeyEvent.KeyID] = true;
+					scene.Keys[corgiKeyEvent.KeyID] = true;
 					CurrentKeys++;
 				}				
 			}
@@ -440,12 +440,12 @@ namespace MoreMountains.CorgiEngine
 
 		protected virtual void InitializeGenericItems()
 		{
-			foreach(ClunkyHeroScene cs in Scenes)
+			foreach(ClunkyHeroScene scene in Scenes)
 			{
-				if (cs.SceneName == SceneManager.GetActiveScene().name)
+				if (scene.SceneName == SceneManager.GetActiveScene().name)
 				{
 					int count = 0;
-					foreach(bool b in cs.GenericItems)
+					foreach(bool b in scene.GenericItems)
 					{
 						if (b)
 						{
@@ -462,11 +462,11 @@ namespace MoreMountains.CorgiEngine
 		/// </summary>
 		public virtual void OnMMEvent(CorgiEngineGenericItemEvent corgiGenericItemEvent)
 		{
-			foreach(ClunkyHeroScene cs in Scenes)
+			foreach(ClunkyHeroScene scene in Scenes)
 			{
-				if (cs.SceneName == corgiGenericItemEvent.SceneName)
+				if (scene.SceneName == corgiGenericItemEvent.SceneName)
 				{
-					cs.GenericItems[corgiGenericItemEvent.GenericItemID] = true;
+					scene.GenericItems[corgiGenericItemEvent.GenericItemID] = true;
 					CurrentGenericItems++;
 				}				
 			}
@@ -474,12 +474,12 @@ namespace MoreMountains.CorgiEngine
 
 		protected virtual void InitializeQuestItems()
 		{
-			foreach(ClunkyHeroScene cs in Scenes)
+			foreach(ClunkyHeroScene scene in Scenes)
 			{
-				if (cs.SceneName == SceneManager.GetActiveScene().name)
+				if (scene.SceneName == SceneManager.GetActiveScene().name)
 				{
 					int count = 0;
-					foreach(bool b in cs.QuestItems)
+					foreach(bool b in scene.QuestItems)
 					{
 						if (b)
 						{
@@ -496,11 +496,11 @@ namespace MoreMountains.CorgiEngine
 		/// </summary>
 		public virtual void OnMMEvent(CorgiEngineQuestItemEvent corgiQuestItemEvent)
 		{
-			foreach(ClunkyHeroScene cs in Scenes)
+			foreach(ClunkyHeroScene scene in Scenes)
 			{
-				if (cs.SceneName == corgiQuestItemEvent.SceneName)
+				if (scene.SceneName == corgiQuestItemEvent.SceneName)
 				{
-					cs.QuestItems[corgiQuestItemEvent.QuestItemID] = true;
+					scene.QuestItems[corgiQuestItemEvent.QuestItemID] = true;
 					CurrentQuestItems++;
 				}				
 			}
@@ -508,12 +508,12 @@ namespace MoreMountains.CorgiEngine
 
 		protected virtual void InitializeNonSpawningEnemies()
 		{
-			foreach(ClunkyHeroScene cs in Scenes)
+			foreach(ClunkyHeroScene scene in Scenes)
 			{
-				if (cs.SceneName == SceneManager.GetActiveScene().name)
+				if (scene.SceneName == SceneManager.GetActiveScene().name)
 				{
 					int count = 0;
-					foreach(bool b in cs.NonRespawningEnemies)
+					foreach(bool b in scene.NonRespawningEnemies)
 					{
 						if (b)
 						{
@@ -530,11 +530,11 @@ namespace MoreMountains.CorgiEngine
 		/// </summary>
 		public virtual void OnMMEvent(CorgiEngineNonSpawningEnemyEvent corgiNonSpawningEnemyEvent)
 		{
-			foreach(ClunkyHeroScene cs in Scenes)
+			foreach(ClunkyHeroScene scene in Scenes)
 			{
-				if (cs.SceneName == corgiNonSpawningEnemyEvent.SceneName)
+				if (scene.SceneName == corgiNonSpawningEnemyEvent.SceneName)
 				{
-					cs.NonRespawningEnemies[corgiNonSpawningEnemyEvent.NonSpawningEnemyID] = true;
+					scene.NonRespawningEnemies[corgiNonSpawningEnemyEvent.NonSpawningEnemyID] = true;
 					CurrentNonRespawningEnemies++;
 				}				
 			}
@@ -542,12 +542,12 @@ namespace MoreMountains.CorgiEngine
 
 		protected virtual void InitializeChests()
 		{
-			foreach(ClunkyHeroScene cs in Scenes)
+			foreach(ClunkyHeroScene scene in Scenes)
 			{
-				if (cs.SceneName == SceneManager.GetActiveScene().name)
+				if (scene.SceneName == SceneManager.GetActiveScene().name)
 				{
 					int count = 0;
-					foreach(bool b in cs.Chests)
+					foreach(bool b in scene.Chests)
 					{
 						if (b)
 						{
@@ -564,11 +564,11 @@ namespace MoreMountains.CorgiEngine
 		/// </summary>
 		public virtual void OnMMEvent(CorgiEngineChestEvent corgiChestEvent)
 		{
-			foreach(ClunkyHeroScene cs in Scenes)
+			foreach(ClunkyHeroScene scene in Scenes)
 			{
-				if (cs.SceneName == corgiChestEvent.SceneName)
+				if (scene.SceneName == corgiChestEvent.SceneName)
 				{
-					cs.Chests[corgiChestEvent.ChestID] = true;
+					scene.Chests[corgiChestEvent.ChestID] = true;
 					CurrentChests++;
 				}				
 			}
@@ -576,12 +576,12 @@ namespace MoreMountains.CorgiEngine
 
 		protected virtual void InitializeDoors()
 		{
-			foreach(ClunkyHeroScene cs in Scenes)
+			foreach(ClunkyHeroScene scene in Scenes)
 			{
-				if (cs.SceneName == SceneManager.GetActiveScene().name)
+				if (scene.SceneName == SceneManager.GetActiveScene().name)
 				{
 					int count = 0;
-					foreach(bool b in cs.Doors)
+					foreach(bool b in scene.Doors)
 					{
 						if (b)
 						{
@@ -598,11 +598,11 @@ namespace MoreMountains.CorgiEngine
 		/// </summary>
 		public virtual void OnMMEvent(CorgiEngineDoorEvent corgiDoorEvent)
 		{
-			foreach(ClunkyHeroScene cs in Scenes)
+			foreach(ClunkyHeroScene scene in Scenes)
 			{
-				if (cs.SceneName == corgiDoorEvent.SceneName)
+				if (scene.SceneName == corgiDoorEvent.SceneName)
 				{
-					cs.Doors[corgiDoorEvent.DoorID] = true;
+					scene.Doors[corgiDoorEvent.DoorID] = true;
 					CurrentDoors++;
 				}				
 			}

@@ -29,12 +29,12 @@ namespace MoreMountains.CorgiEngine
 		/// </summary>
 		protected virtual void DisableIfAlreadyCollected()
    	 	{
-			foreach (ClunkyHeroScene hs in ClunkyHeroSaveManager.Instance.Scenes)
+			foreach (ClunkyHeroScene scene in ClunkyHeroSaveManager.Instance.Scenes)
 			{
-				if (hs.SceneName == UnityEngine.SceneManagement.SceneManager.GetActiveScene().name)
+				if (scene.SceneName == UnityEngine.SceneManagement.SceneManager.GetActiveScene().name)
 				{
 					// An ID past the saved array counts as not collected, so the key stays.
-					if (hs.Keys.Length > KeyID && hs.Keys[KeyID])
+					if (scene.Keys.Length > KeyID && scene.Keys[KeyID])
 					{
 						Disable();
 					}

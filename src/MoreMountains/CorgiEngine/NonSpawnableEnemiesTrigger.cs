@@ -28,12 +28,12 @@ namespace MoreMountains.CorgiEngine
 		/// </summary>
 		protected virtual void DisableIfAlreadyDefeated()
    	 	{
-			foreach (ClunkyHeroScene hs in ClunkyHeroSaveManager.Instance.Scenes)
+			foreach (ClunkyHeroScene scene in ClunkyHeroSaveManager.Instance.Scenes)
 			{
-				if (hs.SceneName == UnityEngine.SceneManagement.SceneManager.GetActiveScene().name)
+				if (scene.SceneName == UnityEngine.SceneManagement.SceneManager.GetActiveScene().name)
 				{
 					// An ID past the end of the array means not defeated.
-					if (hs.NonRespawningEnemies.Length > NonSpawningEnemyID && hs.NonRespawningEnemies[NonSpawningEnemyID])
+					if (scene.NonRespawningEnemies.Length > NonSpawningEnemyID && scene.NonRespawningEnemies[NonSpawningEnemyID])
 					{
 						Disable();
 					}

@@ -29,12 +29,12 @@ namespace MoreMountains.CorgiEngine
 		/// </summary>
 		protected virtual void DisableIfAlreadyCollected()
    	 	{
-			foreach (ClunkyHeroScene hs in ClunkyHeroSaveManager.Instance.Scenes)
+			foreach (ClunkyHeroScene scene in ClunkyHeroSaveManager.Instance.Scenes)
 			{
-				if (hs.SceneName == UnityEngine.SceneManagement.SceneManager.GetActiveScene().name)
+				if (scene.SceneName == UnityEngine.SceneManagement.SceneManager.GetActiveScene().name)
 				{
 					// An ID past the end of the array counts as not collected.
-					if (hs.QuestItems.Length > QuestItemID && hs.QuestItems[QuestItemID])
+					if (scene.QuestItems.Length > QuestItemID && scene.QuestItems[QuestItemID])
 					{
 						Disable();
 					}

@@ -31,12 +31,12 @@ namespace MoreMountains.CorgiEngine
 		protected virtual void DisableIfAlreadyCollected()
    	 	{
 			// Uses the QuestItems array, the same one SkillItems records into.
-			foreach (ClunkyHeroScene hs in ClunkyHeroSaveManager.Instance.Scenes)
+			foreach (ClunkyHeroScene scene in ClunkyHeroSaveManager.Instance.Scenes)
 			{
-				if (hs.SceneName == UnityEngine.SceneManagement.SceneManager.GetActiveScene().name)
+				if (scene.SceneName == UnityEngine.SceneManagement.SceneManager.GetActiveScene().name)
 				{
 					// An ID past the end counts as not collected.
-					if (hs.QuestItems.Length > QuestItemID && hs.QuestItems[QuestItemID])
+					if (scene.QuestItems.Length > QuestItemID && scene.QuestItems[QuestItemID])
 					{
 						Disable();
 					}
