@@ -70,9 +70,9 @@ namespace MoreMountains.CorgiEngine
                     
                     // Turns the damaging shield ability off for the first player before starting
                     // the shield.
-                    CharacterDamagingShield sgs = LevelManager.Instance.Players[0].GetComponent<CharacterDamagingShield>();
-                    sgs.AbilityPermitted = false;
-                    sgs.StartDamagingShield();
+                    CharacterDamagingShield damagingShield = LevelManager.Instance.Players[0].GetComponent<CharacterDamagingShield>();
+                    damagingShield.AbilityPermitted = false;
+                    damagingShield.StartDamagingShield();
                 }
             }
         }
