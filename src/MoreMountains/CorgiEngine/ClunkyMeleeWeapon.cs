@@ -34,7 +34,7 @@ namespace MoreMountains.CorgiEngine
                 _circleCollider2D = _damageArea.AddComponent<CircleCollider2D>();
                 // For a circle, the whole area object is moved by the offset rotated with the
                 // weapon, rather than setting a collider offset.
-                _circleCollider2D.transform.position = this.transform.position + (Vector3)(this.transform.rotation * AreaOffset);
+                _circleCollider2D.transform.position = this.transform.position + (this.transform.rotation * AreaOffset);
                 // AreaSize.x is treated as the diameter. For example, a width of 2 gives a radius
                 // of 1.
                 _circleCollider2D.radius = AreaSize.x / 2;
