@@ -928,10 +928,10 @@ namespace MoreMountains.CorgiEngine
 			// therefore reads the position from that file without a null check.
 			if (FindObjectOfType<GameManagerClunky>().LoadingSavedGame)
 			{
-				MenuFade _menuFade = GameObject.Find("BlackFader").GetComponent<MenuFade>();
+				MenuFade blackFader = GameObject.Find("BlackFader").GetComponent<MenuFade>();
 				// A saved game fades in over 5 seconds. A plain level start uses 0.1 seconds.
-				_menuFade.Duration = 5;
-				_menuFade.MenuOff();
+				blackFader.Duration = 5;
+				blackFader.MenuOff();
 				
 				ClunkyProgress clunkyProgress = (ClunkyProgress) MMSaveLoadManager.Load(typeof(ClunkyProgress), _saveFileName, _saveFolderSaveGame);
 
@@ -946,9 +946,9 @@ namespace MoreMountains.CorgiEngine
 			}
 			else
 			{
-				MenuFade _menuFade = GameObject.Find("BlackFader").GetComponent<MenuFade>();
-				_menuFade.Duration = .1f;
-				_menuFade.MenuOff();
+				MenuFade blackFader = GameObject.Find("BlackFader").GetComponent<MenuFade>();
+				blackFader.Duration = .1f;
+				blackFader.MenuOff();
 				// A fresh level start restores only the progress file, so no position, dialogue
 				// data or inventory is loaded here.
 				LoadSavedProgress();
