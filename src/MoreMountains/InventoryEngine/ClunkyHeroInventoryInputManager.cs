@@ -203,20 +203,20 @@ namespace MoreMountains.InventoryEngine
                     {
                         // The last enabled Vendor whose isOpen is set wins. If none is open, the
                         // key does nothing.
-                        Vendor Vendor = null;
-                        foreach (Vendor VendorItem in FindObjectsOfType<Vendor>())
+                        Vendor openVendor = null;
+                        foreach (Vendor vendor in FindObjectsOfType<Vendor>())
                         {
-                            if (VendorItem.enabled == true)
+                            if (vendor.enabled == true)
                             {
-                                if (VendorItem.isOpen == true)
+                                if (vendor.isOpen == true)
                                 {
-                                    Vendor = VendorItem;
+                                    openVendor = vendor;
                                 }
                             }
                         }
-                        if(Vendor != null)
+                        if(openVendor != null)
                         {
-                            Vendor.IncreaseQuantity();
+                            openVendor.IncreaseQuantity();
                         }
                     }
                     else
@@ -233,20 +233,20 @@ namespace MoreMountains.InventoryEngine
 			        // we decrease our quantity
                     if (!_split)
                     {
-                        Vendor Vendor = null;
-                        foreach (Vendor VendorItem in FindObjectsOfType<Vendor>())
+                        Vendor openVendor = null;
+                        foreach (Vendor vendor in FindObjectsOfType<Vendor>())
                         {
-                            if (VendorItem.enabled == true)
+                            if (vendor.enabled == true)
                             {
-                                if (VendorItem.isOpen == true)
+                                if (vendor.isOpen == true)
                                 {
-                                    Vendor = VendorItem;
+                                    openVendor = vendor;
                                 }
                             }
                         }
-                        if(Vendor != null)
+                        if(openVendor != null)
                         {
-                            Vendor.DecreaseQuantity();
+                            openVendor.DecreaseQuantity();
                         }
                     }
                     else
@@ -266,31 +266,31 @@ namespace MoreMountains.InventoryEngine
                 }
                 else if (_inVendor && CurrentlySelectedInventorySlot != null)
                 {
-                    Vendor Vendor = null; 
-                    foreach (Vendor VendorItem in FindObjectsOfType<Vendor>())
+                    Vendor openVendor = null; 
+                    foreach (Vendor vendor in FindObjectsOfType<Vendor>())
                     {
-                        if (VendorItem.enabled == true)
+                        if (vendor.enabled == true)
                         {
-                            if (VendorItem.isOpen == true)
+                            if (vendor.isOpen == true)
                             {
-                                Vendor = VendorItem;
+                                openVendor = vendor;
                             }
                         }
                     }
 
-                    if(Vendor != null)
+                    if(openVendor != null)
                     {
                         // The inventory the cursor is in decides the action. The vendor's
                         // inventory means buy, the main inventory means sell. Both are matched by
                         // name.
-                        if (_currentInventoryDisplay.TargetInventory.name == Vendor.vendorInventory.name)
+                        if (_currentInventoryDisplay.TargetInventory.name == openVendor.vendorInventory.name)
                         {
                             InventoryItem item = CurrentlySelectedInventorySlot.ParentInventoryDisplay.TargetInventory.Content[CurrentlySelectedInventorySlot.Index];
                             if (item != null)
                             {   
                                 // Buying needs room in the main inventory for at least one more
                                 // item.
-                                if(CheckIfCanAddItem(Vendor.mainInventory, item))
+                                if(CheckIfCanAddItem(openVendor.mainInventory, item))
                                 {
                                     OpenInfoPanel("buy");
                                     DisableNavigation();
@@ -303,7 +303,7 @@ namespace MoreMountains.InventoryEngine
                                 }    
                             }
                         }
-                        else if (_currentInventoryDisplay.TargetInventory.name == Vendor.mainInventory.name)
+                        else if (_currentInventoryDisplay.TargetInventory.name == openVendor.mainInventory.name)
                         {
                             InventoryItem item = CurrentlySelectedInventorySlot.ParentInventoryDisplay.TargetInventory.Content[CurrentlySelectedInventorySlot.Index];
                             // Selling needs a nonzero list price and CanSell on the item; an empty slot does nothing.
@@ -330,11 +330,11 @@ namespace MoreMountains.InventoryEngine
 			{
                 // A single Vendor is looked up here, unlike the loops elsewhere that search for
                 // the open one.
-                Vendor vendors = FindObjectOfType<Vendor>();
-                Storage storages = FindObjectOfType<Storage>();
-                if(vendors != null)
+                Vendor vendor = FindObjectOfType<Vendor>();
+                Storage storage = FindObjectOfType<Storage>();
+                if(vendor != null)
                 {
-                    if(!_isInfoPanelOpened && vendors.isOpen == true)
+                    if(!_isInfoPanelOpened && vendor.isOpen == true)
                     {
                         if(_currentInventoryDisplay.GoToInventory(-1) != null)
                         {
@@ -342,30 +342,30 @@ namespace MoreMountains.InventoryEngine
                             if (_isMoving)
                             {
                                 // The result is -1 when the inventory has no free slot.
-                                int p = FindFirstFreeSlot(_currentInventoryDisplay.TargetInventory);
-                                ClunkyHeroInventorySelectionMarker howToPlayCanvasScript = FindObjectOfType<ClunkyHeroInventorySelectionMarker>();
-                                if(howToPlayCanvasScript != null)
+                                int freeSlot = FindFirstFreeSlot(_currentInventoryDisplay.TargetInventory);
+                                ClunkyHeroInventorySelectionMarker selectionMarker = FindObjectOfType<ClunkyHeroInventorySelectionMarker>();
+                                if(selectionMarker != null)
                                 {
-                                    howToPlayCanvasScript.SelectSlotInInventory(_currentInventoryDisplay, p);
+                                    selectionMarker.SelectSlotInInventory(_currentInventoryDisplay, freeSlot);
                                 }
                             }
                         }
                     }
                 }
-                if(storages != null)
+                if(storage != null)
                 {
-                    if(storages.isOpen == true)
+                    if(storage.isOpen == true)
                     {
                         if(_currentInventoryDisplay.GoToInventory(-1) != null)
                         {
                             _currentInventoryDisplay = _currentInventoryDisplay.GoToInventory(-1);
                             if (_isMoving)
                             {
-                                int p = FindFirstFreeSlot(_currentInventoryDisplay.TargetInventory);
-                                ClunkyHeroInventorySelectionMarker howToPlayCanvasScript = FindObjectOfType<ClunkyHeroInventorySelectionMarker>();
-                                if(howToPlayCanvasScript != null)
+                                int freeSlot = FindFirstFreeSlot(_currentInventoryDisplay.TargetInventory);
+                                ClunkyHeroInventorySelectionMarker selectionMarker = FindObjectOfType<ClunkyHeroInventorySelectionMarker>();
+                                if(selectionMarker != null)
                                 {
-                                    howToPlayCanvasScript.SelectSlotInInventory(_currentInventoryDisplay, p);
+                                    selectionMarker.SelectSlotInInventory(_currentInventoryDisplay, freeSlot);
                                 }
                             }
                         }
@@ -374,41 +374,41 @@ namespace MoreMountains.InventoryEngine
 			}
 			if ( Input.GetKeyDown(NextInvKey) || Input.GetKeyDown(NextInvAltKey) ) 
 			{
-                Vendor vendors = FindObjectOfType<Vendor>();
-                Storage storages = FindObjectOfType<Storage>();
-                if(vendors != null)
+                Vendor vendor = FindObjectOfType<Vendor>();
+                Storage storage = FindObjectOfType<Storage>();
+                if(vendor != null)
                 {
-                    if(!_isInfoPanelOpened && vendors.isOpen == true)
+                    if(!_isInfoPanelOpened && vendor.isOpen == true)
                     {
                         if(_currentInventoryDisplay.GoToInventory(1) != null)
                         {
                             _currentInventoryDisplay = _currentInventoryDisplay.GoToInventory(1);
                             if (_isMoving)
                             {
-                                int p = FindFirstFreeSlot(_currentInventoryDisplay.TargetInventory);
-                                ClunkyHeroInventorySelectionMarker howToPlayCanvasScript = FindObjectOfType<ClunkyHeroInventorySelectionMarker>();
-                                if(howToPlayCanvasScript != null)
+                                int freeSlot = FindFirstFreeSlot(_currentInventoryDisplay.TargetInventory);
+                                ClunkyHeroInventorySelectionMarker selectionMarker = FindObjectOfType<ClunkyHeroInventorySelectionMarker>();
+                                if(selectionMarker != null)
                                 {
-                                    howToPlayCanvasScript.SelectSlotInInventory(_currentInventoryDisplay, p);
+                                    selectionMarker.SelectSlotInInventory(_currentInventoryDisplay, freeSlot);
                                 }
                             }
                         }
                     }
                 }
-                if(storages != null)
+                if(storage != null)
                 {
-                    if(storages.isOpen == true)
+                    if(storage.isOpen == true)
                     {
                         if(_currentInventoryDisplay.GoToInventory(1) != null)
                         {
                             _currentInventoryDisplay = _currentInventoryDisplay.GoToInventory(1);
                             if (_isMoving)
                             {
-                                int p = FindFirstFreeSlot(_currentInventoryDisplay.TargetInventory);
-                                ClunkyHeroInventorySelectionMarker howToPlayCanvasScript = FindObjectOfType<ClunkyHeroInventorySelectionMarker>();
-                                if(howToPlayCanvasScript != null)
+                                int freeSlot = FindFirstFreeSlot(_currentInventoryDisplay.TargetInventory);
+                                ClunkyHeroInventorySelectionMarker selectionMarker = FindObjectOfType<ClunkyHeroInventorySelectionMarker>();
+                                if(selectionMarker != null)
                                 {
-                                    howToPlayCanvasScript.SelectSlotInInventory(_currentInventoryDisplay, p);
+                                    selectionMarker.SelectSlotInInventory(_currentInventoryDisplay, freeSlot);
                                 }
                             }
                         }
@@ -491,19 +491,19 @@ namespace MoreMountains.InventoryEngine
             {
                 if (CurrentlySelectedInventorySlot != null)
                 {
-                    ClunkyPriceList Vendor = FindObjectOfType<ClunkyPriceList>();
+                    ClunkyPriceList priceList = FindObjectOfType<ClunkyPriceList>();
                     Inventory inv = CurrentlySelectedInventorySlot.ParentInventoryDisplay.TargetInventory;
                     int index = CurrentlySelectedInventorySlot.Index;
                     InventoryItem item = inv.Content[index];
                     if(item != null)
                     {
-                        if (Vendor != null)
+                        if (priceList != null)
                         {
                             // The shown price is half the list price, using integer division.
                             // Example: a list price of 15 shows 7.
-                            int tmpPrice = Vendor.GetItemPrice(item) / 2;
-                            priceText.GetComponent<Text>().text = tmpPrice.ToString();
-                            _itemDetails.vendorPrice.GetComponent<Text>().text = tmpPrice.ToString();
+                            int sellPrice = priceList.GetItemPrice(item) / 2;
+                            priceText.GetComponent<Text>().text = sellPrice.ToString();
+                            _itemDetails.vendorPrice.GetComponent<Text>().text = sellPrice.ToString();
                         }
                     }
                 }
@@ -571,14 +571,14 @@ namespace MoreMountains.InventoryEngine
             SetCurrentDisplay(_currentInventoryDisplay);
             EnableNavigation();
             yield return new WaitForSeconds(0.2f);
-            ClunkyHeroInventorySelectionMarker howToPlayCanvasScript = FindObjectOfType<ClunkyHeroInventorySelectionMarker>();
-            if(howToPlayCanvasScript != null)
+            ClunkyHeroInventorySelectionMarker selectionMarker = FindObjectOfType<ClunkyHeroInventorySelectionMarker>();
+            if(selectionMarker != null)
             {
-                foreach (Vendor Vendor in FindObjectsOfType<Vendor>())
+                foreach (Vendor vendor in FindObjectsOfType<Vendor>())
                 {
-                    if (Vendor.isOpen == true)
+                    if (vendor.isOpen == true)
                     {
-                        howToPlayCanvasScript.SelectSlotInInventory(_currentInventoryDisplay, index);
+                        selectionMarker.SelectSlotInInventory(_currentInventoryDisplay, index);
                     }
                 }
             }
@@ -587,14 +587,14 @@ namespace MoreMountains.InventoryEngine
         public virtual void OpenInfoPanel(string actionName)
         {
             // we loop through each Vendor to find the open one
-            Vendor Vendor = null;
-            foreach (Vendor VendorItem in FindObjectsOfType<Vendor>())
+            Vendor openVendor = null;
+            foreach (Vendor vendor in FindObjectsOfType<Vendor>())
             {
-                if (VendorItem.enabled == true)
+                if (vendor.enabled == true)
                 {
-                    if (VendorItem.isOpen == true)
+                    if (vendor.isOpen == true)
                     {
-                        Vendor = VendorItem;
+                        openVendor = vendor;
                     }
                 }
             }
@@ -604,18 +604,18 @@ namespace MoreMountains.InventoryEngine
             int index = clickedSlot.Index;
             InventoryItem item = inv.Content[index];
 
-            if (Vendor != null)
-                MMInventoryEvent.Trigger(MMInventoryEventType.ContentChanged, null, Vendor.vendorInventory.name, null, 0, 0);
+            if (openVendor != null)
+                MMInventoryEvent.Trigger(MMInventoryEventType.ContentChanged, null, openVendor.vendorInventory.name, null, 0, 0);
 
             if (actionName == "buy")
             {
-                if(Vendor != null)
+                if(openVendor != null)
                 {
                     if (item != null)
                     {
                         _split = false;
-                        ClunkyPriceList _Vendor = FindObjectOfType<ClunkyPriceList>();
-                        int itemPrice = _Vendor.GetItemPrice(item);
+                        ClunkyPriceList priceList = FindObjectOfType<ClunkyPriceList>();
+                        int itemPrice = priceList.GetItemPrice(item);
                         GameManagerClunky gameManagerClunky = FindObjectOfType<GameManagerClunky>();
                         // Only the price of a single item is checked against the money here. The
                         // quantity is then changed through the vendor.
@@ -636,16 +636,16 @@ namespace MoreMountains.InventoryEngine
                                 decreaseButton.GetComponent<Button>().onClick.RemoveAllListeners();
                                 
                                 increaseButton.SetActive(true);
-                                increaseButton.GetComponent<Button>().onClick.AddListener(delegate{Vendor.IncreaseQuantity();});
+                                increaseButton.GetComponent<Button>().onClick.AddListener(delegate{openVendor.IncreaseQuantity();});
 
                                 decreaseButton.SetActive(true);
-                                decreaseButton.GetComponent<Button>().onClick.AddListener(delegate{Vendor.DecreaseQuantity();});
+                                decreaseButton.GetComponent<Button>().onClick.AddListener(delegate{openVendor.DecreaseQuantity();});
                             }
                             // Confirm runs its listeners in order: the transaction, then closing
                             // the panel (which reselects the slot), then the sound. The slot index
                             // is captured when the panel opens.
                             confirmButton.onClick.RemoveAllListeners();
-                            confirmButton.onClick.AddListener(delegate{Vendor.BuyItem();});
+                            confirmButton.onClick.AddListener(delegate{openVendor.BuyItem();});
                             confirmButton.onClick.AddListener(delegate{int tmpIndex = index; CloseInfoPanel(tmpIndex);});
                             confirmButton.onClick.AddListener(delegate{soundBuySell.Play();});
                         }
@@ -660,7 +660,7 @@ namespace MoreMountains.InventoryEngine
             }
             else if (actionName == "sell")
             {
-                if(Vendor != null)
+                if(openVendor != null)
                 {
                     _split = false;
                     if (item != null)
@@ -675,14 +675,14 @@ namespace MoreMountains.InventoryEngine
                             decreaseButton.GetComponent<Button>().onClick.RemoveAllListeners();
 
                             increaseButton.SetActive(true);
-                            increaseButton.GetComponent<Button>().onClick.AddListener(delegate{Vendor.IncreaseQuantity();});
+                            increaseButton.GetComponent<Button>().onClick.AddListener(delegate{openVendor.IncreaseQuantity();});
 
                             decreaseButton.SetActive(true);
-                            decreaseButton.GetComponent<Button>().onClick.AddListener(delegate{Vendor.DecreaseQuantity();});
+                            decreaseButton.GetComponent<Button>().onClick.AddListener(delegate{openVendor.DecreaseQuantity();});
                         }
                     }
                     confirmButton.onClick.RemoveAllListeners();
-                    confirmButton.onClick.AddListener(delegate{Vendor.SellItem();});
+                    confirmButton.onClick.AddListener(delegate{openVendor.SellItem();});
                     confirmButton.onClick.AddListener(delegate{int tmpIndex = index; CloseInfoPanel(tmpIndex);});
                     confirmButton.onClick.AddListener(delegate{soundBuySell.Play();});
                 }
@@ -746,10 +746,10 @@ namespace MoreMountains.InventoryEngine
         {
             // MenuOn comes before GameObject.Find because Find only returns active objects.
             warningBonusItemUnlocked.MenuOn();
-            var tmpText = GameObject.Find("WarningBonusItemUnlocked").gameObject.GetComponentInChildren<Text>();
-            tmpText.text = tmpText.text.Replace("\\n", "\n");
+            var warningText = GameObject.Find("WarningBonusItemUnlocked").gameObject.GetComponentInChildren<Text>();
+            warningText.text = warningText.text.Replace("\\n", "\n");
             // The message is built from two localized parts: the fixed text and the item name.
-            tmpText.text = DialogueManager.GetLocalizedText("You have unlocked the bonus item: ") + DialogueManager.GetLocalizedText(ItemName);
+            warningText.text = DialogueManager.GetLocalizedText("You have unlocked the bonus item: ") + DialogueManager.GetLocalizedText(ItemName);
             
             StartCoroutine(OffWarningBonusItemUnlocked());
         }
@@ -781,13 +781,13 @@ namespace MoreMountains.InventoryEngine
             warningNoMoney.MenuOff();
             EnableNavigation();
             yield return new WaitForSeconds(0.1f);
-            foreach (Vendor Vendor in FindObjectsOfType<Vendor>())
+            foreach (Vendor vendor in FindObjectsOfType<Vendor>())
             {
-                if (Vendor.enabled == true)
+                if (vendor.enabled == true)
                 {
-                    if (Vendor.isOpen == true)
+                    if (vendor.isOpen == true)
                     {
-                        Vendor.RestoreTitle();
+                        vendor.RestoreTitle();
                     }
                 }
             }
@@ -805,13 +805,13 @@ namespace MoreMountains.InventoryEngine
             warningCantSell.MenuOff();
             EnableNavigation(); 
             yield return new WaitForSeconds(0.1f);
-            foreach (Vendor Vendor in FindObjectsOfType<Vendor>())
+            foreach (Vendor vendor in FindObjectsOfType<Vendor>())
             {
-                if (Vendor.enabled == true)
+                if (vendor.enabled == true)
                 {
-                    if (Vendor.isOpen == true)
+                    if (vendor.isOpen == true)
                     {
-                        Vendor.RestoreTitle();
+                        vendor.RestoreTitle();
                     }
                 }
             }
@@ -831,13 +831,13 @@ namespace MoreMountains.InventoryEngine
             warningNoInventorySpace.MenuOff();
             EnableNavigation(); 
             yield return new WaitForSeconds(0.1f);
-            foreach (Vendor Vendor in FindObjectsOfType<Vendor>())
+            foreach (Vendor vendor in FindObjectsOfType<Vendor>())
             {
-                if (Vendor.enabled == true)
+                if (vendor.enabled == true)
                 {
-                    if (Vendor.isOpen == true)
+                    if (vendor.isOpen == true)
                     {
-                        Vendor.RestoreTitle();
+                        vendor.RestoreTitle();
                     }
                 }
             }
@@ -1005,7 +1005,7 @@ namespace MoreMountains.InventoryEngine
             {
   				// The enabled vendor is the one opened, as in the screen's other vendor lookups.
   				Vendor openedVendor = null;
-  				foreach (Vendor VendorItem in FindObjectsOfType<Vendor>()) { if (VendorItem.enabled) { openedVendor = VendorItem; } }
+  				foreach (Vendor vendor in FindObjectsOfType<Vendor>()) { if (vendor.enabled) { openedVendor = vendor; } }
 				openedVendor.SetupVendorDisplay();
 				yield return new WaitForSeconds(0.05f);
 				SetCurrentDisplay(openedVendor.vendorInventoryDisplay);
@@ -1037,23 +1037,23 @@ namespace MoreMountains.InventoryEngine
             StartCoroutine(MMFade.FadeCanvasGroup(canvasQuests,0.2f,0f)); 
             StartCoroutine(MMFade.FadeCanvasGroup(canvasSkills,0.2f,0f)); 
 
-            foreach (Storage Storage in FindObjectsOfType<Storage>())
+            foreach (Storage storage in FindObjectsOfType<Storage>())
             {
-                if (Storage.enabled == true)
+                if (storage.enabled == true)
                 {
-                    if (Storage.isOpen == true)
+                    if (storage.isOpen == true)
                     {
-                        Storage.CloseStorage();
+                        storage.CloseStorage();
                     }
                 }
             }
-            foreach (Vendor Vendor in FindObjectsOfType<Vendor>())
+            foreach (Vendor vendor in FindObjectsOfType<Vendor>())
             {
-                if (Vendor.enabled == true)
+                if (vendor.enabled == true)
                 {
-                    if (Vendor.isOpen == true)
+                    if (vendor.isOpen == true)
                     {
-                        Vendor.CloseVendor();
+                        vendor.CloseVendor();
                     }
                 }
             }
@@ -1118,15 +1118,15 @@ namespace MoreMountains.InventoryEngine
 						{
                             // The split bounds keep this value between 1 and Quantity - 1, so
                             // neither half ends up empty.
-                            int enteredQuantitry = int.Parse(quantityText.text);
-							int remainedQuantitry = _quantityFrom - enteredQuantitry;
-							InventoryItem splittedItemFrom = _inventoryItemFrom.Copy();
-							splittedItemFrom.Quantity = enteredQuantitry;
-							InventoryItem splittedItemTo = _inventoryItemFrom.Copy();
-							splittedItemTo.Quantity = remainedQuantitry;
+                            int enteredQuantity = int.Parse(quantityText.text);
+							int remainingQuantity = _quantityFrom - enteredQuantity;
+							InventoryItem splitOffItem = _inventoryItemFrom.Copy();
+							splitOffItem.Quantity = enteredQuantity;
+							InventoryItem remainingItem = _inventoryItemFrom.Copy();
+							remainingItem.Quantity = remainingQuantity;
 							int freeSlotIndex = FindFirstFreeSlot(inv);
-							inv.Content[_indexFrom] = splittedItemTo;
-							inv.Content[freeSlotIndex] = splittedItemFrom;
+							inv.Content[_indexFrom] = remainingItem;
+							inv.Content[freeSlotIndex] = splitOffItem;
 							MMInventoryEvent.Trigger(MMInventoryEventType.ContentChanged, null, inv.name, null, 0,0);
 						}	
 					}
