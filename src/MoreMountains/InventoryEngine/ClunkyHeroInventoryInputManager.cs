@@ -181,8 +181,7 @@ namespace MoreMountains.InventoryEngine
 			if ( Input.GetKeyDown(CancelKey) || Input.GetKeyDown(CancelAltKey) ){ 
                 if (_isInfoPanelOpened)
                 {
-                    int tmpIndex = CurrentlySelectedInventorySlot.Index;
-                    CloseInfoPanel(tmpIndex);
+                    CloseInfoPanel(CurrentlySelectedInventorySlot.Index);
                 }
 			}
 
@@ -502,8 +501,8 @@ namespace MoreMountains.InventoryEngine
                             // The shown price is half the list price, using integer division.
                             // Example: a list price of 15 shows 7.
                             int sellPrice = priceList.GetItemPrice(item) / 2;
-                            priceText.GetComponent<Text>().text = sellPrice.ToString();
-                            _itemDetails.vendorPrice.GetComponent<Text>().text = sellPrice.ToString();
+                            priceText.text = sellPrice.ToString();
+                            _itemDetails.vendorPrice.text = sellPrice.ToString();
                         }
                     }
                 }
@@ -646,7 +645,7 @@ namespace MoreMountains.InventoryEngine
                             // is captured when the panel opens.
                             confirmButton.onClick.RemoveAllListeners();
                             confirmButton.onClick.AddListener(delegate{openVendor.BuyItem();});
-                            confirmButton.onClick.AddListener(delegate{int tmpIndex = index; CloseInfoPanel(tmpIndex);});
+                            confirmButton.onClick.AddListener(delegate{CloseInfoPanel(index);});
                             confirmButton.onClick.AddListener(delegate{soundBuySell.Play();});
                         }
                         else
@@ -683,7 +682,7 @@ namespace MoreMountains.InventoryEngine
                     }
                     confirmButton.onClick.RemoveAllListeners();
                     confirmButton.onClick.AddListener(delegate{openVendor.SellItem();});
-                    confirmButton.onClick.AddListener(delegate{int tmpIndex = index; CloseInfoPanel(tmpIndex);});
+                    confirmButton.onClick.AddListener(delegate{CloseInfoPanel(index);});
                     confirmButton.onClick.AddListener(delegate{soundBuySell.Play();});
                 }
             }
@@ -718,7 +717,7 @@ namespace MoreMountains.InventoryEngine
                    delegate{
                         SplitItemStack();
                         }); 
-                        confirmButton.onClick.AddListener(delegate{int tmpIndex = index; CloseInfoPanel(tmpIndex);});
+                        confirmButton.onClick.AddListener(delegate{CloseInfoPanel(index);});
             }
         }
 
@@ -794,8 +793,7 @@ namespace MoreMountains.InventoryEngine
             yield return new WaitForSeconds(0.2f);
             if(FindObjectOfType<PanelsSlider>().activeMenu == 1)
             {
-                int tmpIndex = CurrentlySelectedInventorySlot.Index;
-                FindObjectOfType<ClunkyHeroInventorySelectionMarker>().SelectSlotInInventory(_currentInventoryDisplay, tmpIndex);
+                FindObjectOfType<ClunkyHeroInventorySelectionMarker>().SelectSlotInInventory(_currentInventoryDisplay, CurrentlySelectedInventorySlot.Index);
             }
         }
 
@@ -818,10 +816,9 @@ namespace MoreMountains.InventoryEngine
             yield return new WaitForSeconds(0.2f);
             if(FindObjectOfType<PanelsSlider>().activeMenu == 1)
             {
-                int tmpIndex = CurrentlySelectedInventorySlot.Index;
                 // This reselects in TargetInventoryDisplay, not in _currentInventoryDisplay as the
                 // other two warnings do.
-                FindObjectOfType<ClunkyHeroInventorySelectionMarker>().SelectSlotInInventory(TargetInventoryDisplay, tmpIndex);
+                FindObjectOfType<ClunkyHeroInventorySelectionMarker>().SelectSlotInInventory(TargetInventoryDisplay, CurrentlySelectedInventorySlot.Index);
             }
         }
 
@@ -844,8 +841,7 @@ namespace MoreMountains.InventoryEngine
             yield return new WaitForSeconds(0.2f);
             if(FindObjectOfType<PanelsSlider>().activeMenu == 1)
             {
-                int tmpIndex = CurrentlySelectedInventorySlot.Index;
-                FindObjectOfType<ClunkyHeroInventorySelectionMarker>().SelectSlotInInventory(_currentInventoryDisplay, tmpIndex);
+                FindObjectOfType<ClunkyHeroInventorySelectionMarker>().SelectSlotInInventory(_currentInventoryDisplay, CurrentlySelectedInventorySlot.Index);
             }
         }
 
@@ -905,8 +901,7 @@ namespace MoreMountains.InventoryEngine
 		{
 			if(FindObjectOfType<PanelsSlider>().activeMenu == 1)
              {
-                int tmpIndex = CurrentlySelectedInventorySlot.Index;
-                FindObjectOfType<ClunkyHeroInventorySelectionMarker>().SelectSlotInInventory(TargetInventoryDisplay, tmpIndex);
+                FindObjectOfType<ClunkyHeroInventorySelectionMarker>().SelectSlotInInventory(TargetInventoryDisplay, CurrentlySelectedInventorySlot.Index);
              }
 		}
 		
@@ -914,8 +909,7 @@ namespace MoreMountains.InventoryEngine
 		{
 			if(FindObjectOfType<PanelsSlider>().activeMenu == 1)
              {
-                int tmpIndex = CurrentlySelectedInventorySlot.Index;
-                FindObjectOfType<ClunkyHeroInventorySelectionMarker>().SelectSlotInInventory(TargetInventoryDisplay, tmpIndex);
+                FindObjectOfType<ClunkyHeroInventorySelectionMarker>().SelectSlotInInventory(TargetInventoryDisplay, CurrentlySelectedInventorySlot.Index);
              }
 		}
 		
@@ -923,8 +917,7 @@ namespace MoreMountains.InventoryEngine
 		{
 			if(FindObjectOfType<PanelsSlider>().activeMenu == 1)
              {
-                int tmpIndex = CurrentlySelectedInventorySlot.Index;
-                FindObjectOfType<ClunkyHeroInventorySelectionMarker>().SelectSlotInInventory(TargetInventoryDisplay, tmpIndex);
+                FindObjectOfType<ClunkyHeroInventorySelectionMarker>().SelectSlotInInventory(TargetInventoryDisplay, CurrentlySelectedInventorySlot.Index);
              }
 		}
 
@@ -1278,7 +1271,6 @@ namespace MoreMountains.InventoryEngine
 				int index = clickedSlot.Index;
 				InventoryItem item = inv.Content[index];
 				
-				ClunkyHeroInventoryDetails ClunkyHeroInventoryDetails = FindObjectOfType<ClunkyHeroInventoryDetails>();
 				Storage storage = FindObjectOfType<Storage>();
 				if (item != null)
                 {
