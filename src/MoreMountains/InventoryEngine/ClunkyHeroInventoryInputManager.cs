@@ -550,21 +550,21 @@ namespace MoreMountains.InventoryEngine
 
         /// <summary>
         /// Clearing _split sends the quantity keys back to the vendor. Reselection is delayed
-        /// through LateStuff.
+        /// through RestoreNavigationAndReselect.
         /// </summary>
         public virtual void CloseInfoPanel(int index)
         {
             _isInfoPanelOpened = false;
             infoPanel.SetActive(false);
             _split = false;
-            StartCoroutine(LateStuff(index));
+            StartCoroutine(RestoreNavigationAndReselect(index));
         }
 
 		/// <summary>
 		/// Waits 0.1s before restoring the current display and navigation. After another 0.2s it
 		/// reselects the slot, but only while a vendor is open, and once for each open vendor.
 		/// </summary>
-		IEnumerator LateStuff(int index) 
+		IEnumerator RestoreNavigationAndReselect(int index) 
         {
 			yield return new WaitForSeconds(0.1f);
             SetCurrentDisplay(_currentInventoryDisplay);
@@ -864,7 +864,7 @@ namespace MoreMountains.InventoryEngine
             yield return new WaitForSeconds(2f);
             warningBonusSlotUnlocked.MenuOff();
             EnableNavigation();
-            StartCoroutine(LateCoroutine(LateCall, 0.2f));
+            StartCoroutine(LateCoroutine(ReselectAfterBonusSlotUnlocked, 0.2f));
         }
 
         IEnumerator OffWarningBonusItemUnlocked() 
@@ -872,7 +872,7 @@ namespace MoreMountains.InventoryEngine
             yield return new WaitForSeconds(2f);
             warningBonusItemUnlocked.MenuOff();
             EnableNavigation(); 
-            StartCoroutine(LateCoroutine(LateCall2, 0.2f));
+            StartCoroutine(LateCoroutine(ReselectAfterBonusItemUnlocked, 0.2f));
         }
 		
 		IEnumerator OffMapUnlockedMessage() 
@@ -880,7 +880,7 @@ namespace MoreMountains.InventoryEngine
             yield return new WaitForSeconds(2f); 
             warningMapUnlocked.MenuOff();
             EnableNavigation(); 
-            StartCoroutine(LateCoroutine(LateCall3, 0.2f));
+            StartCoroutine(LateCoroutine(ReselectAfterMapUnlocked, 0.2f));
         }
 		
 		public void OffTreasureMap()
@@ -897,7 +897,7 @@ namespace MoreMountains.InventoryEngine
 			method();
 		}
 		
-		void LateCall ()
+		void ReselectAfterBonusSlotUnlocked ()
 		{
 			if(FindObjectOfType<PanelsSlider>().activeMenu == 1)
              {
@@ -905,7 +905,7 @@ namespace MoreMountains.InventoryEngine
              }
 		}
 		
-		void LateCall2 ()
+		void ReselectAfterBonusItemUnlocked ()
 		{
 			if(FindObjectOfType<PanelsSlider>().activeMenu == 1)
              {
@@ -913,7 +913,7 @@ namespace MoreMountains.InventoryEngine
              }
 		}
 		
-		void LateCall3 ()
+		void ReselectAfterMapUnlocked ()
 		{
 			if(FindObjectOfType<PanelsSlider>().activeMenu == 1)
              {
