@@ -205,9 +205,9 @@ namespace MoreMountains.InventoryEngine
                         Vendor openVendor = null;
                         foreach (Vendor vendor in FindObjectsOfType<Vendor>())
                         {
-                            if (vendor.enabled == true)
+                            if (vendor.enabled)
                             {
-                                if (vendor.isOpen == true)
+                                if (vendor.isOpen)
                                 {
                                     openVendor = vendor;
                                 }
@@ -235,9 +235,9 @@ namespace MoreMountains.InventoryEngine
                         Vendor openVendor = null;
                         foreach (Vendor vendor in FindObjectsOfType<Vendor>())
                         {
-                            if (vendor.enabled == true)
+                            if (vendor.enabled)
                             {
-                                if (vendor.isOpen == true)
+                                if (vendor.isOpen)
                                 {
                                     openVendor = vendor;
                                 }
@@ -268,9 +268,9 @@ namespace MoreMountains.InventoryEngine
                     Vendor openVendor = null; 
                     foreach (Vendor vendor in FindObjectsOfType<Vendor>())
                     {
-                        if (vendor.enabled == true)
+                        if (vendor.enabled)
                         {
-                            if (vendor.isOpen == true)
+                            if (vendor.isOpen)
                             {
                                 openVendor = vendor;
                             }
@@ -307,7 +307,7 @@ namespace MoreMountains.InventoryEngine
                             InventoryItem item = CurrentlySelectedInventorySlot.ParentInventoryDisplay.TargetInventory.Content[CurrentlySelectedInventorySlot.Index];
                             // Selling needs a nonzero list price and CanSell on the item; an empty slot does nothing.
                             if (item != null)
-                            if (FindObjectOfType<ClunkyPriceList>().GetItemPrice(CurrentlySelectedInventorySlot.ParentInventoryDisplay.TargetInventory.Content[CurrentlySelectedInventorySlot.Index]) != 0 && item.CanSell == true)
+                            if (FindObjectOfType<ClunkyPriceList>().GetItemPrice(CurrentlySelectedInventorySlot.ParentInventoryDisplay.TargetInventory.Content[CurrentlySelectedInventorySlot.Index]) != 0 && item.CanSell)
                             {
                                 OpenInfoPanel("sell");
                                 DisableNavigation();
@@ -333,7 +333,7 @@ namespace MoreMountains.InventoryEngine
                 Storage storage = FindObjectOfType<Storage>();
                 if(vendor != null)
                 {
-                    if(!_isInfoPanelOpened && vendor.isOpen == true)
+                    if(!_isInfoPanelOpened && vendor.isOpen)
                     {
                         if(_currentInventoryDisplay.GoToInventory(-1) != null)
                         {
@@ -353,7 +353,7 @@ namespace MoreMountains.InventoryEngine
                 }
                 if(storage != null)
                 {
-                    if(storage.isOpen == true)
+                    if(storage.isOpen)
                     {
                         if(_currentInventoryDisplay.GoToInventory(-1) != null)
                         {
@@ -377,7 +377,7 @@ namespace MoreMountains.InventoryEngine
                 Storage storage = FindObjectOfType<Storage>();
                 if(vendor != null)
                 {
-                    if(!_isInfoPanelOpened && vendor.isOpen == true)
+                    if(!_isInfoPanelOpened && vendor.isOpen)
                     {
                         if(_currentInventoryDisplay.GoToInventory(1) != null)
                         {
@@ -396,7 +396,7 @@ namespace MoreMountains.InventoryEngine
                 }
                 if(storage != null)
                 {
-                    if(storage.isOpen == true)
+                    if(storage.isOpen)
                     {
                         if(_currentInventoryDisplay.GoToInventory(1) != null)
                         {
@@ -575,7 +575,7 @@ namespace MoreMountains.InventoryEngine
             {
                 foreach (Vendor vendor in FindObjectsOfType<Vendor>())
                 {
-                    if (vendor.isOpen == true)
+                    if (vendor.isOpen)
                     {
                         selectionMarker.SelectSlotInInventory(_currentInventoryDisplay, index);
                     }
@@ -589,9 +589,9 @@ namespace MoreMountains.InventoryEngine
             Vendor openVendor = null;
             foreach (Vendor vendor in FindObjectsOfType<Vendor>())
             {
-                if (vendor.enabled == true)
+                if (vendor.enabled)
                 {
-                    if (vendor.isOpen == true)
+                    if (vendor.isOpen)
                     {
                         openVendor = vendor;
                     }
@@ -782,9 +782,9 @@ namespace MoreMountains.InventoryEngine
             yield return new WaitForSeconds(0.1f);
             foreach (Vendor vendor in FindObjectsOfType<Vendor>())
             {
-                if (vendor.enabled == true)
+                if (vendor.enabled)
                 {
-                    if (vendor.isOpen == true)
+                    if (vendor.isOpen)
                     {
                         vendor.RestoreTitle();
                     }
@@ -805,9 +805,9 @@ namespace MoreMountains.InventoryEngine
             yield return new WaitForSeconds(0.1f);
             foreach (Vendor vendor in FindObjectsOfType<Vendor>())
             {
-                if (vendor.enabled == true)
+                if (vendor.enabled)
                 {
-                    if (vendor.isOpen == true)
+                    if (vendor.isOpen)
                     {
                         vendor.RestoreTitle();
                     }
@@ -830,9 +830,9 @@ namespace MoreMountains.InventoryEngine
             yield return new WaitForSeconds(0.1f);
             foreach (Vendor vendor in FindObjectsOfType<Vendor>())
             {
-                if (vendor.enabled == true)
+                if (vendor.enabled)
                 {
-                    if (vendor.isOpen == true)
+                    if (vendor.isOpen)
                     {
                         vendor.RestoreTitle();
                     }
@@ -1032,9 +1032,9 @@ namespace MoreMountains.InventoryEngine
 
             foreach (Storage storage in FindObjectsOfType<Storage>())
             {
-                if (storage.enabled == true)
+                if (storage.enabled)
                 {
-                    if (storage.isOpen == true)
+                    if (storage.isOpen)
                     {
                         storage.CloseStorage();
                     }
@@ -1042,9 +1042,9 @@ namespace MoreMountains.InventoryEngine
             }
             foreach (Vendor vendor in FindObjectsOfType<Vendor>())
             {
-                if (vendor.enabled == true)
+                if (vendor.enabled)
                 {
-                    if (vendor.isOpen == true)
+                    if (vendor.isOpen)
                     {
                         vendor.CloseVendor();
                     }

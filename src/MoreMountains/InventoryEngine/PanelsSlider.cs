@@ -137,7 +137,7 @@ namespace MoreMountains.InventoryEngine
                 // panel is entered, so a skill unlocked while the menu is open shows on the next
                 // entry. Each slot shows either "Locked" or its skill icon, never both. The same
                 // six checks sit in PrevMenu's bonus branch, and both copies must change together.
-                if (DialogueLua.GetVariable("SkillDoubleJump").AsBool == true)
+                if (DialogueLua.GetVariable("SkillDoubleJump").AsBool)
                 {
                     Skill01.transform.Find("Locked").gameObject.SetActive(false);
                     Skill01.transform.Find("SkillDoubleJump").gameObject.SetActive(true);
@@ -147,7 +147,7 @@ namespace MoreMountains.InventoryEngine
                     Skill01.transform.Find("Locked").gameObject.SetActive(true);
                     Skill01.transform.Find("SkillDoubleJump").gameObject.SetActive(false);
                 }
-                if (DialogueLua.GetVariable("SkillArmpitShot").AsBool == true)
+                if (DialogueLua.GetVariable("SkillArmpitShot").AsBool)
                 {
                     Skill02.transform.Find("Locked").gameObject.SetActive(false);
                     Skill02.transform.Find("SkillArmpitShot").gameObject.SetActive(true);
@@ -157,7 +157,7 @@ namespace MoreMountains.InventoryEngine
                     Skill02.transform.Find("Locked").gameObject.SetActive(true);
                     Skill02.transform.Find("SkillArmpitShot").gameObject.SetActive(false);
                 }
-                if (DialogueLua.GetVariable("SkillDash").AsBool == true)
+                if (DialogueLua.GetVariable("SkillDash").AsBool)
                 {
                     Skill04.transform.Find("Locked").gameObject.SetActive(false);
                     Skill04.transform.Find("SkillDash").gameObject.SetActive(true);
@@ -167,7 +167,7 @@ namespace MoreMountains.InventoryEngine
                     Skill04.transform.Find("Locked").gameObject.SetActive(true);
                     Skill04.transform.Find("SkillDash").gameObject.SetActive(false);
                 }
-                if (DialogueLua.GetVariable("SkillDive").AsBool == true)
+                if (DialogueLua.GetVariable("SkillDive").AsBool)
                 {
                     Skill03.transform.Find("Locked").gameObject.SetActive(false);
                     Skill03.transform.Find("SkillDive").gameObject.SetActive(true);
@@ -177,7 +177,7 @@ namespace MoreMountains.InventoryEngine
                     Skill03.transform.Find("Locked").gameObject.SetActive(true);
                     Skill03.transform.Find("SkillDive").gameObject.SetActive(false);
                 }
-                if (DialogueLua.GetVariable("SkillBlastAttack").AsBool == true)
+                if (DialogueLua.GetVariable("SkillBlastAttack").AsBool)
                 {
                     Skill05.transform.Find("Locked").gameObject.SetActive(false);
                     Skill05.transform.Find("SkillBlastAttack").gameObject.SetActive(true);
@@ -187,7 +187,7 @@ namespace MoreMountains.InventoryEngine
                     Skill05.transform.Find("Locked").gameObject.SetActive(true);
                     Skill05.transform.Find("SkillBlastAttack").gameObject.SetActive(false);
                 }
-                if (DialogueLua.GetVariable("SkillCling").AsBool == true)
+                if (DialogueLua.GetVariable("SkillCling").AsBool)
                 {
                     Skill06.transform.Find("Locked").gameObject.SetActive(false);
                     Skill06.transform.Find("SkillCling").gameObject.SetActive(true);
@@ -250,7 +250,7 @@ namespace MoreMountains.InventoryEngine
 			{
                 // Entering skills from bonus runs the same flag checks as NextMenu's quests
                 // branch.
-                if (DialogueLua.GetVariable("SkillDoubleJump").AsBool == true)
+                if (DialogueLua.GetVariable("SkillDoubleJump").AsBool)
                 {
                     Skill01.transform.Find("Locked").gameObject.SetActive(false);
                     Skill01.transform.Find("SkillDoubleJump").gameObject.SetActive(true);
@@ -260,7 +260,7 @@ namespace MoreMountains.InventoryEngine
                     Skill01.transform.Find("Locked").gameObject.SetActive(true);
                     Skill01.transform.Find("SkillDoubleJump").gameObject.SetActive(false);
                 }
-                if (DialogueLua.GetVariable("SkillArmpitShot").AsBool == true)
+                if (DialogueLua.GetVariable("SkillArmpitShot").AsBool)
                 {
                     Skill02.transform.Find("Locked").gameObject.SetActive(false);
                     Skill02.transform.Find("SkillArmpitShot").gameObject.SetActive(true);
@@ -270,7 +270,7 @@ namespace MoreMountains.InventoryEngine
                     Skill02.transform.Find("Locked").gameObject.SetActive(true);
                     Skill02.transform.Find("SkillArmpitShot").gameObject.SetActive(false);
                 }
-                if (DialogueLua.GetVariable("SkillDash").AsBool == true)
+                if (DialogueLua.GetVariable("SkillDash").AsBool)
                 {
                     Skill04.transform.Find("Locked").gameObject.SetActive(false);
                     Skill04.transform.Find("SkillDash").gameObject.SetActive(true);
@@ -280,7 +280,7 @@ namespace MoreMountains.InventoryEngine
                     Skill04.transform.Find("Locked").gameObject.SetActive(true);
                     Skill04.transform.Find("SkillDash").gameObject.SetActive(false);
                 }
-                if (DialogueLua.GetVariable("SkillDive").AsBool == true)
+                if (DialogueLua.GetVariable("SkillDive").AsBool)
                 {
                     Skill03.transform.Find("Locked").gameObject.SetActive(false);
                     Skill03.transform.Find("SkillDive").gameObject.SetActive(true);
@@ -290,7 +290,7 @@ namespace MoreMountains.InventoryEngine
                     Skill03.transform.Find("Locked").gameObject.SetActive(true);
                     Skill03.transform.Find("SkillDive").gameObject.SetActive(false);
                 }
-                if (DialogueLua.GetVariable("SkillBlastAttack").AsBool == true)
+                if (DialogueLua.GetVariable("SkillBlastAttack").AsBool)
                 {
                     Skill05.transform.Find("Locked").gameObject.SetActive(false);
                     Skill05.transform.Find("SkillBlastAttack").gameObject.SetActive(true);
@@ -300,7 +300,7 @@ namespace MoreMountains.InventoryEngine
                     Skill05.transform.Find("Locked").gameObject.SetActive(true);
                     Skill05.transform.Find("SkillBlastAttack").gameObject.SetActive(false);
                 }
-                if (DialogueLua.GetVariable("SkillCling").AsBool == true)
+                if (DialogueLua.GetVariable("SkillCling").AsBool)
                 {
                     Skill06.transform.Find("Locked").gameObject.SetActive(false);
                     Skill06.transform.Find("SkillCling").gameObject.SetActive(true);
@@ -367,7 +367,7 @@ namespace MoreMountains.InventoryEngine
             // including case. A map appears only when its flag is set and the player is in that
             // scene; otherwise MapUnavailable stays as it was. These checks only switch a map on
             // and MapUnavailable off, and they never undo an earlier result.
-            if (DialogueLua.GetVariable("VillageMap").AsBool == true)
+            if (DialogueLua.GetVariable("VillageMap").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "Village")
                 {
@@ -376,7 +376,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("TowerMap").AsBool == true)
+            if (DialogueLua.GetVariable("TowerMap").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "Tower")
                 {
@@ -385,7 +385,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("PrettyForest01Map").AsBool == true)
+            if (DialogueLua.GetVariable("PrettyForest01Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "PrettyForest_01")
                 {
@@ -394,7 +394,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("PrettyForest02Map").AsBool == true)
+            if (DialogueLua.GetVariable("PrettyForest02Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "PrettyForest_02")
                 {
@@ -403,7 +403,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("PrettyForest03Map").AsBool == true)
+            if (DialogueLua.GetVariable("PrettyForest03Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "PrettyForest_03")
                 {
@@ -412,7 +412,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("PrettyForest04Map").AsBool == true)
+            if (DialogueLua.GetVariable("PrettyForest04Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "PrettyForest_04")
                 {
@@ -421,7 +421,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("DarkForest01Map").AsBool == true)
+            if (DialogueLua.GetVariable("DarkForest01Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "DarkForest_01")
                 {
@@ -430,7 +430,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("DarkForest02Map").AsBool == true)
+            if (DialogueLua.GetVariable("DarkForest02Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "DarkForest_02")
                 {
@@ -439,7 +439,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("DarkForest03Map").AsBool == true)
+            if (DialogueLua.GetVariable("DarkForest03Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "DarkForest_03")
                 {
@@ -448,7 +448,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("DarkForest04Map").AsBool == true)
+            if (DialogueLua.GetVariable("DarkForest04Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "DarkForest_04")
                 {
@@ -457,7 +457,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("DarkForest05Map").AsBool == true)
+            if (DialogueLua.GetVariable("DarkForest05Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "DarkForest_05")
                 {
@@ -466,7 +466,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("StinkyDungeon01Map").AsBool == true)
+            if (DialogueLua.GetVariable("StinkyDungeon01Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "StinkyDungeon_01")
                 {
@@ -475,7 +475,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("StinkyDungeon02Map").AsBool == true)
+            if (DialogueLua.GetVariable("StinkyDungeon02Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "StinkyDungeon_02")
                 {
@@ -484,7 +484,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("StinkyDungeon03Map").AsBool == true)
+            if (DialogueLua.GetVariable("StinkyDungeon03Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "StinkyDungeon_03")
                 {
@@ -493,7 +493,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("StinkyDungeon04Map").AsBool == true)
+            if (DialogueLua.GetVariable("StinkyDungeon04Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "StinkyDungeon_04")
                 {
@@ -502,7 +502,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("StinkyDungeon05Map").AsBool == true)
+            if (DialogueLua.GetVariable("StinkyDungeon05Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "StinkyDungeon_05")
                 {
@@ -511,7 +511,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("FoggyLake01Map").AsBool == true)
+            if (DialogueLua.GetVariable("FoggyLake01Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "FoggyLake_01")
                 {
@@ -520,7 +520,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("FoggyLake02Map").AsBool == true)
+            if (DialogueLua.GetVariable("FoggyLake02Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "FoggyLake_02")
                 {
@@ -529,7 +529,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("FoggyLake03Map").AsBool == true)
+            if (DialogueLua.GetVariable("FoggyLake03Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "FoggyLake_03")
                 {
@@ -538,7 +538,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("FoggyLake04Map").AsBool == true)
+            if (DialogueLua.GetVariable("FoggyLake04Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "FoggyLake_04")
                 {
@@ -547,7 +547,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("FoggyLake05Map").AsBool == true)
+            if (DialogueLua.GetVariable("FoggyLake05Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "FoggyLake_05")
                 {
@@ -556,7 +556,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("Wasteland01Map").AsBool == true)
+            if (DialogueLua.GetVariable("Wasteland01Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "Wasteland_01")
                 {
@@ -565,7 +565,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("Wasteland02Map").AsBool == true)
+            if (DialogueLua.GetVariable("Wasteland02Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "Wasteland_02")
                 {
@@ -574,7 +574,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("Wasteland03Map").AsBool == true)
+            if (DialogueLua.GetVariable("Wasteland03Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "Wasteland_03")
                 {
@@ -583,7 +583,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("Wasteland04Map").AsBool == true)
+            if (DialogueLua.GetVariable("Wasteland04Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "Wasteland_04")
                 {
@@ -592,7 +592,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("EvilCastle01Map").AsBool == true)
+            if (DialogueLua.GetVariable("EvilCastle01Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "EvilCastle_01")
                 {
@@ -601,7 +601,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("EvilCastle02Map").AsBool == true)
+            if (DialogueLua.GetVariable("EvilCastle02Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "EvilCastle_02")
                 {
@@ -610,7 +610,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("EvilCastle03Map").AsBool == true)
+            if (DialogueLua.GetVariable("EvilCastle03Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "EvilCastle_03")
                 {
@@ -619,7 +619,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("EvilCastle04Map").AsBool == true)
+            if (DialogueLua.GetVariable("EvilCastle04Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "EvilCastle_04")
                 {
@@ -723,7 +723,7 @@ namespace MoreMountains.InventoryEngine
             // Same area list as MapInInventoryOut, here entered backward from quests. An area
             // added to one method must be added to the other, or the map shown will depend on the
             // direction of entry.
-            if (DialogueLua.GetVariable("VillageMap").AsBool == true)
+            if (DialogueLua.GetVariable("VillageMap").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "Village")
                 {
@@ -732,7 +732,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("TowerMap").AsBool == true)
+            if (DialogueLua.GetVariable("TowerMap").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "Tower")
                 {
@@ -741,7 +741,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("PrettyForest01Map").AsBool == true)
+            if (DialogueLua.GetVariable("PrettyForest01Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "PrettyForest_01")
                 {
@@ -750,7 +750,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("PrettyForest02Map").AsBool == true)
+            if (DialogueLua.GetVariable("PrettyForest02Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "PrettyForest_02")
                 {
@@ -759,7 +759,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("PrettyForest03Map").AsBool == true)
+            if (DialogueLua.GetVariable("PrettyForest03Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "PrettyForest_03")
                 {
@@ -768,7 +768,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("PrettyForest04Map").AsBool == true)
+            if (DialogueLua.GetVariable("PrettyForest04Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "PrettyForest_04")
                 {
@@ -777,7 +777,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("DarkForest01Map").AsBool == true)
+            if (DialogueLua.GetVariable("DarkForest01Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "DarkForest_01")
                 {
@@ -786,7 +786,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("DarkForest02Map").AsBool == true)
+            if (DialogueLua.GetVariable("DarkForest02Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "DarkForest_02")
                 {
@@ -795,7 +795,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("DarkForest03Map").AsBool == true)
+            if (DialogueLua.GetVariable("DarkForest03Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "DarkForest_03")
                 {
@@ -804,7 +804,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("DarkForest04Map").AsBool == true)
+            if (DialogueLua.GetVariable("DarkForest04Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "DarkForest_04")
                 {
@@ -813,7 +813,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("DarkForest05Map").AsBool == true)
+            if (DialogueLua.GetVariable("DarkForest05Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "DarkForest_05")
                 {
@@ -822,7 +822,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("StinkyDungeon01Map").AsBool == true)
+            if (DialogueLua.GetVariable("StinkyDungeon01Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "StinkyDungeon_01")
                 {
@@ -831,7 +831,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("StinkyDungeon02Map").AsBool == true)
+            if (DialogueLua.GetVariable("StinkyDungeon02Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "StinkyDungeon_02")
                 {
@@ -840,7 +840,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("StinkyDungeon03Map").AsBool == true)
+            if (DialogueLua.GetVariable("StinkyDungeon03Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "StinkyDungeon_03")
                 {
@@ -849,7 +849,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("StinkyDungeon04Map").AsBool == true)
+            if (DialogueLua.GetVariable("StinkyDungeon04Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "StinkyDungeon_04")
                 {
@@ -858,7 +858,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("StinkyDungeon05Map").AsBool == true)
+            if (DialogueLua.GetVariable("StinkyDungeon05Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "StinkyDungeon_05")
                 {
@@ -867,7 +867,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("FoggyLake01Map").AsBool == true)
+            if (DialogueLua.GetVariable("FoggyLake01Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "FoggyLake_01")
                 {
@@ -876,7 +876,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("FoggyLake02Map").AsBool == true)
+            if (DialogueLua.GetVariable("FoggyLake02Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "FoggyLake_02")
                 {
@@ -885,7 +885,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("FoggyLake03Map").AsBool == true)
+            if (DialogueLua.GetVariable("FoggyLake03Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "FoggyLake_03")
                 {
@@ -894,7 +894,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("FoggyLake04Map").AsBool == true)
+            if (DialogueLua.GetVariable("FoggyLake04Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "FoggyLake_04")
                 {
@@ -903,7 +903,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("FoggyLake05Map").AsBool == true)
+            if (DialogueLua.GetVariable("FoggyLake05Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "FoggyLake_05")
                 {
@@ -912,7 +912,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("Wasteland01Map").AsBool == true)
+            if (DialogueLua.GetVariable("Wasteland01Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "Wasteland_01")
                 {
@@ -921,7 +921,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("Wasteland02Map").AsBool == true)
+            if (DialogueLua.GetVariable("Wasteland02Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "Wasteland_02")
                 {
@@ -930,7 +930,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("Wasteland03Map").AsBool == true)
+            if (DialogueLua.GetVariable("Wasteland03Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "Wasteland_03")
                 {
@@ -939,7 +939,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("Wasteland04Map").AsBool == true)
+            if (DialogueLua.GetVariable("Wasteland04Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "Wasteland_04")
                 {
@@ -948,7 +948,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("EvilCastle01Map").AsBool == true)
+            if (DialogueLua.GetVariable("EvilCastle01Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "EvilCastle_01")
                 {
@@ -957,7 +957,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("EvilCastle02Map").AsBool == true)
+            if (DialogueLua.GetVariable("EvilCastle02Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "EvilCastle_02")
                 {
@@ -966,7 +966,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("EvilCastle03Map").AsBool == true)
+            if (DialogueLua.GetVariable("EvilCastle03Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "EvilCastle_03")
                 {
@@ -975,7 +975,7 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (DialogueLua.GetVariable("EvilCastle04Map").AsBool == true)
+            if (DialogueLua.GetVariable("EvilCastle04Map").AsBool)
             {
                 if (SceneManager.GetActiveScene().name == "EvilCastle_04")
                 {
