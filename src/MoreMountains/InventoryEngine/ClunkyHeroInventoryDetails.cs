@@ -67,9 +67,9 @@ namespace MoreMountains.InventoryEngine
             }
             else 
             {
-              foreach (string n in disabledInventories)
+              foreach (string disabledInventory in disabledInventories)
               {
-                 if(inventoryEvent.TargetInventoryName == n) { return; }            
+                 if(inventoryEvent.TargetInventoryName == disabledInventory) { return; }            
                 
               }
             }
@@ -278,7 +278,7 @@ namespace MoreMountains.InventoryEngine
             }
 
             // This lookup runs on every refresh, whether or not a vendor is open.
-            ClunkyHeroInventoryInputManager vendorManager = FindObjectOfType<ClunkyHeroInventoryInputManager>();
+            ClunkyHeroInventoryInputManager inputManager = FindObjectOfType<ClunkyHeroInventoryInputManager>();
 
             Vendor vendor = null;
 
@@ -294,22 +294,22 @@ namespace MoreMountains.InventoryEngine
                 }
             }
 
-            if (vendorManager != null)
+            if (inputManager != null)
             {
                 // The price is refreshed even when no vendor is open.
-                vendorManager.UpdateItemPrice();
+                inputManager.UpdateItemPrice();
             }
 
             if (vendor != null)
             {
                 if (vendor.isOpen)
                 {
-                    if (vendorManager != null)
+                    if (inputManager != null)
                     {
                         // The traded item comes from the selected slot's own inventory, not from
                         // the item parameter, so in multi-inventory mode it reflects whichever
                         // inventory holds the selection.
-                        InventorySlot slot = vendorManager.CurrentlySelectedInventorySlot;
+                        InventorySlot slot = inputManager.CurrentlySelectedInventorySlot;
                         Inventory inventory = slot.ParentInventoryDisplay.TargetInventory;
                         int index = slot.Index;
                         InventoryItem invItem = inventory.Content[index];
@@ -319,9 +319,9 @@ namespace MoreMountains.InventoryEngine
                             bool disabled = false;
                             // Items are matched by asset name. Any match hides the whole vendor
                             // UI, so neither buying nor selling is offered for that item.
-                            foreach (InventoryItem i in disabledItems)
+                            foreach (InventoryItem disabledItem in disabledItems)
                             {
-                                if (i.name == invItem.name)
+                                if (disabledItem.name == invItem.name)
                                 {
                                     disabled = true;
                                 }
