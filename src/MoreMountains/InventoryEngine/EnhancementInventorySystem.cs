@@ -660,12 +660,12 @@ namespace MoreMountains.InventoryEngine
 			// Jump
 			CharacterJump _jump = LevelManager.Instance.Players[0].GetComponent<CharacterJump>();
 			// Mana Reduce
-			CharacterHandleSecondaryWeaponClunky _am = LevelManager.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeaponClunky>(); 
-			ProjectileManaWeapon am = _am.CurrentWeapon.GetComponentInChildren<ProjectileManaWeapon>();
-			CharacterHandleTertiaryWeaponClunky _mn = LevelManager.Instance.Players[0].GetComponent<CharacterHandleTertiaryWeaponClunky>(); 
-			ProjectileBlastWeapon mn = _mn.CurrentWeapon.GetComponentInChildren<ProjectileBlastWeapon>(); 
+			CharacterHandleSecondaryWeaponClunky secondaryHandler = LevelManager.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeaponClunky>(); 
+			ProjectileManaWeapon manaWeapon = secondaryHandler.CurrentWeapon.GetComponentInChildren<ProjectileManaWeapon>();
+			CharacterHandleTertiaryWeaponClunky tertiaryHandler = LevelManager.Instance.Players[0].GetComponent<CharacterHandleTertiaryWeaponClunky>(); 
+			ProjectileBlastWeapon blastWeapon = tertiaryHandler.CurrentWeapon.GetComponentInChildren<ProjectileBlastWeapon>(); 
 			// Damaging Shield
-			CharacterDamagingShield _ds = LevelManager.Instance.Players[0].GetComponent<CharacterDamagingShield>();
+			CharacterDamagingShield damagingShield = LevelManager.Instance.Players[0].GetComponent<CharacterDamagingShield>();
 
 			// Timer
 			ClunkyTemporaryItemsEffects _timer = FindObjectOfType<ClunkyTemporaryItemsEffects>();
@@ -676,9 +676,9 @@ namespace MoreMountains.InventoryEngine
 			// still apply.
 			if (!_timer.pretzelStarted && (slot1Item == "BrunildePanties" || slot2Item == "BrunildePanties" || slot3Item == "BrunildePanties"))
 			{
-				foreach (ClunkyDamageOnTouch tr in _melee)
+				foreach (ClunkyDamageOnTouch damageOnTouch in _melee)
 				{
-					if (tr != null) { tr.DamageMultiplier = 1.25f; }
+					if (damageOnTouch != null) { damageOnTouch.DamageMultiplier = 1.25f; }
 				}
 				// The BrunildePanties bonus also raises the up and down weapon damage to 125%, not
 				// just melee.
@@ -687,9 +687,9 @@ namespace MoreMountains.InventoryEngine
 			}
 			else if (!_timer.pretzelStarted)
 			{
-				foreach (ClunkyDamageOnTouch tr in _melee)
+				foreach (ClunkyDamageOnTouch damageOnTouch in _melee)
 				{
-					if (tr != null) { tr.DamageMultiplier = 1f; }
+					if (damageOnTouch != null) { damageOnTouch.DamageMultiplier = 1f; }
 				}
 				if (_armpit != null) { _armpit.DamageMultiplier = 1f; }
 				if (_fart != null) { _fart.DamageMultiplier = 1f; }
@@ -700,11 +700,11 @@ namespace MoreMountains.InventoryEngine
 			{
 				// The RottenSoap bonus ("Armpit Shot Damage 125%") is applied to the secondary
 				// weapon's ProjectileManaWeapon.
-				am._damageMultiplier = 1.25f;
+				manaWeapon._damageMultiplier = 1.25f;
 			}
 			else
 			{
-				am._damageMultiplier = 1f;
+				manaWeapon._damageMultiplier = 1f;
 			}
 			
 			// Dash Distance
@@ -735,26 +735,26 @@ namespace MoreMountains.InventoryEngine
 			// Mana Cost
 			if (slot1Item == "HeavyMetalTalisman" || slot2Item == "HeavyMetalTalisman" || slot3Item == "HeavyMetalTalisman")
 			{ 
-				if (_am.enabled) 
+				if (secondaryHandler.enabled) 
 				{ 
 					// 10 × 0.8 = 8 mana. The value is written both to the handler and to the
 					// weapon, so the two stay equal.
-					_am.ManaCost = 10f * 0.8f;
-					am.ManaCost = 10f * 0.8f;
+					secondaryHandler.ManaCost = 10f * 0.8f;
+					manaWeapon.ManaCost = 10f * 0.8f;
 				}
-				if(_mn.enabled)
+				if(tertiaryHandler.enabled)
 				{
 					// 30 × 0.8 = 24 mana for the tertiary blast.
-					_mn.ManaCost = 30f * 0.8f;
-					mn.ManaCost = 30f * 0.8f;
+					tertiaryHandler.ManaCost = 30f * 0.8f;
+					blastWeapon.ManaCost = 30f * 0.8f;
 				}
 			}
 			else 
 			{ 
-				_am.ManaCost = 10f; 
-				am.ManaCost = 10f; 
-				_mn.ManaCost = 30f; 
-				mn.ManaCost = 30f; 
+				secondaryHandler.ManaCost = 10f; 
+				manaWeapon.ManaCost = 10f; 
+				tertiaryHandler.ManaCost = 30f; 
+				blastWeapon.ManaCost = 30f; 
 			}
 			
 			// Damaging Shield
@@ -762,13 +762,13 @@ namespace MoreMountains.InventoryEngine
 			{
 				// StartDamagingShield is called in both branches, so it is expected to read
 				// AbilityPermitted and either start or stop the shield to match.
-				_ds.AbilityPermitted = true;
-				_ds.StartDamagingShield();
+				damagingShield.AbilityPermitted = true;
+				damagingShield.StartDamagingShield();
 			}
 			else
 			{
-				_ds.AbilityPermitted = false;
-				_ds.StartDamagingShield();
+				damagingShield.AbilityPermitted = false;
+				damagingShield.StartDamagingShield();
 			}
 
 			if (slot1Item == "HoboCrusts" || slot2Item == "HoboCrusts" || slot3Item == "HoboCrusts")
