@@ -16,8 +16,8 @@ namespace MoreMountains.InventoryEngine
 			SerializedInventory si = new SerializedInventory();
 			FillSerializedInventory(si);
 			// Needs a ClunkyHeroSaveManager in the scene.
-			GameObject gameManager = GameObject.FindObjectOfType<ClunkyHeroSaveManager>().gameObject;
-			ClunkyHeroSaveManager saveManager = gameManager.GetComponent<ClunkyHeroSaveManager>();
+			GameObject saveManagerObject = GameObject.FindObjectOfType<ClunkyHeroSaveManager>().gameObject;
+			ClunkyHeroSaveManager saveManager = saveManagerObject.GetComponent<ClunkyHeroSaveManager>();
 			// Keyed by object name, so same-named inventories overwrite each other's entry.
 			saveManager._inventoryDictionary[this.gameObject.name] = si;
 		}
