@@ -14,32 +14,32 @@ public class SceneBossHandler : MonoBehaviour
 
     public void SetBoss()
     {
-        Lua.Result var_IsDefeated = DialogueLua.GetVariable(LuaVariableToCheck);
-        if (var_IsDefeated.AsBool)
+        Lua.Result defeatedVariable = DialogueLua.GetVariable(LuaVariableToCheck);
+        if (defeatedVariable.AsBool)
         {
-            foreach (GameObject gameObject in GameObjectsActiveIfBossAlive)
+            foreach (GameObject shownWhileAlive in GameObjectsActiveIfBossAlive)
             {
-                gameObject.SetActive(false);
+                shownWhileAlive.SetActive(false);
             }
             BossGameObject.GetComponent<CorgiController>().enabled = false;
             BossGameObject.GetComponent<AIBrain>().BrainActive = false;
             BossGameObject.GetComponent<BoxCollider2D>().enabled = false;
             BossGameObject.GetComponentInChildren<Animator>().SetTrigger("Death");
             BossGameObject.GetComponentInChildren<Animator>().SetBool("Alive", false);
-            foreach (GameObject gameObject in GameObjectsInactiveIfBossAlive)
+            foreach (GameObject shownWhenDefeated in GameObjectsInactiveIfBossAlive)
             {
-                gameObject.SetActive(true);
+                shownWhenDefeated.SetActive(true);
             }
         }
         else
         {
-            foreach (GameObject gameObject in GameObjectsActiveIfBossAlive)
+            foreach (GameObject shownWhileAlive in GameObjectsActiveIfBossAlive)
             {
-                gameObject.SetActive(true);
+                shownWhileAlive.SetActive(true);
             }
-            foreach (GameObject gameObject in GameObjectsInactiveIfBossAlive)
+            foreach (GameObject shownWhenDefeated in GameObjectsInactiveIfBossAlive)
             {
-                gameObject.SetActive(false);
+                shownWhenDefeated.SetActive(false);
             }
         }
     }

@@ -18,24 +18,24 @@ public class SetWalkingSurface : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D other)
     {
         // Looked up on every entry, before the tag check.
-        var walkingSurface = FindObjectOfType<GameManagerClunky>();
+        var gameManager = FindObjectOfType<GameManagerClunky>();
         if (other.tag == "Player")
         {
             if (KindOfSurface == KindOfSurfaces.Dirt)
             {
                 // Keep these strings matching the enum names, since code that reads WalkingSurface
                 // compares text.
-                walkingSurface.WalkingSurface = "Dirt";
+                gameManager.WalkingSurface = "Dirt";
             }
 
             if (KindOfSurface == KindOfSurfaces.Concrete)
             {
-                walkingSurface.WalkingSurface = "Concrete";
+                gameManager.WalkingSurface = "Concrete";
             }
 
             if (KindOfSurface == KindOfSurfaces.Wet)
             {
-                walkingSurface.WalkingSurface = "Wet";
+                gameManager.WalkingSurface = "Wet";
             }
         }
     }

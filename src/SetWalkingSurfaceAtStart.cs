@@ -26,21 +26,21 @@ public class SetWalkingSurfaceAtStart : MonoBehaviour
     {
         // Waits 0.1 seconds so the game manager exists; it throws if none is found.
         yield return new WaitForSeconds(0.1f);
-        var walkingSurface = FindObjectOfType<GameManagerClunky>();
+        var gameManager = FindObjectOfType<GameManagerClunky>();
         // The strings must equal those set by SetWalkingSurface.
         if (KindOfSurface == KindOfSurfaces.Dirt)
         {
-            walkingSurface.WalkingSurface = "Dirt";
+            gameManager.WalkingSurface = "Dirt";
         }
 
         if (KindOfSurface == KindOfSurfaces.Concrete)
         {
-            walkingSurface.WalkingSurface = "Concrete";
+            gameManager.WalkingSurface = "Concrete";
         }
 
         if (KindOfSurface == KindOfSurfaces.Wet)
         {
-            walkingSurface.WalkingSurface = "Wet";
+            gameManager.WalkingSurface = "Wet";
         }
     }
 }

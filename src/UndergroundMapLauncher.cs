@@ -36,8 +36,8 @@ public class UndergroundMapLauncher : MonoBehaviour
 
         UndergroundMapUI.GetComponent<MenuFade>().MenuOn();
 
-        SetUndergroundTravel suMT;
-        suMT = UndergroundMapUI.GetComponent<SetUndergroundTravel>();
+        SetUndergroundTravel undergroundTravel;
+        undergroundTravel = UndergroundMapUI.GetComponent<SetUndergroundTravel>();
 
         FindObjectOfType<GameManagerClunky>().PreventPause = true;
         LevelManager.Instance.Players[0].Freeze();
@@ -47,7 +47,7 @@ public class UndergroundMapLauncher : MonoBehaviour
         LevelManager.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeaponClunky>().AbilityPermitted = false;
 
         yield return new WaitForSeconds(0.6f);
-        suMT.SelectVillage();
+        undergroundTravel.SelectVillage();
 
         EventSystem.current.sendNavigationEvents = true;
     }
