@@ -53,9 +53,8 @@ public class SetUndergroundTravel : MonoBehaviour
 			// A balance equal to the price is enough; 10 coins at price 10 leaves 0.
 			if (GMClunky.GetMoney() >= VillagePrice){
 				// Money
-				int temp = GMClunky.GetMoney();
 				// Money is set before RefreshCoins so the display shows the new balance.
-				GMClunky.SetMoney(temp-VillagePrice);
+				GMClunky.SetMoney(GMClunky.GetMoney()-VillagePrice);
 				// Play sub sound
 				soundBuySell.Play();
 				// Remove coins
@@ -92,8 +91,7 @@ public class SetUndergroundTravel : MonoBehaviour
 			GameManagerClunky GMClunky = GameObject.FindObjectOfType<GameManagerClunky>(); 
 			if (GMClunky.GetMoney() >= PrettyForestPrice){
 				// Money
-				int temp = GMClunky.GetMoney();
-				GMClunky.SetMoney(temp-PrettyForestPrice);
+				GMClunky.SetMoney(GMClunky.GetMoney()-PrettyForestPrice);
 				// Play sub sound
 				soundBuySell.Play();
 				// Remove coins
@@ -125,8 +123,7 @@ public class SetUndergroundTravel : MonoBehaviour
 			GameManagerClunky GMClunky = GameObject.FindObjectOfType<GameManagerClunky>(); 
 			if (GMClunky.GetMoney() >= DarkForestPrice){
 				// Money
-				int temp = GMClunky.GetMoney();
-				GMClunky.SetMoney(temp-DarkForestPrice);
+				GMClunky.SetMoney(GMClunky.GetMoney()-DarkForestPrice);
 				// Play sub sound
 				soundBuySell.Play();
 				// Remove coins
@@ -158,8 +155,7 @@ public class SetUndergroundTravel : MonoBehaviour
 			GameManagerClunky GMClunky = GameObject.FindObjectOfType<GameManagerClunky>(); 
 			if (GMClunky.GetMoney() >= FoggyLakePrice){
 				// Money
-				int temp = GMClunky.GetMoney();
-				GMClunky.SetMoney(temp-FoggyLakePrice);
+				GMClunky.SetMoney(GMClunky.GetMoney()-FoggyLakePrice);
 				// Play sub sound
 				soundBuySell.Play();
 				// Remove coins
@@ -191,8 +187,7 @@ public class SetUndergroundTravel : MonoBehaviour
 			GameManagerClunky GMClunky = GameObject.FindObjectOfType<GameManagerClunky>(); 
 			if (GMClunky.GetMoney() >= StinkyDungeonPrice){
 				// Money
-				int temp = GMClunky.GetMoney();
-				GMClunky.SetMoney(temp-StinkyDungeonPrice);
+				GMClunky.SetMoney(GMClunky.GetMoney()-StinkyDungeonPrice);
 				// Play sub sound
 				soundBuySell.Play();
 				// Remove coins
@@ -224,8 +219,7 @@ public class SetUndergroundTravel : MonoBehaviour
 			GameManagerClunky GMClunky = GameObject.FindObjectOfType<GameManagerClunky>(); 
 			if (GMClunky.GetMoney() >= WastelandPrice){
 				// Money
-				int temp = GMClunky.GetMoney();
-				GMClunky.SetMoney(temp-WastelandPrice);
+				GMClunky.SetMoney(GMClunky.GetMoney()-WastelandPrice);
 				// Play sub sound
 				soundBuySell.Play();
 				// Remove coins
@@ -257,8 +251,7 @@ public class SetUndergroundTravel : MonoBehaviour
 			GameManagerClunky GMClunky = GameObject.FindObjectOfType<GameManagerClunky>(); 
 			if (GMClunky.GetMoney() >= EvilCastlePrice){
 				// Money
-				int temp = GMClunky.GetMoney();
-				GMClunky.SetMoney(temp-EvilCastlePrice);
+				GMClunky.SetMoney(GMClunky.GetMoney()-EvilCastlePrice);
 				// Play sub sound
 				soundBuySell.Play();
 				// Remove coins

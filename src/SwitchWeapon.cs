@@ -51,19 +51,16 @@ public class SwitchWeapon : MonoBehaviour
             // Keeps weaponName in step with the weapon that is shown.
             SetWeaponName("WeaponBroom");
             var rufusHandleWeapon = GetComponent<CharacterHandleWeaponClunky>();
-            var firstWeapon = weaponNormal[0];
             // InitialWeapon has to be set before Setup, so that Setup equips this weapon.
-            rufusHandleWeapon.InitialWeapon = firstWeapon;
+            rufusHandleWeapon.InitialWeapon = weaponNormal[0];
             rufusHandleWeapon.Setup();
             // The up and down handlers are switched in the same way, so that every attack
             // direction uses the same weapon.
             var rufusHandleWeaponUp = GetComponent<CharacterHandleWeaponUp>();
-            var firstWeaponUp = weaponUp[0];
-            rufusHandleWeaponUp.InitialWeapon = firstWeaponUp;
+            rufusHandleWeaponUp.InitialWeapon = weaponUp[0];
             rufusHandleWeaponUp.Setup();
             var rufusHandleWeaponDown = GetComponent<CharacterHandleWeaponDown>();
-            var firstWeaponDown = weaponDown[0];
-            rufusHandleWeaponDown.InitialWeapon = firstWeaponDown;
+            rufusHandleWeaponDown.InitialWeapon = weaponDown[0];
             rufusHandleWeaponDown.Setup();
         }
 
@@ -79,16 +76,13 @@ public class SwitchWeapon : MonoBehaviour
             SuperCoolSword.SetActive(false);
             SetWeaponName("WeaponHoe");
             var rufusHandleWeapon = GetComponent<CharacterHandleWeaponClunky>();
-            var firstWeapon = weaponNormal[1];
-            rufusHandleWeapon.InitialWeapon = firstWeapon;
+            rufusHandleWeapon.InitialWeapon = weaponNormal[1];
             rufusHandleWeapon.Setup();
             var rufusHandleWeaponUp = GetComponent<CharacterHandleWeaponUp>();
-            var firstWeaponUp = weaponUp[1];
-            rufusHandleWeaponUp.InitialWeapon = firstWeaponUp;
+            rufusHandleWeaponUp.InitialWeapon = weaponUp[1];
             rufusHandleWeaponUp.Setup();
             var rufusHandleWeaponDown = GetComponent<CharacterHandleWeaponDown>();
-            var firstWeaponDown = weaponDown[1];
-            rufusHandleWeaponDown.InitialWeapon = firstWeaponDown;
+            rufusHandleWeaponDown.InitialWeapon = weaponDown[1];
             rufusHandleWeaponDown.Setup();
         }
 
@@ -104,16 +98,13 @@ public class SwitchWeapon : MonoBehaviour
             SuperCoolSword.SetActive(false);
             SetWeaponName("WeaponStaff");
             var rufusHandleWeapon = GetComponent<CharacterHandleWeaponClunky>();
-            var firstWeapon = weaponNormal[2];
-            rufusHandleWeapon.InitialWeapon = firstWeapon;
+            rufusHandleWeapon.InitialWeapon = weaponNormal[2];
             rufusHandleWeapon.Setup();
             var rufusHandleWeaponUp = GetComponent<CharacterHandleWeaponUp>();
-            var firstWeaponUp = weaponUp[2];
-            rufusHandleWeaponUp.InitialWeapon = firstWeaponUp;
+            rufusHandleWeaponUp.InitialWeapon = weaponUp[2];
             rufusHandleWeaponUp.Setup();
             var rufusHandleWeaponDown = GetComponent<CharacterHandleWeaponDown>();
-            var firstWeaponDown = weaponDown[2];
-            rufusHandleWeaponDown.InitialWeapon = firstWeaponDown;
+            rufusHandleWeaponDown.InitialWeapon = weaponDown[2];
             rufusHandleWeaponDown.Setup();
         }
 
@@ -129,16 +120,13 @@ public class SwitchWeapon : MonoBehaviour
             SuperCoolSword.SetActive(false);
             SetWeaponName("WeaponShin");
             var rufusHandleWeapon = GetComponent<CharacterHandleWeaponClunky>();
-            var firstWeapon = weaponNormal[3];
-            rufusHandleWeapon.InitialWeapon = firstWeapon;
+            rufusHandleWeapon.InitialWeapon = weaponNormal[3];
             rufusHandleWeapon.Setup();
             var rufusHandleWeaponUp = GetComponent<CharacterHandleWeaponUp>();
-            var firstWeaponUp = weaponUp[3];
-            rufusHandleWeaponUp.InitialWeapon = firstWeaponUp;
+            rufusHandleWeaponUp.InitialWeapon = weaponUp[3];
             rufusHandleWeaponUp.Setup();
             var rufusHandleWeaponDown = GetComponent<CharacterHandleWeaponDown>();
-            var firstWeaponDown = weaponDown[3];
-            rufusHandleWeaponDown.InitialWeapon = firstWeaponDown;
+            rufusHandleWeaponDown.InitialWeapon = weaponDown[3];
             rufusHandleWeaponDown.Setup();
         }
 
@@ -154,16 +142,13 @@ public class SwitchWeapon : MonoBehaviour
             SuperCoolSword.SetActive(false);
             SetWeaponName("WeaponBanana");
             var rufusHandleWeapon = GetComponent<CharacterHandleWeaponClunky>();
-            var firstWeapon = weaponNormal[4];
-            rufusHandleWeapon.InitialWeapon = firstWeapon;
+            rufusHandleWeapon.InitialWeapon = weaponNormal[4];
             rufusHandleWeapon.Setup();
             var rufusHandleWeaponUp = GetComponent<CharacterHandleWeaponUp>();
-            var firstWeaponUp = weaponUp[4];
-            rufusHandleWeaponUp.InitialWeapon = firstWeaponUp;
+            rufusHandleWeaponUp.InitialWeapon = weaponUp[4];
             rufusHandleWeaponUp.Setup();
             var rufusHandleWeaponDown = GetComponent<CharacterHandleWeaponDown>();
-            var firstWeaponDown = weaponDown[4];
-            rufusHandleWeaponDown.InitialWeapon = firstWeaponDown;
+            rufusHandleWeaponDown.InitialWeapon = weaponDown[4];
             rufusHandleWeaponDown.Setup();
         }
 
@@ -179,16 +164,13 @@ public class SwitchWeapon : MonoBehaviour
             SuperCoolSword.SetActive(false);
             SetWeaponName("WeaponFork");
             var rufusHandleWeapon = GetComponent<CharacterHandleWeaponClunky>();
-            var firstWeapon = weaponNormal[5];
-            rufusHandleWeapon.InitialWeapon = firstWeapon;
+            rufusHandleWeapon.InitialWeapon = weaponNormal[5];
             rufusHandleWeapon.Setup();
             var rufusHandleWeaponUp = GetComponent<CharacterHandleWeaponUp>();
-            var firstWeaponUp = weaponUp[5];
-            rufusHandleWeaponUp.InitialWeapon = firstWeaponUp;
+            rufusHandleWeaponUp.InitialWeapon = weaponUp[5];
             rufusHandleWeaponUp.Setup();
             var rufusHandleWeaponDown = GetComponent<CharacterHandleWeaponDown>();
-            var firstWeaponDown = weaponDown[5];
-            rufusHandleWeaponDown.InitialWeapon = firstWeaponDown;
+            rufusHandleWeaponDown.InitialWeapon = weaponDown[5];
             rufusHandleWeaponDown.Setup();
         }
 
@@ -204,16 +186,13 @@ public class SwitchWeapon : MonoBehaviour
             SuperCoolSword.SetActive(false);
             SetWeaponName("WeaponSilver");
             var rufusHandleWeapon = GetComponent<CharacterHandleWeaponClunky>();
-            var firstWeapon = weaponNormal[6];
-            rufusHandleWeapon.InitialWeapon = firstWeapon;
+            rufusHandleWeapon.InitialWeapon = weaponNormal[6];
             rufusHandleWeapon.Setup();
             var rufusHandleWeaponUp = GetComponent<CharacterHandleWeaponUp>();
-            var firstWeaponUp = weaponUp[6];
-            rufusHandleWeaponUp.InitialWeapon = firstWeaponUp;
+            rufusHandleWeaponUp.InitialWeapon = weaponUp[6];
             rufusHandleWeaponUp.Setup();
             var rufusHandleWeaponDown = GetComponent<CharacterHandleWeaponDown>();
-            var firstWeaponDown = weaponDown[6];
-            rufusHandleWeaponDown.InitialWeapon = firstWeaponDown;
+            rufusHandleWeaponDown.InitialWeapon = weaponDown[6];
             rufusHandleWeaponDown.Setup();
         }
 
@@ -229,16 +208,13 @@ public class SwitchWeapon : MonoBehaviour
             SuperCoolSword.SetActive(true);
             SetWeaponName("WeaponCool");
             var rufusHandleWeapon = GetComponent<CharacterHandleWeaponClunky>();
-            var firstWeapon = weaponNormal[7];
-            rufusHandleWeapon.InitialWeapon = firstWeapon;
+            rufusHandleWeapon.InitialWeapon = weaponNormal[7];
             rufusHandleWeapon.Setup();
             var rufusHandleWeaponUp = GetComponent<CharacterHandleWeaponUp>();
-            var firstWeaponUp = weaponUp[7];
-            rufusHandleWeaponUp.InitialWeapon = firstWeaponUp;
+            rufusHandleWeaponUp.InitialWeapon = weaponUp[7];
             rufusHandleWeaponUp.Setup();
             var rufusHandleWeaponDown = GetComponent<CharacterHandleWeaponDown>();
-            var firstWeaponDown = weaponDown[7];
-            rufusHandleWeaponDown.InitialWeapon = firstWeaponDown;
+            rufusHandleWeaponDown.InitialWeapon = weaponDown[7];
             rufusHandleWeaponDown.Setup();
         }
     }
