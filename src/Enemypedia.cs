@@ -524,7 +524,7 @@ public class Enemypedia : MonoBehaviour
         // distinct, so at most one branch runs.
         if(card=="DrunkenBee")
         {
-            if(BoolDrunkenBee==true)
+            if(BoolDrunkenBee)
             { 
                CardImage.sprite=DrunkenBee; 
                // Title and description come from I2 Localization terms. The zz_cardNN number is
@@ -541,7 +541,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="SpittingHead")
         {
-            if(BoolSpittingHead==true)
+            if(BoolSpittingHead)
             { 
                CardImage.sprite=SpittingHead; 
                
@@ -554,7 +554,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="LostHipster")
         {
-            if(BoolLostHipster==true)
+            if(BoolLostHipster)
             { 
                CardImage.sprite=LostHipster; 
                
@@ -567,7 +567,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="BigSpittingHead")
         {
-            if(BoolBigSpittingHead==true)
+            if(BoolBigSpittingHead)
             { 
                CardImage.sprite=BigSpittingHead; 
                
@@ -580,7 +580,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="MonolegFrog")
         {
-            if(BoolMonolegFrog==true)
+            if(BoolMonolegFrog)
             { 
                CardImage.sprite=MonolegFrog; 
                
@@ -593,7 +593,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="BoredGoblin")
         {
-            if(BoolBoredGoblin==true)
+            if(BoolBoredGoblin)
             { 
                CardImage.sprite=BoredGoblin; 
                
@@ -606,7 +606,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="SkinnyTroll")
         {
-            if(BoolSkinnyTroll==true)
+            if(BoolSkinnyTroll)
             { 
                CardImage.sprite=SkinnyTroll; 
                
@@ -620,7 +620,7 @@ public class Enemypedia : MonoBehaviour
         // HighBear uses card08 even though its counter is achievement.09.
         if(card=="HighBear")
         {
-            if(BoolHighBear==true)
+            if(BoolHighBear)
             { 
                CardImage.sprite=HighBear; 
                
@@ -634,7 +634,7 @@ public class Enemypedia : MonoBehaviour
         // MeanLeaf uses card09 even though its counter is achievement.08.
         if(card=="MeanLeaf")
         {
-            if(BoolMeanLeaf==true)
+            if(BoolMeanLeaf)
             { 
                CardImage.sprite=MeanLeaf; 
                
@@ -647,7 +647,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="RabidBeaver")
         {
-            if(BoolRabidBeaver==true)
+            if(BoolRabidBeaver)
             { 
                CardImage.sprite=RabidBeaver; 
                
@@ -659,7 +659,7 @@ public class Enemypedia : MonoBehaviour
             }
         }if(card=="Swinagon")
         {
-            if(BoolSwinagon==true)
+            if(BoolSwinagon)
             { 
                CardImage.sprite=Swinagon; 
                
@@ -672,7 +672,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="GrumpyPumpkin")
         {
-            if(BoolGrumpyPumpkin==true)
+            if(BoolGrumpyPumpkin)
             { 
                CardImage.sprite=GrumpyPumpkin; 
                
@@ -685,7 +685,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="KarenZombie")
         {
-            if(BoolKarenZombie==true)
+            if(BoolKarenZombie)
             { 
                CardImage.sprite=KarenZombie; 
                
@@ -698,7 +698,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="HeadOfNavigator")
         {
-            if(BoolHeadOfNavigator==true)
+            if(BoolHeadOfNavigator)
             { 
                CardImage.sprite=HeadOfNavigator; 
                
@@ -711,7 +711,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="BlindSpider")
         {
-            if(BoolBlindSpider==true)
+            if(BoolBlindSpider)
             { 
                CardImage.sprite=BlindSpider; 
                
@@ -724,7 +724,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="Madshroom")
         {
-            if(BoolMadshroom==true)
+            if(BoolMadshroom)
             { 
                CardImage.sprite=Madshroom; 
                
@@ -737,7 +737,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="Abomination")
         {
-            if(BoolAbomination==true)
+            if(BoolAbomination)
             { 
                CardImage.sprite=Abomination; 
                
@@ -750,7 +750,7 @@ public class Enemypedia : MonoBehaviour
         } 
         if(card=="AccountantZombie")
         {
-            if(BoolAccountantZombie==true)
+            if(BoolAccountantZombie)
             { 
                CardImage.sprite=AccountantZombie; 
                
@@ -763,7 +763,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="SoberMan")
         {
-            if(BoolSoberMan==true)
+            if(BoolSoberMan)
             { 
                CardImage.sprite=SoberMan; 
                
@@ -776,7 +776,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="LameSkeleton")
         {
-            if(BoolLameSkeleton==true)
+            if(BoolLameSkeleton)
             { 
                CardImage.sprite=LameSkeleton; 
                
@@ -789,7 +789,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="FatBat")
         {
-            if(BoolFatBat==true)
+            if(BoolFatBat)
             { 
                CardImage.sprite=FatBat; 
                
@@ -802,7 +802,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="MonthlyGhost")
         {
-            if(BoolMonthlyGhost==true)
+            if(BoolMonthlyGhost)
             { 
                CardImage.sprite=MonthlyGhost; 
                
@@ -815,7 +815,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="BadBreathZombie")
         {
-            if(BoolBadBreathZombie==true)
+            if(BoolBadBreathZombie)
             { 
                CardImage.sprite=BadBreathZombie; 
                
@@ -828,7 +828,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="TeruTeru")
         {
-            if(BoolTeruTeru==true)
+            if(BoolTeruTeru)
             { 
                CardImage.sprite=TeruTeru; 
 
@@ -841,7 +841,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="ZombieSquid")
         {
-            if(BoolZombieSquid==true)
+            if(BoolZombieSquid)
             { 
                CardImage.sprite=ZombieSquid; 
                
@@ -854,7 +854,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="BothersomeMosquito")
         {
-            if(BoolBothersomeMosquito==true)
+            if(BoolBothersomeMosquito)
             { 
                CardImage.sprite=BothersomeMosquito; 
                
@@ -867,7 +867,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="SwampOrc")
         {
-            if(BoolSwampOrc==true)
+            if(BoolSwampOrc)
             { 
                CardImage.sprite=SwampOrc; 
                
@@ -880,7 +880,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="FishyWarrior")
         {
-            if(BoolFishyWarrior==true)
+            if(BoolFishyWarrior)
             { 
                CardImage.sprite=FishyWarrior; 
                
@@ -893,7 +893,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="SexySnail")
         {
-            if(BoolSexySnail==true)
+            if(BoolSexySnail)
             { 
                CardImage.sprite=SexySnail; 
                
@@ -906,7 +906,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="Tetraclop")
         {
-            if(BoolTetraclop==true)
+            if(BoolTetraclop)
             { 
                CardImage.sprite=Tetraclop; 
                
@@ -919,7 +919,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="PossessedCowSkull")
         {
-            if(BoolPossessedCowSkull==true)
+            if(BoolPossessedCowSkull)
             { 
                CardImage.sprite=PossessedCowSkull; 
                
@@ -933,7 +933,7 @@ public class Enemypedia : MonoBehaviour
         // PhallicDrone uses card32, while its counter is achievement.35.
         if(card=="PhallicDrone")
         {
-            if(BoolPhallicDrone==true)
+            if(BoolPhallicDrone)
             { 
                CardImage.sprite=PhallicDrone; 
                
@@ -947,7 +947,7 @@ public class Enemypedia : MonoBehaviour
         // DeadBird uses card33, while its counter is achievement.32.
         if(card=="DeadBird")
         {
-            if(BoolDeadBird==true)
+            if(BoolDeadBird)
             { 
                CardImage.sprite=DeadBird; 
                
@@ -961,7 +961,7 @@ public class Enemypedia : MonoBehaviour
         // WalkingBin uses card34, while its counter is achievement.33.
         if(card=="WalkingBin")
         {
-            if(BoolWalkingBin==true)
+            if(BoolWalkingBin)
             { 
                CardImage.sprite=WalkingBin; 
                
@@ -975,7 +975,7 @@ public class Enemypedia : MonoBehaviour
         // StonedBot uses card35, while its counter is achievement.34.
         if(card=="StonedBot")
         {
-            if(BoolStonedBot==true)
+            if(BoolStonedBot)
             { 
                CardImage.sprite=StonedBot; 
                
@@ -988,7 +988,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="SteemyBot")
         {
-            if(BoolSteemyBot==true)
+            if(BoolSteemyBot)
             { 
                CardImage.sprite=SteemyBot; 
                
@@ -1001,7 +1001,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="StupidMummy")
         {
-            if(BoolStupidMummy==true)
+            if(BoolStupidMummy)
             { 
                CardImage.sprite=StupidMummy; 
                
@@ -1014,7 +1014,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="StressedKnight")
         {
-            if(BoolStressedKnight==true)
+            if(BoolStressedKnight)
             { 
                CardImage.sprite=StressedKnight; 
                
@@ -1027,7 +1027,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="VeryStressedKnight")
         {
-            if(BoolVeryStressedKnight==true)
+            if(BoolVeryStressedKnight)
             { 
                CardImage.sprite=VeryStressedKnight; 
                CardTitle.text=I2.Loc.LocalizationManager.GetTermTranslation("zz_card39title");
@@ -1040,7 +1040,7 @@ public class Enemypedia : MonoBehaviour
         // HotGolem uses card40, while its counter is achievement.41.
         if(card=="HotGolem")
         {
-            if(BoolHotGolem==true)
+            if(BoolHotGolem)
             { 
                CardImage.sprite=HotGolem; 
                
@@ -1054,7 +1054,7 @@ public class Enemypedia : MonoBehaviour
         // GargleGoyle uses card41, while its counter is achievement.40.
         if(card=="GargleGoyle")
         {
-            if(BoolGargleGoyle==true)
+            if(BoolGargleGoyle)
             { 
                CardImage.sprite=GargleGoyle; 
                
@@ -1067,7 +1067,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="OrangeGoblin")
         {
-            if(BoolOrangeGoblin==true)
+            if(BoolOrangeGoblin)
             { 
                CardImage.sprite=OrangeGoblin; 
                
@@ -1080,7 +1080,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="HeartburnDemon")
         {
-            if(BoolHeartburnDemon==true)
+            if(BoolHeartburnDemon)
             { 
                CardImage.sprite=HeartburnDemon; 
                
@@ -1093,7 +1093,7 @@ public class Enemypedia : MonoBehaviour
         }
         if(card=="Timmy")
         {
-            if(BoolTimmy==true)
+            if(BoolTimmy)
             { 
                CardImage.sprite=Timmy; 
                

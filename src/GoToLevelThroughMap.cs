@@ -26,7 +26,7 @@ public class GoToLevelThroughMap : MonoBehaviour
 		MMSingleton<LevelManager>.Instance.Players[0].CharacterAnimator.speed = 1f;
 		FindObjectOfType<GameManagerClunky>().PreventPause = false;
 
-		if (DialogueLua.GetVariable("SkillArmpitShot").AsBool == true)
+		if (DialogueLua.GetVariable("SkillArmpitShot").AsBool)
         {
 			MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeaponClunky>().AbilityPermitted = true;
         }

@@ -68,7 +68,7 @@ public class UndergroundMapLauncher : MonoBehaviour
         // SkillArmpitShot is true.
         yield return new WaitForSeconds(0.8f);
 
-        if (DialogueLua.GetVariable("SkillArmpitShot").AsBool == true) // if armpit shot skill is unlocked, reactivate player's armpit ability after we deactivated it when we entered the mole's map
+        if (DialogueLua.GetVariable("SkillArmpitShot").AsBool) // if armpit shot skill is unlocked, reactivate player's armpit ability after we deactivated it when we entered the mole's map
         {
             LevelManager.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeaponClunky>().AbilityPermitted = true; 
         }

@@ -72,7 +72,7 @@ public class SpriteFader : TagMaskEvent
         // enters and is skipped. When the player leaves, the sprite stays faded because
         // EnemyIsThere is true.
         PlayerIsThere = true;
-        if (EnemyIsThere == true) { yield break; }
+        if (EnemyIsThere) { yield break; }
 
         // The fade starts from the current alpha, not InitialAlpha, so a fade that interrupts
         // another one carries on from wherever it had reached.
@@ -94,7 +94,7 @@ public class SpriteFader : TagMaskEvent
     IEnumerator FadeSpriteInPlayer()
     {
         PlayerIsThere = false;
-        if (EnemyIsThere == true) { yield break; }
+        if (EnemyIsThere) { yield break; }
 
         float alpha = GetComponent<SpriteRenderer>().color.a;
         for (float t = 0f; t < 1f; t += Time.deltaTime / FadeDuration)
@@ -112,7 +112,7 @@ public class SpriteFader : TagMaskEvent
     IEnumerator FadeSpriteOutEnemy()
     {
         EnemyIsThere = true;
-        if (PlayerIsThere == true) { yield break; }
+        if (PlayerIsThere) { yield break; }
 
         float alpha = GetComponent<SpriteRenderer>().color.a;
         for (float t = 0f; t < 1f; t += Time.deltaTime / FadeDuration)
@@ -130,7 +130,7 @@ public class SpriteFader : TagMaskEvent
     IEnumerator FadeSpriteInEnemy()
     {
         EnemyIsThere = false;
-        if (PlayerIsThere == true) { yield break; }
+        if (PlayerIsThere) { yield break; }
 
         float alpha = GetComponent<SpriteRenderer>().color.a;
         for (float t = 0f; t < 1f; t += Time.deltaTime / FadeDuration)
@@ -304,11 +304,11 @@ public class TutorialLauncher : MonoBehaviour
 
     void Start()
     {
-        if (StartAtStartingScene == true)
+        if (StartAtStartingScene)
         {
             // tutorial.part1 is set once the pop-up shows, so this first tutorial appears only
             // while that variable is not true.
-            if (DialogueLua.GetVariable("tutorial.part1").asBool != true) StartCoroutine(LaunchFirstTutorial());
+            if (!DialogueLua.GetVariable("tutorial.part1").asBool) StartCoroutine(LaunchFirstTutorial());
         }
     }
 
