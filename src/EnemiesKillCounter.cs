@@ -33,7 +33,7 @@ public class EnemiesKillCounter : MonoBehaviour
 
     private void SetAchievement()
     {
-        if (AchievementID != string.Empty || AchievementID != "")
+        if (AchievementID != string.Empty)
         {
             // Unlock failures are only logged, so a kill never throws out of here.
             try
