@@ -15,18 +15,18 @@ public class PlayFeedback : MonoBehaviour
 
     public void PlayFootstepWalk()
     {
-        GameManagerClunky GameManager = FindObjectOfType<GameManagerClunky>();
-        if (GameManager.WalkingSurface=="Dirt")
+        GameManagerClunky gameManager = FindObjectOfType<GameManagerClunky>();
+        if (gameManager.WalkingSurface=="Dirt")
         {
             WalkDirtFeedback.PlayFeedbacks();
         }
 
-        if (GameManager.WalkingSurface=="Concrete")
+        if (gameManager.WalkingSurface=="Concrete")
         {
             WalkConcreteFeedback.PlayFeedbacks();
         }
 
-        if (GameManager.WalkingSurface=="Wet")
+        if (gameManager.WalkingSurface=="Wet")
         {
             WalkWetFeedback.PlayFeedbacks();
         }        
@@ -34,18 +34,18 @@ public class PlayFeedback : MonoBehaviour
 
     public void PlayFootstepRun()
     {
-        GameManagerClunky GameManager = FindObjectOfType<GameManagerClunky>();
-        if (GameManager.WalkingSurface=="Dirt")
+        GameManagerClunky gameManager = FindObjectOfType<GameManagerClunky>();
+        if (gameManager.WalkingSurface=="Dirt")
         {
             RunDirtFeedback.PlayFeedbacks();
         }
 
-        if (GameManager.WalkingSurface=="Concrete")
+        if (gameManager.WalkingSurface=="Concrete")
         {
             RunConcreteFeedback.PlayFeedbacks();
         }
 
-        if (GameManager.WalkingSurface=="Wet")
+        if (gameManager.WalkingSurface=="Wet")
         {
             RunWetFeedback.PlayFeedbacks();
         }

@@ -14,9 +14,9 @@ public class ShowAndHideMessage : MonoBehaviour
         // WaitForSeconds uses scaled time, so this waits forever while timeScale is 0.
         yield return new WaitForSeconds(0.5f);       
         // Needs a CanvasFadeNoPause on this same object.
-        CanvasFadeNoPause cfnp = this.GetComponent<CanvasFadeNoPause>();
-        cfnp.FadeIn();
+        CanvasFadeNoPause canvasFade = this.GetComponent<CanvasFadeNoPause>();
+        canvasFade.FadeIn();
         yield return new WaitForSeconds(2f);
-        cfnp.FadeOut();
+        canvasFade.FadeOut();
     } 
 }

@@ -255,7 +255,7 @@ public class TestPause : MonoBehaviour, MMEventListener<CorgiEngineEvent>
 public class TestScript : MonoBehaviour
 {
 
-    protected GameObject obj;
+    protected GameObject selectedObject;
 
 
     /// <summary>
@@ -266,10 +266,10 @@ public class TestScript : MonoBehaviour
         // Check for clicks
         if (Input.GetMouseButtonDown(0))
         {
-            obj = EventSystem.current.currentSelectedGameObject;
+            selectedObject = EventSystem.current.currentSelectedGameObject;
 
-            if (obj != null)
-                Debug.Log(obj.name);
+            if (selectedObject != null)
+                Debug.Log(selectedObject.name);
         }
     }
 }
