@@ -63,9 +63,9 @@ public class TemporaryEffectsSwitcher : MonoBehaviour
     /// </summary>
     IEnumerator FartingCiderFadeIn()
     {
-        CanvasGroup cm = FartingCiderUI.GetComponent<CanvasGroup>();
+        CanvasGroup canvasGroup = FartingCiderUI.GetComponent<CanvasGroup>();
         
-        StartCoroutine(MMFade.FadeCanvasGroup(cm, Duration, 1f));
+        StartCoroutine(MMFade.FadeCanvasGroup(canvasGroup, Duration, 1f));
         yield break;
     }
 
@@ -80,8 +80,8 @@ public class TemporaryEffectsSwitcher : MonoBehaviour
     /// </summary>
     IEnumerator FartingCiderFadeOutAndDeActivate()
     {
-        CanvasGroup cm = FartingCiderUI.GetComponent<CanvasGroup>();
-        yield return StartCoroutine(MMFade.FadeCanvasGroup(cm, Duration, 0));
+        CanvasGroup canvasGroup = FartingCiderUI.GetComponent<CanvasGroup>();
+        yield return StartCoroutine(MMFade.FadeCanvasGroup(canvasGroup, Duration, 0));
         yield return StartCoroutine(FartingCiderDeActivateObject());
     }
 
@@ -108,9 +108,9 @@ public class TemporaryEffectsSwitcher : MonoBehaviour
 
     IEnumerator PsyloShroomFadeIn()
     {
-        CanvasGroup cm = PsyloShroomUI.GetComponent<CanvasGroup>();
+        CanvasGroup canvasGroup = PsyloShroomUI.GetComponent<CanvasGroup>();
         
-        StartCoroutine(MMFade.FadeCanvasGroup(cm, Duration, 1f));
+        StartCoroutine(MMFade.FadeCanvasGroup(canvasGroup, Duration, 1f));
         yield break;
     }
 
@@ -121,8 +121,8 @@ public class TemporaryEffectsSwitcher : MonoBehaviour
 
     IEnumerator PsyloShroomFadeOutAndDeActivate()
     {
-        CanvasGroup cm = PsyloShroomUI.GetComponent<CanvasGroup>();
-        yield return StartCoroutine(MMFade.FadeCanvasGroup(cm, Duration, 0));
+        CanvasGroup canvasGroup = PsyloShroomUI.GetComponent<CanvasGroup>();
+        yield return StartCoroutine(MMFade.FadeCanvasGroup(canvasGroup, Duration, 0));
         yield return StartCoroutine(PsyloShroomDeActivateObject());
     }
 
@@ -148,9 +148,9 @@ public class TemporaryEffectsSwitcher : MonoBehaviour
 
     IEnumerator SaltyPretzelFadeIn()
     {
-        CanvasGroup cm = SaltyPretzelUI.GetComponent<CanvasGroup>();
+        CanvasGroup canvasGroup = SaltyPretzelUI.GetComponent<CanvasGroup>();
         
-        StartCoroutine(MMFade.FadeCanvasGroup(cm, Duration, 1f));
+        StartCoroutine(MMFade.FadeCanvasGroup(canvasGroup, Duration, 1f));
         yield break;
     }
 
@@ -161,8 +161,8 @@ public class TemporaryEffectsSwitcher : MonoBehaviour
 
     IEnumerator SaltyPretzelFadeOutAndDeActivate()
     {
-        CanvasGroup cm = SaltyPretzelUI.GetComponent<CanvasGroup>();
-        yield return StartCoroutine(MMFade.FadeCanvasGroup(cm, Duration, 0));
+        CanvasGroup canvasGroup = SaltyPretzelUI.GetComponent<CanvasGroup>();
+        yield return StartCoroutine(MMFade.FadeCanvasGroup(canvasGroup, Duration, 0));
         yield return StartCoroutine(SaltyPretzelDeActivateObject());
     }
 
@@ -188,9 +188,9 @@ public class TemporaryEffectsSwitcher : MonoBehaviour
 
     IEnumerator MagicBaguetteFadeIn()
     {
-        CanvasGroup cm = MagicBaguetteUI.GetComponent<CanvasGroup>();
+        CanvasGroup canvasGroup = MagicBaguetteUI.GetComponent<CanvasGroup>();
         
-        StartCoroutine(MMFade.FadeCanvasGroup(cm, Duration, 1f));
+        StartCoroutine(MMFade.FadeCanvasGroup(canvasGroup, Duration, 1f));
         yield break;
     }
 
@@ -201,8 +201,8 @@ public class TemporaryEffectsSwitcher : MonoBehaviour
 
     IEnumerator MagicBaguetteFadeOutAndDeActivate()
     {
-        CanvasGroup cm = MagicBaguetteUI.GetComponent<CanvasGroup>();
-        yield return StartCoroutine(MMFade.FadeCanvasGroup(cm, Duration, 0));
+        CanvasGroup canvasGroup = MagicBaguetteUI.GetComponent<CanvasGroup>();
+        yield return StartCoroutine(MMFade.FadeCanvasGroup(canvasGroup, Duration, 0));
         yield return StartCoroutine(MagicBaguetteDeActivateObject());
     }
 
@@ -227,9 +227,9 @@ public class TemporaryEffectsSwitcher : MonoBehaviour
 
     IEnumerator UnauthorizedPotionFadeIn()
     {
-        CanvasGroup cm = UnauthorizedPotionUI.GetComponent<CanvasGroup>();
+        CanvasGroup canvasGroup = UnauthorizedPotionUI.GetComponent<CanvasGroup>();
         
-        StartCoroutine(MMFade.FadeCanvasGroup(cm, Duration, 1f));
+        StartCoroutine(MMFade.FadeCanvasGroup(canvasGroup, Duration, 1f));
         yield break;
     }
 
@@ -240,8 +240,8 @@ public class TemporaryEffectsSwitcher : MonoBehaviour
 
     IEnumerator UnauthorizedPotionFadeOutAndDeActivate()
     {
-        CanvasGroup cm = UnauthorizedPotionUI.GetComponent<CanvasGroup>();
-        yield return StartCoroutine(MMFade.FadeCanvasGroup(cm, Duration, 0));
+        CanvasGroup canvasGroup = UnauthorizedPotionUI.GetComponent<CanvasGroup>();
+        yield return StartCoroutine(MMFade.FadeCanvasGroup(canvasGroup, Duration, 0));
         yield return StartCoroutine(UnauthorizedPotionDeActivateObject());
     }
 
@@ -266,9 +266,9 @@ public class TemporaryEffectsSwitcher : MonoBehaviour
 
     IEnumerator BlueFeatherFadeIn()
     {
-        CanvasGroup cm = BlueFeatherUI.GetComponent<CanvasGroup>();
+        CanvasGroup canvasGroup = BlueFeatherUI.GetComponent<CanvasGroup>();
         
-        StartCoroutine(MMFade.FadeCanvasGroup(cm, Duration, 1f));
+        StartCoroutine(MMFade.FadeCanvasGroup(canvasGroup, Duration, 1f));
         yield break;
     }
 
@@ -279,8 +279,8 @@ public class TemporaryEffectsSwitcher : MonoBehaviour
 
     IEnumerator BlueFeatherFadeOutAndDeActivate()
     {
-        CanvasGroup cm = BlueFeatherUI.GetComponent<CanvasGroup>();
-        yield return StartCoroutine(MMFade.FadeCanvasGroup(cm, Duration, 0));
+        CanvasGroup canvasGroup = BlueFeatherUI.GetComponent<CanvasGroup>();
+        yield return StartCoroutine(MMFade.FadeCanvasGroup(canvasGroup, Duration, 0));
         yield return StartCoroutine(BlueFeatherDeActivateObject());
     }
 
@@ -304,9 +304,9 @@ public class TemporaryEffectsSwitcher : MonoBehaviour
 
     IEnumerator WickedLanternFadeIn()
     {
-        CanvasGroup cm = WickedLanternUI.GetComponent<CanvasGroup>();
+        CanvasGroup canvasGroup = WickedLanternUI.GetComponent<CanvasGroup>();
         
-        StartCoroutine(MMFade.FadeCanvasGroup(cm, Duration, 1f));
+        StartCoroutine(MMFade.FadeCanvasGroup(canvasGroup, Duration, 1f));
         yield break;
     }
 
@@ -317,8 +317,8 @@ public class TemporaryEffectsSwitcher : MonoBehaviour
 
     IEnumerator WickedLanternFadeOutAndDeActivate()
     {
-        CanvasGroup cm = WickedLanternUI.GetComponent<CanvasGroup>();
-        yield return StartCoroutine(MMFade.FadeCanvasGroup(cm, Duration, 0));
+        CanvasGroup canvasGroup = WickedLanternUI.GetComponent<CanvasGroup>();
+        yield return StartCoroutine(MMFade.FadeCanvasGroup(canvasGroup, Duration, 0));
         yield return StartCoroutine(WickedLanternDeActivateObject());
     }
 
@@ -344,9 +344,9 @@ public class TemporaryEffectsSwitcher : MonoBehaviour
 
     IEnumerator BronzeSpoonFadeIn()
     {
-        CanvasGroup cm = BronzeSpoonUI.GetComponent<CanvasGroup>();
+        CanvasGroup canvasGroup = BronzeSpoonUI.GetComponent<CanvasGroup>();
         
-        StartCoroutine(MMFade.FadeCanvasGroup(cm, Duration, 1f));
+        StartCoroutine(MMFade.FadeCanvasGroup(canvasGroup, Duration, 1f));
         yield break;
     }
 
@@ -357,8 +357,8 @@ public class TemporaryEffectsSwitcher : MonoBehaviour
 
     IEnumerator BronzeSpoonFadeOutAndDeActivate()
     {
-        CanvasGroup cm = BronzeSpoonUI.GetComponent<CanvasGroup>();
-        yield return StartCoroutine(MMFade.FadeCanvasGroup(cm, Duration, 0));
+        CanvasGroup canvasGroup = BronzeSpoonUI.GetComponent<CanvasGroup>();
+        yield return StartCoroutine(MMFade.FadeCanvasGroup(canvasGroup, Duration, 0));
         yield return StartCoroutine(BronzeSpoonDeActivateObject());
     }
 
@@ -384,9 +384,9 @@ public class TemporaryEffectsSwitcher : MonoBehaviour
 
     IEnumerator SpellBookFadeIn()
     {
-        CanvasGroup cm = SpellBookUI.GetComponent<CanvasGroup>();
+        CanvasGroup canvasGroup = SpellBookUI.GetComponent<CanvasGroup>();
         
-        StartCoroutine(MMFade.FadeCanvasGroup(cm, Duration, 1f));
+        StartCoroutine(MMFade.FadeCanvasGroup(canvasGroup, Duration, 1f));
         yield break;
     }
 
@@ -397,8 +397,8 @@ public class TemporaryEffectsSwitcher : MonoBehaviour
 
     IEnumerator SpellBookFadeOutAndDeActivate()
     {
-        CanvasGroup cm = SpellBookUI.GetComponent<CanvasGroup>();
-        yield return StartCoroutine(MMFade.FadeCanvasGroup(cm, Duration, 0));
+        CanvasGroup canvasGroup = SpellBookUI.GetComponent<CanvasGroup>();
+        yield return StartCoroutine(MMFade.FadeCanvasGroup(canvasGroup, Duration, 0));
         yield return StartCoroutine(SpellBookDeActivateObject());
     }
 
@@ -424,9 +424,9 @@ public class TemporaryEffectsSwitcher : MonoBehaviour
 
     IEnumerator BloodyKnifeFadeIn()
     {
-        CanvasGroup cm = BloodyKnifeUI.GetComponent<CanvasGroup>();
+        CanvasGroup canvasGroup = BloodyKnifeUI.GetComponent<CanvasGroup>();
         
-        StartCoroutine(MMFade.FadeCanvasGroup(cm, Duration, 1f));
+        StartCoroutine(MMFade.FadeCanvasGroup(canvasGroup, Duration, 1f));
         yield break;
     }
 
@@ -437,8 +437,8 @@ public class TemporaryEffectsSwitcher : MonoBehaviour
 
     IEnumerator BloodyKnifeFadeOutAndDeActivate()
     {
-        CanvasGroup cm = BloodyKnifeUI.GetComponent<CanvasGroup>();
-        yield return StartCoroutine(MMFade.FadeCanvasGroup(cm, Duration, 0));
+        CanvasGroup canvasGroup = BloodyKnifeUI.GetComponent<CanvasGroup>();
+        yield return StartCoroutine(MMFade.FadeCanvasGroup(canvasGroup, Duration, 0));
         yield return StartCoroutine(BloodyKnifeDeActivateObject());
     }
 
