@@ -20,7 +20,7 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
         void SetAchievement()
         {
             string achievementId = "Achievement46";
-            if (achievementId != string.Empty || achievementId != "")
+            if (achievementId != string.Empty)
             {
                 // A failing Galaxy call is logged as a warning rather than thrown, so the
                 // conversation keeps running.
