@@ -84,7 +84,7 @@ namespace MoreMountains.CorgiEngine
         {
             string achId = "Achievement45";
 
-            if (achId != string.Empty || achId != "")
+            if (achId != string.Empty)
             {
                 // A failure in the GOG Galaxy call is logged as a warning and does not stop item
                 // use.
