@@ -29,7 +29,7 @@ namespace MoreMountains.CorgiEngine
 		{
 			// Only the entry matching the active scene name counts; scenes with no entry leave the
 			// chest untouched.
-			foreach (ClunkyHeroScene scene in MMPersistentSingleton<ClunkyHeroSaveManager>.Instance.Scenes)
+			foreach (ClunkyHeroScene scene in ClunkyHeroSaveManager.Instance.Scenes)
 			{
 				if (scene.SceneName == SceneManager.GetActiveScene().name)
 				{

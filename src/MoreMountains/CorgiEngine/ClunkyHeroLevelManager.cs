@@ -30,13 +30,13 @@ namespace MoreMountains.CorgiEngine
             }
 
             // A MaximumLives of zero or less means lives are not counted, so nothing here runs.
-            if (MMPersistentSingleton<GameManager>.Instance.MaximumLives > 0)
+            if (GameManager.Instance.MaximumLives > 0)
             {
-                MMPersistentSingleton<GameManager>.Instance.LoseLife();
+                GameManager.Instance.LoseLife();
 
                 // Only when the last life is lost: pause and inventory are blocked first so
                 // neither can open during the delay before the menu appears.
-                if (MMPersistentSingleton<GameManager>.Instance.CurrentLives <= 0)
+                if (GameManager.Instance.CurrentLives <= 0)
                 {
                     CorgiEngineEvent.Trigger(CorgiEngineEventTypes.GameOver);
                     FindObjectOfType<GameManagerClunky>().PreventPause = true;

@@ -682,7 +682,7 @@ namespace MoreMountains.CorgiEngine
 			_clunkyBlastAttack = LevelManager.Instance.Players[0].GetComponent<CharacterHandleTertiaryWeaponClunky>();
 			_clunkyCling = LevelManager.Instance.Players[0].GetComponent<CharacterWallClinging>();
 			_weapon = FindObjectOfType<SwitchWeapon>().weaponName;
-			_inputManager = MMSingleton<InputManager>.Instance;
+			_inputManager = InputManager.Instance;
 		}
 
 		IEnumerator fadeScene()

@@ -28,7 +28,7 @@ namespace MoreMountains.CorgiEngine
 		protected virtual void DisableIfAlreadyCollected()
 		{
 			// Only the entry matching the active scene name counts.
-			foreach (ClunkyHeroScene scene in MMPersistentSingleton<ClunkyHeroSaveManager>.Instance.Scenes)
+			foreach (ClunkyHeroScene scene in ClunkyHeroSaveManager.Instance.Scenes)
 			{
 				if (scene.SceneName == SceneManager.GetActiveScene().name)
 				{

@@ -27,7 +27,7 @@ namespace MoreMountains.CorgiEngine
 		/// </summary>
 		protected virtual void DisableIfAlreadyCollected()
 		{
-			foreach (ClunkyHeroScene scene in MMPersistentSingleton<ClunkyHeroSaveManager>.Instance.Scenes)
+			foreach (ClunkyHeroScene scene in ClunkyHeroSaveManager.Instance.Scenes)
 			{
 				if (scene.SceneName == SceneManager.GetActiveScene().name)
 				{

@@ -115,10 +115,10 @@ namespace MoreMountains.CorgiEngine
             if (Time.timeScale > 0.0f)
             {
                 MMTimeScaleEvent.Trigger(MMTimeScaleMethods.For, 0f, 0f, false, 0f, true);
-                MMPersistentSingleton<GameManager>.Instance.Paused = true;
-                if (MMSingleton<GUIManager>.Instance != null && pauseMethod == PauseMethods.PauseMenu)
+                GameManager.Instance.Paused = true;
+                if (GUIManager.Instance != null && pauseMethod == PauseMethods.PauseMenu)
                 {
-                    MMSingleton<GUIManager>.Instance.SetPause(true);
+                    GUIManager.Instance.SetPause(true);
                     _pauseMenuOpen = true;
                     SetActiveInventoryInputManager(false);
                 }
@@ -135,7 +135,7 @@ namespace MoreMountains.CorgiEngine
                 CorgiEngineEvent.Trigger(CorgiEngineEventTypes.UnPause);
             }
 
-            MMSingleton<LevelManager>.Instance.ToggleCharacterPause();
+            LevelManager.Instance.ToggleCharacterPause();
         }
 
         /// <summary>
@@ -145,10 +145,10 @@ namespace MoreMountains.CorgiEngine
         {
             // Time scale is restored to 1.
             MMTimeScaleEvent.Trigger(MoreMountains.Feedbacks.MMTimeScaleMethods.Unfreeze, 1f, 0f, false, 0f, false);
-            MMPersistentSingleton<GameManager>.Instance.Paused = false;
-            if (MMSingleton<GUIManager>.Instance != null && pauseMethod == PauseMethods.PauseMenu)
+            GameManager.Instance.Paused = false;
+            if (GUIManager.Instance != null && pauseMethod == PauseMethods.PauseMenu)
             {
-                MMSingleton<GUIManager>.Instance.SetPause(false);
+                GUIManager.Instance.SetPause(false);
                 _pauseMenuOpen = false;
                 SetActiveInventoryInputManager(true);
             }
@@ -156,7 +156,7 @@ namespace MoreMountains.CorgiEngine
             {
                 _inventoryOpen = false;
             }
-            MMSingleton<LevelManager>.Instance.ToggleCharacterPause();
+            LevelManager.Instance.ToggleCharacterPause();
             // This clears the UI selection so no pause-menu button stays selected. It needs an
             // object named "EventSystem".
             GameObject.Find("EventSystem").GetComponent<EventSystem>().SetSelectedGameObject(null);

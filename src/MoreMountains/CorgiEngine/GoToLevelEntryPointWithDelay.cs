@@ -76,17 +76,17 @@ namespace MoreMountains.CorgiEngine
 
             // The entry point is stored before the fade and load, so the next level can read it on
             // arrival.
-            MMPersistentSingleton<GameManager>.Instance.StorePointsOfEntry(LevelName, PointOfEntryIndex, FacingDirection);
+            GameManager.Instance.StorePointsOfEntry(LevelName, PointOfEntryIndex, FacingDirection);
             ActivateZone();
-            if (MMSingleton<LevelManager>.Instance != null)
+            if (LevelManager.Instance != null)
             {
-                if (MMSingleton<LevelManager>.Instance.Players.Count > 0)
+                if (LevelManager.Instance.Players.Count > 0)
                 {
-                    MMFadeInEvent.Trigger(MMSingleton<LevelManager>.Instance.OutroFadeDuration, MMSingleton<LevelManager>.Instance.FadeTween, MMSingleton<LevelManager>.Instance.FaderID, true, MMSingleton<LevelManager>.Instance.Players[0].transform.position);
+                    MMFadeInEvent.Trigger(LevelManager.Instance.OutroFadeDuration, LevelManager.Instance.FadeTween, LevelManager.Instance.FaderID, true, LevelManager.Instance.Players[0].transform.position);
                 }
                 else
                 {
-                    MMFadeInEvent.Trigger(MMSingleton<LevelManager>.Instance.OutroFadeDuration, MMSingleton<LevelManager>.Instance.FadeTween, MMSingleton<LevelManager>.Instance.FaderID, true, Vector3.zero);
+                    MMFadeInEvent.Trigger(LevelManager.Instance.OutroFadeDuration, LevelManager.Instance.FadeTween, LevelManager.Instance.FaderID, true, Vector3.zero);
                 }
                 StartCoroutine(GotoLevelCo());
             }
@@ -107,9 +107,9 @@ namespace MoreMountains.CorgiEngine
 
         protected virtual IEnumerator GotoLevelCo()
         {
-            if (MMSingleton<LevelManager>.Instance.Players != null && MMSingleton<LevelManager>.Instance.Players.Count > 0)
+            if (LevelManager.Instance.Players != null && LevelManager.Instance.Players.Count > 0)
             {
-                foreach (Character player in MMSingleton<LevelManager>.Instance.Players)
+                foreach (Character player in LevelManager.Instance.Players)
                 {
                     player.Disable();
                 }
@@ -118,11 +118,11 @@ namespace MoreMountains.CorgiEngine
             // fade.
             if (Time.timeScale > 0.0f)
             {
-                yield return new WaitForSeconds(MMSingleton<LevelManager>.Instance.OutroFadeDuration);
+                yield return new WaitForSeconds(LevelManager.Instance.OutroFadeDuration);
             }
             else
             {
-                yield return new WaitForSecondsRealtime(MMSingleton<LevelManager>.Instance.OutroFadeDuration);
+                yield return new WaitForSecondsRealtime(LevelManager.Instance.OutroFadeDuration);
             }
 
             //Preload Code
