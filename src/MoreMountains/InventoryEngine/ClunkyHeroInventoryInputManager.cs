@@ -968,14 +968,14 @@ namespace MoreMountains.InventoryEngine
             FindObjectOfType<GameManagerClunky>().PreventPause = true;
 			// ToggleCharacterPause flips the state, so every open must be paired with exactly one
 			// close to keep the hero's pause balanced.
-			MMSingleton<LevelManager>.Instance.ToggleCharacterPause();
-			MMSingleton<LevelManager>.Instance.Players[0].Freeze(); 
+			LevelManager.Instance.ToggleCharacterPause();
+			LevelManager.Instance.Players[0].Freeze(); 
 			// Animator speed 0 freezes the hero's animation while the screen is open.
 			// CloseInventory puts it back to 1.
-			MMSingleton<LevelManager>.Instance.Players[0].CharacterAnimator.speed = 0;
+			LevelManager.Instance.Players[0].CharacterAnimator.speed = 0;
 			// CharacterButtonActivation is turned off while the screen is open and turned back on
 			// in CloseInventory.
-			MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterButtonActivation>().enabled = false;
+			LevelManager.Instance.Players[0].GetComponent<CharacterButtonActivation>().enabled = false;
             StartCoroutine(MMFade.FadeCanvasGroup(navigationArrows,0.2f,1f)); 
             StartCoroutine(MMFade.FadeCanvasGroup(canvasMap,0.2f,1f)); 
             StartCoroutine(MMFade.FadeCanvasGroup(canvasQuests,0.2f,1f)); 
@@ -1021,10 +1021,10 @@ namespace MoreMountains.InventoryEngine
         {
             _isMoving = false;
 			base.CloseInventory ();
-			MMSingleton<LevelManager>.Instance.ToggleCharacterPause();
-			MMSingleton<LevelManager>.Instance.Players[0].UnFreeze();
-			MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterButtonActivation>().enabled = true;
-			MMSingleton<LevelManager>.Instance.Players[0].CharacterAnimator.speed = 1;
+			LevelManager.Instance.ToggleCharacterPause();
+			LevelManager.Instance.Players[0].UnFreeze();
+			LevelManager.Instance.Players[0].GetComponent<CharacterButtonActivation>().enabled = true;
+			LevelManager.Instance.Players[0].CharacterAnimator.speed = 1;
             StartCoroutine(MMFade.FadeCanvasGroup(navigationArrows,0.2f,0f)); 
             StartCoroutine(MMFade.FadeCanvasGroup(canvasMap,0.2f,0f)); 
             StartCoroutine(MMFade.FadeCanvasGroup(canvasQuests,0.2f,0f)); 

@@ -30,7 +30,7 @@ namespace MoreMountains.InventoryEngine
                 // Holding the map axis also presses run, so opening the map and running share one
                 // input. Any nonzero value counts, so a slight analog drift on this axis is enough
                 // to trigger it every frame.
-                MMSingleton<InputManager>.Instance.RunButtonDown();
+                InputManager.Instance.RunButtonDown();
             }
 
 
@@ -475,7 +475,7 @@ namespace MoreMountains.InventoryEngine
                 // Run is released only when the separate run button is not held, so letting go of
                 // the map input does not cancel a run the player is holding on purpose.
                 if (!Input.GetButton ("Player1_Run")) {
-                    MMSingleton<InputManager>.Instance.RunButtonUp ();
+                    InputManager.Instance.RunButtonUp ();
                 }
                 //Check to make sure that if you close the map before doing anything else you haven't aggro'd the map displays
                 StartCoroutine (ReactivateMapUnavailable ());
