@@ -15,7 +15,7 @@ namespace UnityStandardAssets.Utility
         void LateUpdate()
         {
             // Read again each LateUpdate, so whichever object is Players[0] is followed.
-            target = MMSingleton<LevelManager>.Instance.Players[0].transform;
+            target = LevelManager.Instance.Players[0].transform;
             transform.position = target.position + offset;
         }
 

@@ -18,8 +18,8 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
             MenuFade SkillsCanvas = GameObject.Find("SkillsCanvas").GetComponent<MenuFade>();
             // GameObject.Find only returns active objects, so both canvases must be active.
             MMFeedbacks SkillsCanvasFeedbacks = GameObject.Find("SkillsCanvasFeedback").GetComponent<MMFeedbacks>();
-            CharacterHandleSecondaryWeaponClunky armpitShot = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeaponClunky>();
-            CharacterHandleTertiaryWeaponClunky blastAttack = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleTertiaryWeaponClunky>();           
+            CharacterHandleSecondaryWeaponClunky armpitShot = LevelManager.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeaponClunky>();
+            CharacterHandleTertiaryWeaponClunky blastAttack = LevelManager.Instance.Players[0].GetComponent<CharacterHandleTertiaryWeaponClunky>();           
             SkillsCanvas.transform.Find("BlurBackground").gameObject.SetActive(true);
             SkillsCanvas.MenuOn();
             SkillsCanvasFeedbacks.PlayFeedbacks();

@@ -28,10 +28,10 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
             //Freeze Character and Weapons
             Object.FindObjectOfType<GameManagerClunky>().PreventPause = true;
             // Only the first player in the level is frozen.
-            MMSingleton<LevelManager>.Instance.Players[0].Freeze();
-            MMSingleton<LevelManager>.Instance.Players[0].CharacterAnimator.speed = 0;
+            LevelManager.Instance.Players[0].Freeze();
+            LevelManager.Instance.Players[0].CharacterAnimator.speed = 0;
 
-            var armpitShot = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeaponClunky>();
+            var armpitShot = LevelManager.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeaponClunky>();
             armpitShot.AbilityPermitted = false;
             // Ends the command once the freeze is in place; nothing in this class unfreezes the
             // player.
