@@ -12,8 +12,8 @@ public class BigTit : MonoBehaviour
     public void BigTitEffect()
     {
 
-        Health HeroHealth = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<Health>();
-        Mana HeroMana = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<Mana>();
+        Health HeroHealth = LevelManager.Instance.Players[0].GetComponent<Health>();
+        Mana HeroMana = LevelManager.Instance.Players[0].GetComponent<Mana>();
 
         HeroHealth.GetHealth(HeroHealth.MaximumHealth, gameObject);
         HeroMana.GetMana(HeroMana.MaximumMana, gameObject);

@@ -20,7 +20,7 @@ public class ClunkyHeroChangeAnimatorMultiplier : MonoBehaviour
         {
 
             // The animator is looked up again on every stay callback rather than cached.
-            PlayerAnimator = MMSingleton<LevelManager>.Instance.Players[0].GetComponentInChildren<Animator>();
+            PlayerAnimator = LevelManager.Instance.Players[0].GetComponentInChildren<Animator>();
             PlayerAnimator.SetFloat("AnimationMultiplier", AnimatorMultiplier);
         }
 
@@ -34,7 +34,7 @@ public class ClunkyHeroChangeAnimatorMultiplier : MonoBehaviour
         if (other.tag == "Player")
         {
 
-            PlayerAnimator = MMSingleton<LevelManager>.Instance.Players[0].GetComponentInChildren<Animator>();
+            PlayerAnimator = LevelManager.Instance.Players[0].GetComponentInChildren<Animator>();
             PlayerAnimator.SetFloat("AnimationMultiplier", 1f);
         }
 

@@ -22,12 +22,12 @@ public class ClunkyHeroDebugger : MonoBehaviour
             if(!IsInvincible)
             {
 
-                MMSingleton<LevelManager>.Instance.Players[0].GetComponent<Health>().Invulnerable = true;
+                LevelManager.Instance.Players[0].GetComponent<Health>().Invulnerable = true;
                 IsInvincible = true;
             }
             else
             {
-                MMSingleton<LevelManager>.Instance.Players[0].GetComponent<Health>().Invulnerable = false;
+                LevelManager.Instance.Players[0].GetComponent<Health>().Invulnerable = false;
                 IsInvincible = false;
 
             }
@@ -46,16 +46,16 @@ public class ClunkyHeroDebugger : MonoBehaviour
         //HP Potion
         if (Input.GetKeyDown("8"))
         {
-            GameObject player = MMSingleton<LevelManager>.Instance.Players[0].gameObject;
-            MMSingleton<LevelManager>.Instance.Players[0].GetComponent<Health>().GetHealth(50, player);
+            GameObject player = LevelManager.Instance.Players[0].gameObject;
+            LevelManager.Instance.Players[0].GetComponent<Health>().GetHealth(50, player);
 
         }
 
         //MP Potion
         if (Input.GetKeyDown("7"))
         {
-            GameObject player = MMSingleton<LevelManager>.Instance.Players[0].gameObject;
-            MMSingleton<LevelManager>.Instance.Players[0].GetComponent<Mana>().GetMana(50, player);
+            GameObject player = LevelManager.Instance.Players[0].gameObject;
+            LevelManager.Instance.Players[0].GetComponent<Mana>().GetMana(50, player);
 
         }
 

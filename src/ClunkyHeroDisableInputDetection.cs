@@ -40,14 +40,14 @@ public class ClunkyHeroDisableInputDetection : MonoBehaviour
         // This waits 0.1 s before locking input.
         yield return new WaitForSeconds(0.1f);
 
-        MMSingleton<InputManager>.Instance.InputDetectionActive = false;
-        _chm = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHorizontalMovement>();
+        InputManager.Instance.InputDetectionActive = false;
+        _chm = LevelManager.Instance.Players[0].GetComponent<CharacterHorizontalMovement>();
         _chm.MovementForbidden = true;
         // Movement and force are both zeroed, so the character stops instead of sliding on
         // leftover velocity.
         _chm.SetHorizontalMove(0f);
 
-        _cc = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CorgiController>();
+        _cc = LevelManager.Instance.Players[0].GetComponent<CorgiController>();
         _cc.SetForce(new Vector2(0, 0));
 
 
@@ -59,8 +59,8 @@ public class ClunkyHeroDisableInputDetection : MonoBehaviour
         // Unlocking waits 0.2 s, which is longer than locking. If enable is requested right after
         // disable, the lock applies first.
         yield return new WaitForSeconds(0.2f);
-        MMSingleton<InputManager>.Instance.InputDetectionActive = true;
-        _chm = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHorizontalMovement>();
+        InputManager.Instance.InputDetectionActive = true;
+        _chm = LevelManager.Instance.Players[0].GetComponent<CharacterHorizontalMovement>();
         // This clears MovementForbidden, which was set on lock.
         _chm.MovementForbidden = false;
 

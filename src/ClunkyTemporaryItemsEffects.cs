@@ -102,8 +102,8 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
         {
             // Timers freeze while the first player is dead or disabled. The WaitForSeconds
             // coroutines that end effects keep counting regardless.
-            if (MMSingleton<LevelManager>.Instance.Players[0].GetComponent<Health>().CurrentHealth == 0) { return; }
-            if (!MMSingleton<LevelManager>.Instance.Players[0].enabled) { return; }
+            if (LevelManager.Instance.Players[0].GetComponent<Health>().CurrentHealth == 0) { return; }
+            if (!LevelManager.Instance.Players[0].enabled) { return; }
         }
         else { return; }
 
@@ -200,7 +200,7 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
         // empty array throws here.
         myFartsAudio.clip = fartsArray[Random.Range(0, fartsArray.Length)];
         myFartsAudio.Play();
-        MMSingleton<LevelManager>.Instance.Players[0].GetComponentInChildren<FartingSpawner>().SpawnFart();
+        LevelManager.Instance.Players[0].GetComponentInChildren<FartingSpawner>().SpawnFart();
         fartsEnabled = true;
     }
 
@@ -210,9 +210,9 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
         pretzelStarted = true;
         // The main weapon may carry several damage colliders. The up and down weapons each use
         // only the first one found.
-        var playerHandsA = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleWeaponClunky>().CurrentWeapon.GetComponentsInChildren<ClunkyDamageOnTouch>();
-        var playerHandsB = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleWeaponUp>().CurrentWeapon.GetComponentInChildren<ClunkyDamageOnTouch>();
-        var playerHandsC = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleWeaponDown>().CurrentWeapon.GetComponentInChildren<ClunkyDamageOnTouch>();
+        var playerHandsA = LevelManager.Instance.Players[0].GetComponent<CharacterHandleWeaponClunky>().CurrentWeapon.GetComponentsInChildren<ClunkyDamageOnTouch>();
+        var playerHandsB = LevelManager.Instance.Players[0].GetComponent<CharacterHandleWeaponUp>().CurrentWeapon.GetComponentInChildren<ClunkyDamageOnTouch>();
+        var playerHandsC = LevelManager.Instance.Players[0].GetComponent<CharacterHandleWeaponDown>().CurrentWeapon.GetComponentInChildren<ClunkyDamageOnTouch>();
 
         foreach (ClunkyDamageOnTouch playerHands in playerHandsA)
         {
@@ -246,9 +246,9 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
         {
             pretzelStarted = false;
 
-            var playerHandsA = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleWeaponClunky>().CurrentWeapon.GetComponentsInChildren<ClunkyDamageOnTouch>();
-            var playerHandsB = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleWeaponUp>().CurrentWeapon.GetComponentInChildren<ClunkyDamageOnTouch>();
-            var playerHandsC = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleWeaponDown>().CurrentWeapon.GetComponentInChildren<ClunkyDamageOnTouch>();
+            var playerHandsA = LevelManager.Instance.Players[0].GetComponent<CharacterHandleWeaponClunky>().CurrentWeapon.GetComponentsInChildren<ClunkyDamageOnTouch>();
+            var playerHandsB = LevelManager.Instance.Players[0].GetComponent<CharacterHandleWeaponUp>().CurrentWeapon.GetComponentInChildren<ClunkyDamageOnTouch>();
+            var playerHandsC = LevelManager.Instance.Players[0].GetComponent<CharacterHandleWeaponDown>().CurrentWeapon.GetComponentInChildren<ClunkyDamageOnTouch>();
 
             foreach (ClunkyDamageOnTouch playerHands in playerHandsA)
             {
@@ -278,7 +278,7 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
         baguetteStarted = true;
         // Invulnerability applies to the whole baguette duration, and the texture swap shows it on
         // every object with this tag.
-        MMSingleton<LevelManager>.Instance.Players[0].GetComponent<Health>().Invulnerable = true;
+        LevelManager.Instance.Players[0].GetComponent<Health>().Invulnerable = true;
         foreach (GameObject item in GameObject.FindGameObjectsWithTag("RufusMainGeo"))
         {
             item.GetComponent<Renderer>().material.mainTexture = invulnerableRufusTexture;
@@ -296,7 +296,7 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
         yield return new WaitForSeconds(baguetteDuration);
         {
             baguetteStarted = false;
-            MMSingleton<LevelManager>.Instance.Players[0].GetComponent<Health>().Invulnerable = false;
+            LevelManager.Instance.Players[0].GetComponent<Health>().Invulnerable = false;
             foreach (GameObject item in GameObject.FindGameObjectsWithTag("RufusMainGeo"))
             {
                 item.GetComponent<Renderer>().material.mainTexture = standardRufusTexture;
@@ -343,7 +343,7 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
         if (!shroomStarted) { yield break; }
         {
             // With the default 30 second duration, that comes to roughly 15 heals, or 30 HP.
-            MMSingleton<LevelManager>.Instance.Players[0].GetComponent<Health>().GetHealth(2, null);
+            LevelManager.Instance.Players[0].GetComponent<Health>().GetHealth(2, null);
             shroomEnabled = true;
         }
     }
@@ -379,7 +379,7 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
         }
 
         // Hit flicker is off while invisible, then turned back on when the potion ends.
-        MMSingleton<LevelManager>.Instance.Players[0].GetComponent<Health>().FlickerSpriteOnHit = false;
+        LevelManager.Instance.Players[0].GetComponent<Health>().FlickerSpriteOnHit = false;
         _temporaryEffects = GameObject.Find("TemporaryEffects");
         _temporaryEffectsSwitcher = _temporaryEffects.GetComponent<TemporaryEffectsSwitcher>();
         _temporaryEffectsSwitcher.UnauthorizedPotionOn();
@@ -414,7 +414,7 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
                 radiusDecision.TargetLayer = LayerMask.GetMask("Player");
             }
 
-            MMSingleton<LevelManager>.Instance.Players[0].GetComponent<Health>().FlickerSpriteOnHit = true;
+            LevelManager.Instance.Players[0].GetComponent<Health>().FlickerSpriteOnHit = true;
             _temporaryEffectsSwitcher.UnauthorizedPotionOff();
         }
     }
@@ -423,7 +423,7 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
     {
         featherTimer = 0f;
         featherStarted = true;
-        var player = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHorizontalMovement>();
+        var player = LevelManager.Instance.Players[0].GetComponent<CharacterHorizontalMovement>();
         // The new speed takes effect only after ResetHorizontalSpeed. The stop coroutine sets
         // WalkSpeed to a fixed 4.5 rather than the earlier value.
         player.WalkSpeed = walkSpeed;
@@ -441,7 +441,7 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
         yield return new WaitForSeconds(featherDuration);
         {
             featherStarted = false;
-            var player = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHorizontalMovement>();
+            var player = LevelManager.Instance.Players[0].GetComponent<CharacterHorizontalMovement>();
             player.WalkSpeed = 4.5f;
             player.ResetHorizontalSpeed();
             GameObject.FindGameObjectWithTag("BlueFeatherTrail").GetComponent<ParticleSystem>().Stop();
@@ -453,14 +453,14 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
     {
         lanternTimer = 0f;
         lanternStarted = true;
-        var playerHealth = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<Health>();
+        var playerHealth = LevelManager.Instance.Players[0].GetComponent<Health>();
         // The lantern costs 25 health up front, before invulnerability is switched on.
         playerHealth.Damage(25, null, 0.2f, 0.1f);
         playerHealth.Invulnerable = true;
         // Only the first object with this tag gets its texture changed, unlike the baguette, which
         // changes all of them.
         GameObject.FindGameObjectWithTag("RufusMainGeo").GetComponent<Renderer>().material.mainTexture = invulnerableRufusTexture;
-        var playerHands = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleWeapon>().CurrentWeapon.GetComponentsInChildren<ClunkyDamageOnTouch>();
+        var playerHands = LevelManager.Instance.Players[0].GetComponent<CharacterHandleWeapon>().CurrentWeapon.GetComponentsInChildren<ClunkyDamageOnTouch>();
         foreach (ClunkyDamageOnTouch playerHand in playerHands)
         {
             // Triples damage on the base CharacterHandleWeapon's current weapon only.
@@ -479,9 +479,9 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
         yield return new WaitForSeconds(lanternDuration);
         {
             lanternStarted = false;
-            MMSingleton<LevelManager>.Instance.Players[0].GetComponent<Health>().Invulnerable = false;
+            LevelManager.Instance.Players[0].GetComponent<Health>().Invulnerable = false;
             GameObject.FindGameObjectWithTag("RufusMainGeo").GetComponent<Renderer>().material.mainTexture = standardRufusTexture;
-            var playerHands = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleWeapon>().CurrentWeapon.GetComponentsInChildren<ClunkyDamageOnTouch>();
+            var playerHands = LevelManager.Instance.Players[0].GetComponent<CharacterHandleWeapon>().CurrentWeapon.GetComponentsInChildren<ClunkyDamageOnTouch>();
             foreach (ClunkyDamageOnTouch playerHand in playerHands)
             {
                 playerHand.DamageMultiplier = 1;
@@ -517,7 +517,7 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
         spellTimer = 0f;
         spellStarted = true;
         // Gravity goes to newGravity, and the stop coroutine sets it back to a fixed -20.
-        MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CorgiController>().Parameters.Gravity = newGravity;
+        LevelManager.Instance.Players[0].GetComponent<CorgiController>().Parameters.Gravity = newGravity;
         _temporaryEffects = GameObject.Find("TemporaryEffects");
         _temporaryEffectsSwitcher = _temporaryEffects.GetComponent<TemporaryEffectsSwitcher>();
         _temporaryEffectsSwitcher.SpellBookOn();
@@ -530,7 +530,7 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
         yield return new WaitForSeconds(spellDuration);
         {
             spellStarted = false;
-            MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CorgiController>().Parameters.Gravity = -20f;
+            LevelManager.Instance.Players[0].GetComponent<CorgiController>().Parameters.Gravity = -20f;
             _temporaryEffectsSwitcher.SpellBookOff();
         }
     }
@@ -541,7 +541,7 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
         knifeStarted = true;
         // Thrown-weapon damage is set to 20 and restored to a fixed 15. knifeDamageMultiplier is
         // not used here.
-        MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeaponClunky>().CurrentWeapon.GetComponentInChildren<ProjectileManaWeapon>()._damage = 20;
+        LevelManager.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeaponClunky>().CurrentWeapon.GetComponentInChildren<ProjectileManaWeapon>()._damage = 20;
         _temporaryEffects = GameObject.Find("TemporaryEffects");
         _temporaryEffectsSwitcher = _temporaryEffects.GetComponent<TemporaryEffectsSwitcher>();
         _temporaryEffectsSwitcher.BloodyKnifeOn();
@@ -554,7 +554,7 @@ public class ClunkyTemporaryItemsEffects : MonoBehaviour
         yield return new WaitForSeconds(knifeDuration);
         {
             knifeStarted = false;
-            MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeaponClunky>().CurrentWeapon.GetComponentInChildren<ProjectileManaWeapon>()._damage = 15;
+            LevelManager.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeaponClunky>().CurrentWeapon.GetComponentInChildren<ProjectileManaWeapon>()._damage = 15;
             _temporaryEffectsSwitcher.BloodyKnifeOff();
         }
     } 

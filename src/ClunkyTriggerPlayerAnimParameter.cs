@@ -9,11 +9,11 @@ public class ClunkyTriggerPlayerAnimParameter : MonoBehaviour
     /// </summary>
     public void SetAnimatorParameterTrue(string AnimatorParameter)
     {
-        MMSingleton<LevelManager>.Instance.Players[0].GetComponentInChildren<Animator>().SetTrigger(AnimatorParameter);
+        LevelManager.Instance.Players[0].GetComponentInChildren<Animator>().SetTrigger(AnimatorParameter);
     }
 
     public void SetAnimatorParameterFalse(string AnimatorParameter)
     {
-        MMSingleton<LevelManager>.Instance.Players[0].GetComponentInChildren<Animator>().ResetTrigger(AnimatorParameter);
+        LevelManager.Instance.Players[0].GetComponentInChildren<Animator>().ResetTrigger(AnimatorParameter);
     }
 }

@@ -29,7 +29,7 @@ public class ContinueTemporaryEffects : MonoBehaviour
 
         if (cache.baguetteStarted)
         {
-            var rufus = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<Health>();
+            var rufus = LevelManager.Instance.Players[0].GetComponent<Health>();
             rufus.Invulnerable = true;
             // Needs an object tagged RufusMainGeo; this swaps only the texture on its material.
             GameObject.FindGameObjectWithTag("RufusMainGeo").GetComponent<Renderer>().material.mainTexture =
@@ -38,7 +38,7 @@ public class ContinueTemporaryEffects : MonoBehaviour
 
         if (cache.potionStarted)
         {
-            var rufus = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<Health>();
+            var rufus = LevelManager.Instance.Players[0].GetComponent<Health>();
             // Replaces the whole material, not just its texture.
             GameObject.FindGameObjectWithTag("RufusMainGeo").GetComponent<Renderer>().material =
                 cache.invisibleMaterial;
@@ -61,7 +61,7 @@ public class ContinueTemporaryEffects : MonoBehaviour
 
         if (cache.featherStarted)
         {
-            var rufus = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHorizontalMovement>();
+            var rufus = LevelManager.Instance.Players[0].GetComponent<CharacterHorizontalMovement>();
             // The walk speed is reset after the change so that the new value takes effect at once.
             rufus.WalkSpeed = cache.walkSpeed;
             rufus.ResetHorizontalSpeed();
@@ -70,14 +70,14 @@ public class ContinueTemporaryEffects : MonoBehaviour
 
         if (cache.lanternStarted)
         {
-            var rufus = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<Health>();
+            var rufus = LevelManager.Instance.Players[0].GetComponent<Health>();
             rufus.Invulnerable = true;
             GameObject.FindGameObjectWithTag("RufusMainGeo").GetComponent<Renderer>().material.mainTexture =
                 cache.invulnerableRufusTexture;
             // Triples the damage on the current main weapon, once the weapons are equipped (0.3 s in
             // all, as for the melee boost below).
             yield return new WaitForSeconds(0.15f);
-            foreach (ClunkyDamageOnTouch damageOnTouch in MMSingleton<LevelManager>.Instance.Players[0]
+            foreach (ClunkyDamageOnTouch damageOnTouch in LevelManager.Instance.Players[0]
                 .GetComponent<CharacterHandleWeapon>().CurrentWeapon.GetComponentsInChildren<ClunkyDamageOnTouch>())
             {
                 damageOnTouch.DamageMultiplier = 3;
@@ -88,7 +88,7 @@ public class ContinueTemporaryEffects : MonoBehaviour
 
         if (cache.spellStarted)
         {
-            var rufus = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CorgiController>();
+            var rufus = LevelManager.Instance.Players[0].GetComponent<CorgiController>();
             // Overwrites the gravity in the controller's parameters with the cached value.
             rufus.Parameters.Gravity = cache.newGravity;
         }
@@ -107,11 +107,11 @@ public class ContinueTemporaryEffects : MonoBehaviour
     {
         yield return new WaitForSeconds(0.3f);
         ClunkyDamageOnTouch[] dot =
-            MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleWeaponClunky>().CurrentWeapon
+            LevelManager.Instance.Players[0].GetComponent<CharacterHandleWeaponClunky>().CurrentWeapon
                 .GetComponentsInChildren<ClunkyDamageOnTouch>();
-        ClunkyDamageOnTouch dotup = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleWeaponUp>()
+        ClunkyDamageOnTouch dotup = LevelManager.Instance.Players[0].GetComponent<CharacterHandleWeaponUp>()
             .CurrentWeapon.GetComponentInChildren<ClunkyDamageOnTouch>();
-        ClunkyDamageOnTouch dotdown = MMSingleton<LevelManager>.Instance.Players[0]
+        ClunkyDamageOnTouch dotdown = LevelManager.Instance.Players[0]
             .GetComponent<CharacterHandleWeaponDown>().CurrentWeapon.GetComponentInChildren<ClunkyDamageOnTouch>();
         foreach (ClunkyDamageOnTouch damageOnTouch in dot)
         {
@@ -137,7 +137,7 @@ public class ContinueTemporaryEffects : MonoBehaviour
     IEnumerator ApplySecondaryWeaponDamageBoost()
     {
         yield return new WaitForSeconds(0.3f);
-        var manaWeapon = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeaponClunky>()
+        var manaWeapon = LevelManager.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeaponClunky>()
             .CurrentWeapon.GetComponentInChildren<ProjectileManaWeapon>();
         // Sets the secondary projectile damage to a fixed 20.
         manaWeapon._damage = 20;

@@ -15,7 +15,7 @@ public class FollowPlayerAnimator : MonoBehaviour
     {
         // Runs in Awake, so the LevelManager must already hold at least one player here; with an
         // empty Players list this throws.
-        otherAnimator = MMSingleton<LevelManager>.Instance.Players[0].GetComponentInChildren<Animator>();
+        otherAnimator = LevelManager.Instance.Players[0].GetComponentInChildren<Animator>();
         myAnimator = gameObject.GetComponent<Animator>();
     }
 

@@ -22,13 +22,13 @@ public class GoToLevelThroughMap : MonoBehaviour
 	{
 		GameObject.Find("MixerFader").GetComponent<MixerFader>().StartFadeOut();
 
-		MMSingleton<LevelManager>.Instance.Players[0].UnFreeze();
-		MMSingleton<LevelManager>.Instance.Players[0].CharacterAnimator.speed = 1f;
+		LevelManager.Instance.Players[0].UnFreeze();
+		LevelManager.Instance.Players[0].CharacterAnimator.speed = 1f;
 		FindObjectOfType<GameManagerClunky>().PreventPause = false;
 
 		if (DialogueLua.GetVariable("SkillArmpitShot").AsBool)
         {
-			MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeaponClunky>().AbilityPermitted = true;
+			LevelManager.Instance.Players[0].GetComponent<CharacterHandleSecondaryWeaponClunky>().AbilityPermitted = true;
         }
 
 		// Saving comes before SetNextLevel and StorePointsOfEntry.
@@ -36,22 +36,22 @@ public class GoToLevelThroughMap : MonoBehaviour
 		MMGameEvent.Trigger("Save");
 
 		
-		MMSingleton<LevelManager>.Instance.SetNextLevel(LevelName);
+		LevelManager.Instance.SetNextLevel(LevelName);
 		// The entry index and facing direction are stored under LevelName, so the player spawns at
 		// that point when the scene loads.
-		MMPersistentSingleton<GameManager>.Instance.StorePointsOfEntry(LevelName, PointOfEntryIndex, FacingDirection);
+		GameManager.Instance.StorePointsOfEntry(LevelName, PointOfEntryIndex, FacingDirection);
 		
 		// Players[0] has already been used above, so this null check cannot rescue a missing
 		// LevelManager.
-		if (MMSingleton<LevelManager>.Instance != null)
+		if (LevelManager.Instance != null)
 		{
-			if (MMSingleton<LevelManager>.Instance.Players.Count > 0)
+			if (LevelManager.Instance.Players.Count > 0)
 			{
-				MMFadeInEvent.Trigger(MMSingleton<LevelManager>.Instance.OutroFadeDuration, MMSingleton<LevelManager>.Instance.FadeTween, MMSingleton<LevelManager>.Instance.FaderID, true, MMSingleton<LevelManager>.Instance.Players[0].transform.position);
+				MMFadeInEvent.Trigger(LevelManager.Instance.OutroFadeDuration, LevelManager.Instance.FadeTween, LevelManager.Instance.FaderID, true, LevelManager.Instance.Players[0].transform.position);
 			}
 			else
 			{
-				MMFadeInEvent.Trigger(MMSingleton<LevelManager>.Instance.OutroFadeDuration, MMSingleton<LevelManager>.Instance.FadeTween, MMSingleton<LevelManager>.Instance.FaderID, true, Vector3.zero);
+				MMFadeInEvent.Trigger(LevelManager.Instance.OutroFadeDuration, LevelManager.Instance.FadeTween, LevelManager.Instance.FaderID, true, Vector3.zero);
 			}
 			StartCoroutine(GotoLevelCo());
 		}
@@ -67,9 +67,9 @@ public class GoToLevelThroughMap : MonoBehaviour
 	/// </summary>
 	protected virtual IEnumerator GotoLevelCo()
 	{
-		if ((MMSingleton<LevelManager>.Instance.Players != null) && (MMSingleton<LevelManager>.Instance.Players.Count > 0))
+		if ((LevelManager.Instance.Players != null) && (LevelManager.Instance.Players.Count > 0))
 		{
-			foreach (Character player in MMSingleton<LevelManager>.Instance.Players)
+			foreach (Character player in LevelManager.Instance.Players)
 			{
 				player.Disable();
 			}
@@ -78,11 +78,11 @@ public class GoToLevelThroughMap : MonoBehaviour
 		// instead.
 		if (Time.timeScale > 0.0f)
 		{
-			yield return new WaitForSeconds(MMSingleton<LevelManager>.Instance.OutroFadeDuration);
+			yield return new WaitForSeconds(LevelManager.Instance.OutroFadeDuration);
 		}
 		else
 		{
-			yield return new WaitForSecondsRealtime(MMSingleton<LevelManager>.Instance.OutroFadeDuration);
+			yield return new WaitForSecondsRealtime(LevelManager.Instance.OutroFadeDuration);
 		}			
 		SceneManager.LoadScene(LevelName);
 	}

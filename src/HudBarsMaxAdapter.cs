@@ -18,7 +18,7 @@ public class HudBarsMaxAdapter : MonoBehaviour
 
     public void SetHudBars()
     {
-        Health mHealth = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<Health>();
+        Health mHealth = LevelManager.Instance.Players[0].GetComponent<Health>();
         var healthFrameRect = HealthFrame.transform as RectTransform;
         // Width is 500 units per 100 max health. For example, 150 max health gives 750.
         healthFrameRect.sizeDelta = new Vector2(500f*(mHealth.MaximumHealth/100f),healthFrameRect.sizeDelta.y);
@@ -28,11 +28,11 @@ public class HudBarsMaxAdapter : MonoBehaviour
         healthFrontRect.sizeDelta = new Vector2(500f*(mHealth.MaximumHealth/100f),healthFrontRect.sizeDelta.y);
         
         // Called after the resize so the fill matches the new length.
-        MMSingleton<GUIManager>.Instance.UpdateHealthBar(mHealth.CurrentHealth, 0f, mHealth.MaximumHealth, MMSingleton<LevelManager>.Instance.Players[0].PlayerID);
+        GUIManager.Instance.UpdateHealthBar(mHealth.CurrentHealth, 0f, mHealth.MaximumHealth, LevelManager.Instance.Players[0].PlayerID);
         
         
         
-        Mana mMana = MMSingleton<LevelManager>.Instance.Players[0].GetComponent<Mana>();
+        Mana mMana = LevelManager.Instance.Players[0].GetComponent<Mana>();
         var manaFrameRect = ManaFrame.transform as RectTransform;
         // Width is 400 units per 100 max mana. For example, 50 max mana gives 200.
         manaFrameRect.sizeDelta = new Vector2(400f*(mMana.MaximumMana/100f),manaFrameRect.sizeDelta.y);
@@ -41,11 +41,11 @@ public class HudBarsMaxAdapter : MonoBehaviour
         var manaFrontRect = ManaFront.transform as RectTransform;
         manaFrontRect.sizeDelta = new Vector2(400f*(mMana.MaximumMana/100f),manaFrontRect.sizeDelta.y);
         
-        MMSingleton<GUIManager>.Instance.UpdateManaBar(
+        GUIManager.Instance.UpdateManaBar(
             mMana.CurrentMana,
             0f,
             mMana.MaximumMana,
-            MMSingleton<LevelManager>.Instance.Players[0].PlayerID);
+            LevelManager.Instance.Players[0].PlayerID);
         
     }
 }

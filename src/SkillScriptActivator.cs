@@ -7,6 +7,6 @@ public class SkillScriptActivator : MonoBehaviour
     public void ActivateDoubleJump()
     {
         // Fixed at two jumps, so calling this again does not add more.
-        MMSingleton<LevelManager>.Instance.Players[0].GetComponent<CharacterJump>().NumberOfJumps = 2;
+        LevelManager.Instance.Players[0].GetComponent<CharacterJump>().NumberOfJumps = 2;
     }
 }
