@@ -14,7 +14,7 @@ public class UndergroundMapLauncher : MonoBehaviour
 
     /// <summary>
     /// The Lua variable is set and this object's ConversationZone disabled at once, while the map
-    /// opens only after the delays in LateStuff.
+    /// opens only after the delays in OpenMapAfterDelay.
     /// </summary>
     public void LaunchUndergroundMap()
     {
@@ -24,11 +24,11 @@ public class UndergroundMapLauncher : MonoBehaviour
         UndergroundMapUI = GameObject.Find("UndergroundMap");
         UndergroundMapUI.GetComponent<SimpleActivator>().DisableObjects();
         GetComponent<ConversationZone>().Activable = false;
-        StartCoroutine(LateStuff()); 
+        StartCoroutine(OpenMapAfterDelay()); 
         DialogueLua.SetVariable(MoleLocationToUnlock, true);
     }
 
-    IEnumerator LateStuff()
+    IEnumerator OpenMapAfterDelay()
     {
         // A village is selected after 0.1 + 0.6 = 0.7 s, and menu navigation stays off for that
         // whole time.
